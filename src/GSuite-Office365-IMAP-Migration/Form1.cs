@@ -495,6 +495,7 @@ namespace SoltaRio
             this.cmsBackup.Name = StringLookup.ResourceTable.Lg3BEkADPw(18056);
             this.cmsBackup.Size = new System.Drawing.Size(240, 22);
             this.cmsBackup.Text = StringLookup.ResourceTable.Lg3BEkADPw(18120);
+            this.cmsBackup.Click += new System.EventHandler(this.TSBPSTBackup_Click);
             // 
             // imageList1
             // 
@@ -732,6 +733,7 @@ namespace SoltaRio
             this.tsbbuy.Name = StringLookup.ResourceTable.Lg3BEkADPw(20646);
             this.tsbbuy.Size = new System.Drawing.Size(107, 39);
             this.tsbbuy.Text = StringLookup.ResourceTable.Lg3BEkADPw(20682);
+            this.tsbbuy.Click += new System.EventHandler(this.tsbbuy_Click);
             // 
             // toolStripSeparator7
             // 
@@ -806,6 +808,7 @@ namespace SoltaRio
             this.helpContentsToolStripMenuItem.Name = StringLookup.ResourceTable.Lg3BEkADPw(21472);
             this.helpContentsToolStripMenuItem.Size = new System.Drawing.Size(165, 22);
             this.helpContentsToolStripMenuItem.Text = StringLookup.ResourceTable.Lg3BEkADPw(21520);
+            this.helpContentsToolStripMenuItem.Click += new System.EventHandler(this.btnHelp_Click);
             // 
             // aboutToolStripMenuItem
             // 
@@ -813,6 +816,7 @@ namespace SoltaRio
             this.aboutToolStripMenuItem.Name = StringLookup.ResourceTable.Lg3BEkADPw(21616);
             this.aboutToolStripMenuItem.Size = new System.Drawing.Size(165, 22);
             this.aboutToolStripMenuItem.Text = StringLookup.ResourceTable.Lg3BEkADPw(21686);
+            this.aboutToolStripMenuItem.Click += new System.EventHandler(this.aboutWaExportContactsToolStripMenuItem_Click);
             // 
             // Form1
             // 
@@ -1015,6 +1019,10 @@ namespace SoltaRio
                 {
                     softwareAs = StringLookup.ResourceTable.Lg3BEkADPw(12810);
                     this.Text = StringLookup.ResourceTable.Lg3BEkADPw(22212);
+                    EvaluationsDlg ed = new EvaluationsDlg();
+                    ed.ProductInfo = pd;
+                    ed.License = license;
+                    ed.ShowDialog();
                 }
                 catch (Exception ex)
                 {
@@ -1252,6 +1260,14 @@ namespace SoltaRio
             af.lc = license;
             af.FormClosed += new FormClosedEventHandler(delegate (object o, FormClosedEventArgs args) { });
             af.ShowDialog();
+        }
+
+        private void tsbbuy_Click(object sender, EventArgs e)
+        {
+            if (pd != null && !String.IsNullOrEmpty(pd.pd_buyurl))
+            {
+                System.Diagnostics.Process.Start(pd.pd_buyurl);
+            }
         }
 
         private void tsbexit_Click(object sender, EventArgs e)

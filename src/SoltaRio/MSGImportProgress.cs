@@ -428,7 +428,7 @@ namespace SoltaRio
                 foreach (FileInfo info2 in info.GetFiles())
                 {
                     string extension = info2.Extension;
-                    if (extension.ToLower() == ".mbox")
+                    if (extension.ToLower() == ".msg")
                     {
                         try
                         {

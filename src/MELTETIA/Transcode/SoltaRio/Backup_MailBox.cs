@@ -492,7 +492,11 @@ namespace SoltaRio
                                         {
                                             mapiMessage.Save(path + @"\" + processedMessages.ToString() + ".emlx", SaveOptions.CreateSaveOptions(MailMessageSaveType.EmlxFormat));
                                         }
-                                        else if (!(this.exportFormat == "HTML"))
+                                        else if (this.exportFormat == "HTML")
+                                        {
+                                            mapiMessage.Save(path + @"\" + processedMessages.ToString() + ".html", SaveOptions.DefaultHtml);
+                                        }
+                                        else
                                         {
                                             if (this.exportFormat == "MSG")
                                             {
