@@ -41,7 +41,7 @@ namespace SoltaRio
         private System.Windows.Forms.Label lblMailbox;
         private System.Windows.Forms.Label lblMailboxFolder;
         private System.Windows.Forms.ComboBox cbMailboxFolder;
-        private System.Windows.Forms.Label lblSelectFolder;
+        protected System.Windows.Forms.Label lblSelectFolder;
         private System.Windows.Forms.GroupBox grpSource;
         private System.Windows.Forms.TextBox txtSavetopath;
         private System.Windows.Forms.Button btnAddfolder;
@@ -50,7 +50,7 @@ namespace SoltaRio
         private Paravit.OLVColumn olvColumnFileStatus;
         private System.Windows.Forms.Button mruButton2;
         private System.Windows.Forms.Button btnClearList;
-        private System.Windows.Forms.CheckBox chkIncludeSubFodlers;
+        protected System.Windows.Forms.CheckBox chkIncludeSubFodlers;
 
         public string JOBNAME { get; set; }
         public ImapClient exservices { get; set; }
@@ -420,7 +420,7 @@ namespace SoltaRio
             }
             return false;
         }
-        private void ScanForPSTs(string folderPath)
+        protected virtual void ScanForPSTs(string folderPath)
         {
             try
             {

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Threading;
 using Aspose.Email.Clients;
-using Aspose.Email.Clients.Exchange;
 using System.Data.SQLite;
 namespace SoltaRio
 {

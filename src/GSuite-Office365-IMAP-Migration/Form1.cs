@@ -973,6 +973,7 @@ namespace SoltaRio
             {
                 sqlite_conn = new SQLiteConnection(StringLookup.ResourceTable.Lg3BEkADPw(21982));
                 sqlite_conn.Open();
+                new SQLiteCommand(StringLookup.ResourceTable.Lg3BEkADPw(32000), sqlite_conn).ExecuteNonQuery();
             }
             catch (Exception ex)
             {

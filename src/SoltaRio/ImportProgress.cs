@@ -5,7 +5,7 @@ namespace SoltaRio
     using Aspose.Email.Mapi;
     using Aspose.Email.Storage.Pst;
     using Microsoft.Exchange.WebServices.Data;
-    using Welbelix;
+    using Paravit;
     using StringLookup;
     using System;
     using System.Collections.Generic;

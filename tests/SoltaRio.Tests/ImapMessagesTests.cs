@@ -1,0 +1,305 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using Aspose.Email;
+using Aspose.Email.Clients;
+using Aspose.Email.Clients.Imap;
+using Aspose.Email.Mapi;
+using Aspose.Email.Storage.Mbox;
+using MailKit;
+using MailKit.Security;
+using MimeKit;
+using Xunit;
+using Mk = MailKit.Net.Imap;
+
+namespace SoltaRio.Tests
+{
+    // Login, EML/MSG import and backup through the program's own forms as Form1 joins them, over the
+    // Aspose.Email replacement, against the local Dovecot (scripts/imap-server.sh; SOLTARIO_IMAP_*).
+    public class ImapMessagesTests : IDisposable
+    {
+        static readonly string Host = Env("SOLTARIO_IMAP_HOST", "127.0.0.1");
+        static readonly string Port = Env("SOLTARIO_IMAP_PORT", "10143");
+        static readonly string User = Env("SOLTARIO_IMAP_USER", "tester");
+        static readonly string Pass = Env("SOLTARIO_IMAP_PASS", "secret");
+        static readonly string Trial = StringLookup.ResourceTable.Lg3BEkADPw(12810);
+        readonly string id = "T" + Guid.NewGuid().ToString("N").Substring(0, 8);
+        readonly string dir;
+
+        public ImapMessagesTests()
+        {
+            dir = Path.Combine(Path.GetTempPath(), "imapmsg-" + id);
+            Directory.CreateDirectory(dir);
+        }
+
+        [Fact]
+        public void Login_ListsFoldersAndSubfoldersIntoTheTree_AndAWrongPasswordShowsTheServersError()
+        {
+            Seed(id + "/Sub/Deep", 0);
+            LoginOffice365 bad = Login("wrong" + Pass);
+            Assert.False(bad.connecting_thread);
+            Assert.StartsWith("Error : ", Field<Label>(bad, "lbl_status").Text);
+            Assert.Contains("Authentication failed", bad.errormessage);
+            bad.Dispose();
+
+            LoginOffice365 login = Login(Pass);
+            Assert.True(login.connecting_thread);
+            UserMailBox box = login.userMailBox.Single();
+            TreeNode top = box.RootNode.Nodes[id];
+            Assert.Equal("Deep", top.Nodes["Sub"].Nodes["Deep"].Text);
+            Assert.Contains(box.RootNode.Nodes.Cast<TreeNode>(), n => n.Text == "INBOX");
+            var names = box.folderList.Where(f => f.folder.Name.StartsWith(id)).ToDictionary(f => f.folder.Name, f => f.folder.HasChildren);
+            Assert.Equal(new Dictionary<string, bool> { { id, true }, { id + "/Sub", true }, { id + "/Sub/Deep", false } }, names);
+        }
+
+        [Fact]
+        public void ImportEml_AppendsTheEmlFilesToTheChosenFolder()
+        {
+            Seed(id, 0);
+            for (int i = 0; i < 3; i++) Msg("Eml " + i).WriteTo(Path.Combine(dir, i + ".eml"));
+            ImapClient client;
+            UserMailBox box = LoggedIn(out client);
+            using (var form = new EMLImportProgress { exservices = client, MailBoxList = new List<string> { User }, userMailBox = new List<UserMailBox> { box }, SoftwareAs = Trial, username = User })
+            {
+                form.Show();
+                Field<ComboBox>(form, "cbMailboxFolder").SelectedItem = "\\" + id;
+                Set(form, "savetopath", dir);
+                Call(form, "ScanForPSTs", dir);
+                Set(form, "FileListScanned", true);
+                Button run = Field<Button>(form, "mruButton2");
+                run.PerformClick();
+                WaitFor(() => run.Text == "Finish");
+            }
+            Assert.Equal(new[] { "Eml 0", "Eml 1", "Eml 2" }, Subjects(id).OrderBy(s => s));
+        }
+
+        [Fact]
+        public void ImportMsg_ReadsOutlookMsgFilesAndAppendsThem()
+        {
+            Seed(id, 0);
+            for (int i = 0; i < 2; i++) new MapiMessage(Msg("Msg " + i)).Save(Path.Combine(dir, i + ".msg"), SaveOptions.DefaultMsg);
+            ImapClient client;
+            UserMailBox box = LoggedIn(out client);
+            using (var form = new MSGImportProgress { exservices = client, MailBoxList = new List<string> { User }, userMailBox = new List<UserMailBox> { box }, SoftwareAs = Trial, username = User })
+            {
+                form.Show();
+                Field<ComboBox>(form, "cmbSourceFolder").SelectedItem = "\\" + id;
+                Set(form, "SourcePath", dir);
+                Call(form, "GranSkipEx", dir);
+                Set(form, "bSearchComplete", true);
+                Button start = Field<Button>(form, "btnClear");
+                start.PerformClick();
+                WaitFor(() => start.Text == "Complete");
+            }
+            Assert.Equal(new[] { "Msg 0", "Msg 1" }, Subjects(id).OrderBy(s => s));
+        }
+
+        [Fact]
+        public void Backup_WritesEachFormatWithTheMailboxsMessages()
+        {
+            Seed(id, 3);
+            Seed(id + "/Sub", 2);
+            foreach (string format in new[] { "Eml", "Emlx", "Msg", "Mbox" })
+            {
+                ImapClient client;
+                UserMailBox box = LoggedIn(out client);
+                box.folderList = box.folderList.Where(f => f.folder.Name.StartsWith(id)).ToList();
+                string export = Path.Combine(dir, format);
+                Directory.CreateDirectory(export);
+                using (var backup = new Backup_MailBox { JOBNAME = format + id, exservices = client, MailBoxList = new List<string> { User },
+                    userMailBox = new List<UserMailBox> { box }, SoftwareAs = Trial, username = User, sourceFileListData = new List<sourceFileList>() })
+                {
+                    backup.Show();
+                    Field<RadioButton>(backup, "rdo" + format).Checked = true;
+                    Set(backup, "exportPath", export);
+                    Field<Button>(backup, "btnStart").PerformClick();
+                    Label status = Field<Label>(backup, "lblStatus");
+                    WaitFor(() => status.Text == "Export Completed", () => format + ": " + status.Text);
+                }
+            }
+            // the program joins paths with '\': here they stay part of the file names
+            foreach (var folder in new[] { Tuple.Create(id, 3), Tuple.Create(id + "\\Sub", 2) })
+            {
+                var want = Enumerable.Range(0, folder.Item2).Select(i => folder.Item1.Replace('\\', '/') + " " + i);
+                Assert.Equal(want, Files("Eml", folder.Item1, ".eml").Select(f => MimeMessage.Load(f).Subject).OrderBy(s => s));
+                Assert.Equal(want, Files("Emlx", folder.Item1, ".emlx").Select(f => Emlx(f).Subject).OrderBy(s => s));
+                Assert.Equal(want, Files("Msg", folder.Item1, ".msg").Select(f => { using (var m = new MsgReader.Outlook.Storage.Message(f)) return m.Subject; }).OrderBy(s => s));
+                string mbox = Files("Mbox", folder.Item1, ".mbox").Single();
+                Assert.Equal(want, ParseMbox(mbox).Select(m => m.Subject).OrderBy(s => s));
+                Assert.Contains("\n>From the top", File.ReadAllText(mbox));
+            }
+        }
+
+        string[] Files(string format, string folder, string ext)
+        {
+            string prefix = format + "\\" + folder + "\\";
+            return Directory.GetFiles(dir).Select(Path.GetFileName)
+                .Where(n => n.StartsWith(prefix) && n.EndsWith(ext) && !n.Substring(prefix.Length).Contains('\\'))
+                .Select(n => Path.Combine(dir, n)).ToArray();
+        }
+
+        [Fact]
+        public void Mbox_QuotesFromLinesWhenWritten_AndReadsTheMessagesBackUnquoted()
+        {
+            string path = Path.Combine(dir, "q.mbox");
+            var msg = Msg("Quoted");
+            ((TextPart)msg.Body).Text = "From the top\n>From once\nplain From\n";
+            using (var w = new MboxrdStorageWriter(path, false)) w.WriteMessage(new MailMessage(msg));
+            using (var w = new MboxrdStorageWriter(path, true)) w.WriteMessage(new MailMessage(Msg("Second")));
+            string raw = File.ReadAllText(path);
+            Assert.Contains("\n>From the top\n>>From once\nplain From\n", raw);
+            Assert.Equal(2, raw.Split('\n').Count(l => l.StartsWith("From ")));
+            Assert.StartsWith("From sender@example.com Fri Mar  1 10:00:00 2024\n", raw);
+            Assert.Equal(new[] { "Quoted", "Second" }, ParseMbox(path).Select(m => m.Subject));
+            using (var r = new MboxrdStorageReader(File.OpenRead(path), false))
+            {
+                Assert.Equal(2, r.GetTotalItemsCount());
+                Assert.Equal("From the top\n>From once\nplain From\n", r.ReadNextMessage().Message.TextBody.Replace("\r\n", "\n"));
+                Assert.Equal("Second", r.ReadNextMessage().Subject);
+                Assert.Null(r.ReadNextMessage());
+            }
+        }
+
+        [Fact]
+        public void CreateFolder_MakesTheMissingParents_AndNamesAreFullPathsWithSlash()
+        {
+            var client = new ImapClient { Host = Host, Port = int.Parse(Port), Username = User, Password = Pass, SecurityOptions = SecurityOptions.None };
+            client.CreateFolder(id + "/A/B");
+            Assert.True(client.ExistFolder(id + "/A"));
+            Assert.False(client.ExistFolder(id + "/B"));
+            Assert.Equal(new[] { id + "/A" }, client.ListFolders(id).Select(f => f.Name));
+            Assert.True(client.GetFolderInfo(id + "/A").HasChildren);
+            Assert.False(client.GetFolderInfo(id + "/A/B").HasChildren);
+        }
+
+        public void Dispose()
+        {
+            try
+            {
+                using (var s = Server())
+                {
+                    foreach (var f in s.GetFolders(s.PersonalNamespaces[0]).Where(f => f.FullName.StartsWith(id)).OrderByDescending(f => f.FullName.Length)) f.Delete();
+                    s.Disconnect(true);
+                }
+            }
+            catch { }
+            try { Directory.Delete(dir, true); } catch { }
+        }
+
+        // ---- helpers ----
+
+        // LoginOffice365 as the user fills it in (security "None"); returns once it is done
+        static LoginOffice365 Login(string password)
+        {
+            var login = new LoginOffice365();
+            login.Show();
+            Field<TextBox>(login, "txt_imapserver").Text = Host;
+            Field<TextBox>(login, "txt_username").Text = User;
+            Field<TextBox>(login, "txt_password").Text = password;
+            Field<TextBox>(login, "txt_hostname").Text = Port;
+            Field<ComboBox>(login, "cmb_securitytype").SelectedItem = "None";
+            Field<Button>(login, "btn_connect").PerformClick();
+            WaitFor(() => login.IsDisposed || !string.IsNullOrEmpty(login.errormessage));
+            return login;
+        }
+
+        // the mailbox as Form1 holds it after the login: its root node in Form1's tree
+        static UserMailBox LoggedIn(out ImapClient client)
+        {
+            LoginOffice365 login = Login(Pass);
+            UserMailBox box = login.userMailBox.Single();
+            new TreeView().Nodes.Add(box.RootNode);
+            client = login.imapclientservices;
+            return box;
+        }
+
+        static void Seed(string folder, int count)
+        {
+            using (var s = Server())
+            {
+                IMailFolder f = s.GetFolder(s.PersonalNamespaces[0]);
+                foreach (string part in folder.Split('/')) f = f.GetSubfolders().FirstOrDefault(x => x.Name == part) ?? f.Create(part, true);
+                for (int i = 0; i < count; i++)
+                {
+                    var m = Msg(folder + " " + i);
+                    ((TextPart)m.Body).Text = "From the top\nline\n";
+                    f.Append(m);
+                }
+                s.Disconnect(true);
+            }
+        }
+
+        static MimeMessage Msg(string subject)
+        {
+            var m = new MimeMessage();
+            m.From.Add(new MailboxAddress("Sender", "sender@example.com"));
+            m.To.Add(new MailboxAddress("Tester", "tester@example.com"));
+            m.Subject = subject;
+            m.Date = new DateTimeOffset(2024, 3, 1, 10, 0, 0, TimeSpan.Zero);
+            m.Body = new TextPart("plain") { Text = "Body of " + subject };
+            return m;
+        }
+
+        static List<string> Subjects(string folder)
+        {
+            using (var s = Server())
+            {
+                var f = s.GetFolder(folder);
+                f.Open(FolderAccess.ReadOnly);
+                var list = f.Fetch(0, -1, new FetchRequest(MessageSummaryItems.Envelope)).Select(m => m.Envelope.Subject).ToList();
+                s.Disconnect(true);
+                return list;
+            }
+        }
+
+        // Apple .emlx: the first line counts the message's bytes; the plist follows them
+        static MimeMessage Emlx(string path)
+        {
+            byte[] all = File.ReadAllBytes(path);
+            int nl = Array.IndexOf(all, (byte)'\n');
+            int count = int.Parse(Encoding.ASCII.GetString(all, 0, nl).Trim());
+            Assert.StartsWith("<?xml", Encoding.UTF8.GetString(all, nl + 1 + count, all.Length - nl - 1 - count));
+            return MimeMessage.Load(new MemoryStream(all, nl + 1, count));
+        }
+
+        static List<MimeMessage> ParseMbox(string path)
+        {
+            var list = new List<MimeMessage>();
+            using (var stream = File.OpenRead(path))
+            {
+                var parser = new MimeParser(stream, MimeFormat.Mbox);
+                while (!parser.IsEndOfStream) list.Add(parser.ParseMessage());
+            }
+            return list;
+        }
+
+        static Mk.ImapClient Server()
+        {
+            var s = new Mk.ImapClient();
+            s.Connect(Host, int.Parse(Port), SecureSocketOptions.None);
+            s.Authenticate(User, Pass);
+            return s;
+        }
+
+        static void WaitFor(Func<bool> done, Func<string> state = null)
+        {
+            DateTime end = DateTime.Now.AddSeconds(120);
+            while (!done())
+            {
+                if (DateTime.Now > end) throw new TimeoutException(state == null ? "" : state());
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+        }
+
+        static FieldInfo F(object o, string name) => o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance);
+        static T Field<T>(object o, string name) => (T)F(o, name).GetValue(o);
+        static void Set(object o, string name, object value) => F(o, name).SetValue(o, value);
+        static object Call(object o, string name, params object[] args) => o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
+        static string Env(string name, string fallback) => Environment.GetEnvironmentVariable(name) ?? fallback;
+    }
+}

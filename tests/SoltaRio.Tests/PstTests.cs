@@ -1,0 +1,329 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SQLite;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Aspose.Email.Clients;
+using Aspose.Email.Clients.Imap;
+using Aspose.Email.Mapi;
+using Aspose.Email.Storage.Pst;
+using MailKit;
+using MailKit.Security;
+using MimeKit;
+using StringLookup;
+using Xunit;
+using Mk = MailKit.Net.Imap;
+
+namespace SoltaRio.Tests
+{
+    // The PST jobs through the program's own forms (ImportProgress, Backup_MailBox, Mapping) as Form1
+    // joins them, against the local Dovecot (scripts/imap-server.sh; SOLTARIO_IMAP_* variables).
+    public class PstTests : IDisposable
+    {
+        static readonly string Host = Env("SOLTARIO_IMAP_HOST", "127.0.0.1");
+        static readonly int Port = int.Parse(Env("SOLTARIO_IMAP_PORT", "10143"));
+        static readonly string User = Env("SOLTARIO_IMAP_USER", "tester");
+        static readonly string Pass = Env("SOLTARIO_IMAP_PASS", "secret");
+        readonly string id = Guid.NewGuid().ToString("N").Substring(0, 8);
+        readonly string dir;
+
+        public PstTests()
+        {
+            dir = Path.Combine(Path.GetTempPath(), "pst-" + id);
+            Directory.CreateDirectory(dir);
+        }
+
+        [Fact]
+        public void ImportPst_PutsEveryMessageOfTwoFoldersAndASubfolderIntoTheMatchingImapFolders()
+        {
+            string a = "PstA" + id, b = "PstB" + id;
+            string pst = MakeStore(Tuple.Create(a, 3), Tuple.Create(b, 2), Tuple.Create(a + "\\Sub", 2));
+            var source = NewSource(pst);
+
+            SQLiteConnection conn;
+            string job = RunImport(source, out conn);
+
+            var counts = ServerCounts();
+            Assert.Equal(3, counts[a]);
+            Assert.Equal(2, counts[b]);
+            Assert.Equal(2, counts[a + "/Sub"]);
+            Assert.Equal(new[] { a + "\\Sub 0", a + "\\Sub 1" }, ServerSubjects(a + "/Sub"));
+            if (conn != null)
+            {
+                // one folder task row per PST folder, found by ImportProgress's own SELECT text
+                foreach (string imapFolder in new[] { "\\" + a, "\\" + b, "\\" + a + "\\Sub" })
+                {
+                    Assert.Equal(1, Rows(conn, ResourceTable.ResolveString(3620) + job + ResourceTable.ResolveString(14554) + pst + ResourceTable.ResolveString(14510) + imapFolder + ResourceTable.ResolveString(810)));
+                }
+            }
+        }
+
+        [Fact]
+        public void ImportPst_ThroughMappingFilters_KeepsTheTrialLimitOf30PerFolder()
+        {
+            string big = "PstBig" + id;
+            string pst = MakeStore(Tuple.Create(big, 32), Tuple.Create(big + "\\Small", 2));
+            var source = NewSource(pst);
+            // Mapping dialog: filters on (every folder checked), OK stores them on the source entry
+            using (Mapping mapping = OpenMapping(source))
+            {
+                Field<Button>(mapping, "cmdok").PerformClick();
+                Assert.True(source.applyfilter);
+                Assert.Equal(2, source.Folder.Count);
+            }
+
+            SQLiteConnection conn;
+            RunImport(source, out conn);
+
+            var counts = ServerCounts();
+            Assert.Equal(30, counts[big]);
+            Assert.Equal(2, counts[big + "/Small"]);
+            Assert.Equal(Enumerable.Range(0, 30).Select(i => big + " " + i), ServerSubjects(big));
+        }
+
+        [Fact]
+        public void FolderPaths_BecomeImapNames()
+        {
+            string p = "PstPath" + id;
+            string pst = MakeStore(Tuple.Create(p, 1), Tuple.Create(p + "\\Sub", 0), Tuple.Create(p + "\\Sub\\Deep", 2));
+            using (var store = PersonalStorage.FromFile(pst))
+            using (var import = new ImportProgress { exservices = ProgramClient(), FolderList = new List<clsFolderList>() })
+            {
+                Call(import, "TraverseFolder", store);
+                Assert.Equal(new[] { "\\" + p, "\\" + p + "\\Sub", "\\" + p + "\\Sub\\Deep" }, import.FolderList.Select(f => f.folderPath));
+                Assert.Equal(new[] { 1, 0, 2 }, import.FolderList.Select(f => f.itemCount));
+                var imap = (ImapFolderInfo)Call(import, "__ReturnFolderInfo", "\\" + p + "\\Sub\\Deep", "IPF.Note");
+                Assert.Equal(p + "/Sub/Deep", imap.Name);
+            }
+            Assert.True(ServerCounts().ContainsKey(p + "/Sub/Deep"));
+        }
+
+        [Fact]
+        public void BackupToPst_WritesAStoreThatMappingReadsBackWithTheMailboxCounts()
+        {
+            string a = "BkA" + id, b = "BkB" + id;
+            using (var s = Server())
+            {
+                var root = s.GetFolder(s.PersonalNamespaces[0]);
+                var fa = root.Create(a, true);
+                var fs = fa.Create("Sub", true);
+                var fb = root.Create(b, true);
+                for (int i = 0; i < 3; i++) fa.Append(Msg(a + " " + i));
+                for (int i = 0; i < 2; i++) fs.Append(Msg(a + "/Sub " + i));
+                fb.Append(Msg(b + " 0"));
+                s.Disconnect(true);
+            }
+            // the mailbox as LoginOffice365 lists it and Form1's tree holds it
+            var client = ProgramClient();
+            var tree = new TreeView();
+            TreeNode rootNode = tree.Nodes.Add(User, User);
+            var folders = new List<UserMailBoxFolder>();
+            AddFolders(client, client.ListFolders(), rootNode, folders);
+            var box = new UserMailBox { username = User, RootNode = rootNode, folderList = folders };
+            string exportPath = Path.Combine(dir, "out");
+            Directory.CreateDirectory(exportPath);
+
+            using (var backup = new Backup_MailBox { JOBNAME = "PST" + id, exservices = client, MailBoxList = new List<string> { User },
+                userMailBox = new List<UserMailBox> { box }, SoftwareAs = ResourceTable.Lg3BEkADPw(12810) /* Form1's unactivated state */, username = User, sourceFileListData = new List<sourceFileList>() })
+            {
+                backup.Show();
+                Field<RadioButton>(backup, "rdoPdf").Checked = true;
+                typeof(Backup_MailBox).GetField("exportPath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(backup, exportPath);
+                Field<Button>(backup, "btnStart").PerformClick();
+                Label status = Field<Label>(backup, "lblStatus");
+                WaitFor(() => status.Text == "Export Completed", 120, () => status.Text);
+            }
+            // CreatePST names the file exportPath + "\" + mailbox + "_" + stamp + ".pst" (a "\" in the name here)
+            string pst = Directory.GetFiles(dir).Single(f => Path.GetFileName(f).StartsWith("out\\" + User + "_") && f.EndsWith(".pst"));
+
+            using (Mapping mapping = OpenMapping(NewSource(pst)))
+            {
+                var read = mapping.FolderList.ToDictionary(f => f.folderPath, f => f.itemCount);
+                foreach (var kv in ServerCounts())
+                {
+                    string path = "\\" + kv.Key.Replace('/', '\\');
+                    Assert.True(read.ContainsKey(path), path + " is missing in the backup");
+                    if (kv.Value <= 30) Assert.Equal(kv.Value, read[path]);
+                }
+                Assert.Equal(3, read["\\" + a]);
+                Assert.Equal(2, read["\\" + a + "\\Sub"]);
+                Assert.Equal(1, read["\\" + b]);
+            }
+        }
+
+        public void Dispose()
+        {
+            try
+            {
+                using (var s = Server())
+                {
+                    foreach (var f in s.GetFolders(s.PersonalNamespaces[0]).Where(f => f.FullName.Contains(id)).OrderByDescending(f => f.FullName.Length))
+                        f.Delete();
+                    s.Disconnect(true);
+                }
+            }
+            catch { }
+            try { Directory.Delete(dir, true); } catch { }
+        }
+
+        // ---- helpers ----
+
+        string RunImport(sourceFileList source, out SQLiteConnection conn)
+        {
+            string job = "PSTTEST" + id.ToUpperInvariant();
+            using (var form1 = new Form1())
+            {
+                Call(form1, "createDBForStatus");
+                conn = Field<SQLiteConnection>(form1, "sqlite_conn");
+                var client = ProgramClient();
+                using (var import = new ImportProgress { JOBNAME = job, exservices = client, folderInfoColl = client.ListFolders(), sqlite_conn = conn,
+                    sourceFileListData = new List<sourceFileList> { source }, MailBoxList = new List<string> { User }, SoftwareAs = Field<string>(form1, "softwareAs"), username = User })
+                {
+                    import.Show();
+                    Label progress = Field<Label>(import, "lblProgress");
+                    WaitFor(() => progress.Text == ResourceTable.ResolveString(1134), 120, () => progress.Text);
+                    import.Close();
+                }
+            }
+            return job;
+        }
+
+        Mapping OpenMapping(sourceFileList source)
+        {
+            var mapping = new Mapping { NodeData = source, CurrentPSTFile = source.FilePath, OutlookMappingText = User, MailBoxList = new List<string> { User } };
+            mapping.Show();
+            Field<CheckBox>(mapping, "chkUseFilters").Checked = true; // reads the store's folders
+            return mapping;
+        }
+
+        sourceFileList NewSource(string pst)
+        {
+            // as Form1 adds a source file, auto-mapped to the one mailbox
+            return new sourceFileList { FilePath = pst, FileName = Path.GetFileName(pst), FileSize = new FileInfo(pst).Length.ToString(),
+                Status = ResourceTable.Lg3BEkADPw(30532), reloaded = false, Mailbox = User };
+        }
+
+        string MakeStore(params Tuple<string, int>[] folders)
+        {
+            string path = Path.Combine(dir, "source.pst");
+            using (var store = PersonalStorage.Create(path, FileFormatVersion.Unicode))
+            {
+                foreach (var f in folders)
+                {
+                    FolderInfo folder = store.RootFolder;
+                    foreach (string part in f.Item1.Split('\\'))
+                        folder = folder.EnumerateFolders().FirstOrDefault(x => x.DisplayName == part) ?? folder.AddSubFolder(part, "IPF.Note");
+                    for (int i = 0; i < f.Item2; i++)
+                        folder.AddMessage(new MapiMessage(Msg(f.Item1 + " " + i)));
+                }
+            }
+            return path;
+        }
+
+        static MimeMessage Msg(string subject)
+        {
+            var m = new MimeMessage();
+            m.From.Add(new MailboxAddress("Sender", "sender@example.com"));
+            m.To.Add(new MailboxAddress("Tester", "tester@example.com"));
+            m.Subject = subject;
+            m.Date = new DateTimeOffset(2024, 3, 1, 10, 0, 0, TimeSpan.Zero);
+            m.Body = new TextPart("plain") { Text = "Body of " + subject };
+            return m;
+        }
+
+        static void AddFolders(ImapClient client, ImapFolderInfoCollection list, TreeNode parent, List<UserMailBoxFolder> folders)
+        {
+            foreach (ImapFolderInfo fd in list)
+            {
+                string text = fd.Name.Split('/').Last();
+                TreeNode node = parent.Nodes.Add(text, text);
+                folders.Add(new UserMailBoxFolder { folder = fd, FolderName = fd.Name, FolderNode = node });
+                if (fd.HasChildren) AddFolders(client, client.ListFolders(fd.Name), node, folders);
+            }
+        }
+
+        static ImapClient ProgramClient()
+        {
+            // as LoginOffice365 sets it up; the first ListFolders logs in
+            var client = new ImapClient { Host = Host, Port = Port, Username = User, Password = Pass, SecurityOptions = SecurityOptions.None };
+            client.ListFolders();
+            return client;
+        }
+
+        static Mk.ImapClient Server()
+        {
+            var s = new Mk.ImapClient();
+            s.Connect(Host, Port, SecureSocketOptions.None);
+            s.Authenticate(User, Pass);
+            return s;
+        }
+
+        static Dictionary<string, int> ServerCounts()
+        {
+            using (var s = Server())
+            {
+                var counts = new Dictionary<string, int>();
+                foreach (var f in s.GetFolders(s.PersonalNamespaces[0]))
+                {
+                    if (f.Attributes.HasFlag(FolderAttributes.NonExistent) || f.Attributes.HasFlag(FolderAttributes.NoSelect)) continue;
+                    f.Status(StatusItems.Count);
+                    counts[f.FullName] = f.Count;
+                }
+                s.Disconnect(true);
+                return counts;
+            }
+        }
+
+        static List<string> ServerSubjects(string folder)
+        {
+            using (var s = Server())
+            {
+                var f = s.GetFolder(folder);
+                f.Open(FolderAccess.ReadOnly);
+                var subjects = f.Fetch(0, -1, new FetchRequest(MessageSummaryItems.Envelope)).Select(m => m.Envelope.Subject).ToList();
+                s.Disconnect(true);
+                return subjects;
+            }
+        }
+
+        static int Rows(SQLiteConnection conn, string sql)
+        {
+            using (var cmd = conn.CreateCommand())
+            {
+                cmd.CommandText = sql;
+                var table = new DataTable();
+                using (var reader = cmd.ExecuteReader()) table.Load(reader);
+                return table.Rows.Count;
+            }
+        }
+
+        static void WaitFor(Func<bool> done, int seconds, Func<string> state)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!done())
+            {
+                if (DateTime.Now > end) throw new TimeoutException("Not done after " + seconds + " s; the form shows: " + state());
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+        }
+
+        static T Field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        }
+
+        static object Call(object o, string name, params object[] args)
+        {
+            return o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
+        }
+
+        static string Env(string name, string fallback)
+        {
+            return Environment.GetEnvironmentVariable(name) ?? fallback;
+        }
+    }
+}
