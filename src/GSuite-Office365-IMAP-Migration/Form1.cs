@@ -1265,9 +1265,15 @@ namespace SoltaRio
 
         private void tsbbuy_Click(object sender, EventArgs e)
         {
-            if (pd != null && !String.IsNullOrEmpty(pd.pd_buyurl))
+            try
             {
-                System.Diagnostics.Process.Start(pd.pd_buyurl);
+                if (pd != null && !String.IsNullOrEmpty(pd.pd_buyurl))
+                {
+                    System.Diagnostics.Process.Start(pd.pd_buyurl);
+                }
+            }
+            catch
+            {
             }
         }
 

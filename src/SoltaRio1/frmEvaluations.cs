@@ -191,7 +191,7 @@ namespace SoltaRio
         {
             if (!global::System.String.IsNullOrEmpty(this.ProductInfo.pd_buyurl))
             {
-                global::System.Diagnostics.Process.Start(this.ProductInfo.pd_buyurl);
+                try { global::System.Diagnostics.Process.Start(this.ProductInfo.pd_buyurl); } catch { }
             }
         }
 

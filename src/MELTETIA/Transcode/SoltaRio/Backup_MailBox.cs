@@ -471,7 +471,7 @@ namespace SoltaRio
                             {
                                 MailMessage message = this.exservices.FetchMessage(messageInfo.UniqueId);
                                 MapiMessage mapiMessage = MapiMessage.FromMailMessage(message);
-                                if (this.cancelRequested || ((this.SoftwareAs == "Demo") && (processedMessages > 30)))
+                                if (this.cancelRequested || ((this.SoftwareAs == "Demo") && (processedMessages >= 30)))
                                 {
                                     break;
                                 }
@@ -558,7 +558,7 @@ namespace SoltaRio
             }
             else
             {
-                Process.Start(this.exportPath);
+                try { Process.Start(this.exportPath); } catch { }
                 this.btnStart.Text = "Back";
                 this.lblStatus.Text = "Export Completed";
                 this.btnStart.Enabled = true;
@@ -587,7 +587,7 @@ namespace SoltaRio
 
         private void ShowBackupCompleted()
         {
-            Process.Start(this.exportPath);
+            try { Process.Start(this.exportPath); } catch { }
             this.btnStart.Text = "Back";
             this.lblStatus.Text = "Export Completed";
             this.loadingCircle.Visible = false;
