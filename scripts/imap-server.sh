@@ -65,6 +65,9 @@ service imap-login {
 service anvil {
   chroot =
 }
+protocol imap {
+  mail_max_userip_connections = 100
+}
 CONF
     dovecot -c "$CONF"
     for _ in $(seq 50); do
