@@ -116,7 +116,7 @@ namespace SoltaRio
             get { return _datefilter; }
             set { _datefilter = value; }
         }
-        clsDateFilter _clsDateFiler;
+        clsDateFilter _clsDateFiler = new clsDateFilter();
 
         public clsDateFilter clsDateFiler
         {
