@@ -1175,7 +1175,7 @@ namespace SoltaRio
                                                         file.WriteLine(HTML);
                                                         file.Flush();
                                                         file.Close();
-                                                        Process.Start(filelocation);
+                                                        try { Process.Start(filelocation); } catch { }
                                                     }
                                                 }
                                             }
