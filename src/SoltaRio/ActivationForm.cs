@@ -77,7 +77,7 @@ namespace SoltaRio
             }
             catch (Exception ex)
             {
-                e.Result = "Activation failed: " + ex.Message;
+                e.Result = "Activation failed: the activation server could not be reached (" + ex.Message + ").";
             }
         }
 

@@ -54,7 +54,7 @@ namespace StringLookup
             { 1024, "0" },
             { 1054, "Completed" },
             { 1076, "Processing" },
-            { 1100, "Activated" },
+            { 1100, "Gold" },
             { 1134, "Import completed successfully" },
             { 4064, "Reading the source PST files, please wait..." },
             { 4236, "lvColumnMapping" },
@@ -95,9 +95,11 @@ namespace StringLookup
             { 6548, "/C ping 127.0.0.1 -n 2 && \"" },
             { 6606, "\"" },
             { 6612, "cmd.exe" },
+            // no licence or key is made with this password
             { 6814, "YOUR_PASSWORD_HERE" },
             { 6870, "+" },
             { 7056, "Exit" },
+            // MboxMapping's designer list of folder names (its Load replaces it with the mailboxes)
             { 7336, "Posteingang" },
             { 7362, "Deleted Items" },
             { 7392, "Conversation History" },
@@ -203,7 +205,7 @@ namespace StringLookup
             { 12510, "_" },
             { 12516, "Outbox" },
             { 12532, "Sent Items" },
-            { 12556, "Deleted Items" },
+            { 12556, "Suggested Contacts" },
             { 12694, ".mbox" },
             { 12720, ".mbox" },
             { 12810, "Demo" },
@@ -348,7 +350,19 @@ namespace StringLookup
             { 22212, "SoltaRio PST to IMAP Migration Tool - Trial Version" },
             { 22322, "https://www.example.com/soltario/signature/" },
             { 22444, "reg_serial" },
-            { 22470, "<product><pd_title>SoltaRio PST to IMAP Migration Tool</pd_title><pd_version>1.0</pd_version><pd_buyurl>https://www.example.com/soltario/buy</pd_buyurl><pd_sales>sales@example.com</pd_sales><pd_support>support@example.com</pd_support><pd_helpurl>https://www.example.com/soltario/help</pd_helpurl><pd_support_url>https://www.example.com/soltario/support</pd_support_url><pd_about_url>https://www.example.com/soltario/about</pd_about_url><pd_contact_url>https://www.example.com/soltario/contact</pd_contact_url><pd_demo_url>https://www.example.com/soltario/demo</pd_demo_url></product>" },
+            // default product info (software_activation reads it when the sign server cannot be reached)
+            { 22470, "<product>"
+                + "<pd_title>SoltaRio PST to IMAP Migration Tool</pd_title>"
+                + "<pd_version>1.0</pd_version>"
+                + "<pd_buyurl>https://www.example.com/soltario/buy</pd_buyurl>"
+                + "<pd_sales>sales@example.com</pd_sales>"
+                + "<pd_support>support@example.com</pd_support>"
+                + "<pd_helpurl>https://www.example.com/soltario/help</pd_helpurl>"
+                + "<pd_support_url>https://www.example.com/soltario/support</pd_support_url>"
+                + "<pd_about_url>https://www.example.com/soltario/about</pd_about_url>"
+                + "<pd_contact_url>https://www.example.com/soltario/contact</pd_contact_url>"
+                + "<pd_demo_url>https://www.example.com/soltario/demo</pd_demo_url>"
+                + "</product>" },
             { 23790, "product" },
             { 23808, "pd_title" },
             { 23828, "pd_version" },
@@ -360,6 +374,7 @@ namespace StringLookup
             { 23974, "pd_about_url" },
             { 24002, "pd_contact_url" },
             { 24034, "pd_demo_url" },
+            // not Base64: Activation_check cannot decrypt it, so no Aspose licence is ever set
             { 24060, "NO-LICENCE: no Aspose.Email licence is shipped; the library runs in its evaluation mode." },
             { 30422, "Outlook PST Files (*.pst)|*.pst" },
             { 30520, ".ost" },

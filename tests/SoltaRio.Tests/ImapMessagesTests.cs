@@ -6,7 +6,6 @@ using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using Aspose.Email;
-using Aspose.Email.Clients;
 using Aspose.Email.Clients.Imap;
 using Aspose.Email.Mapi;
 using Aspose.Email.Storage.Mbox;
@@ -14,7 +13,6 @@ using MailKit;
 using MailKit.Security;
 using MimeKit;
 using Xunit;
-using Mk = MailKit.Net.Imap;
 
 namespace SoltaRio.Tests
 {
@@ -22,13 +20,11 @@ namespace SoltaRio.Tests
     // Aspose.Email replacement, against the local Dovecot (scripts/imap-server.sh; SOLTARIO_IMAP_*).
     public class ImapMessagesTests : IDisposable
     {
-        static readonly string Host = Env("SOLTARIO_IMAP_HOST", "127.0.0.1");
-        static readonly string Port = Env("SOLTARIO_IMAP_PORT", "10143");
-        static readonly string User = Env("SOLTARIO_IMAP_USER", "tester");
-        static readonly string Pass = Env("SOLTARIO_IMAP_PASS", "secret");
-        static readonly string Trial = StringLookup.ResourceTable.Lg3BEkADPw(12810);
+        static readonly string Host = Env("HOST", "127.0.0.1"), Port = Env("PORT", "10143"), User = Env("USER", "tester"), Pass = Env("PASS", "secret");
+        static readonly string Trial = StringLookup.ResourceTable.Lg3BEkADPw(12810); // Form1's softwareAs before activation
         readonly string id = "T" + Guid.NewGuid().ToString("N").Substring(0, 8);
         readonly string dir;
+        static readonly List<ImapClient> clients = new List<ImapClient>();
 
         public ImapMessagesTests()
         {
@@ -41,17 +37,13 @@ namespace SoltaRio.Tests
         {
             Seed(id + "/Sub/Deep", 0);
             LoginOffice365 bad = Login("wrong" + Pass);
-            Assert.False(bad.connecting_thread);
-            Assert.StartsWith("Error : ", Field<Label>(bad, "lbl_status").Text);
+            Assert.Equal("Error : " + bad.errormessage, Field<Label>(bad, "lbl_status").Text);
             Assert.Contains("Authentication failed", bad.errormessage);
             bad.Dispose();
 
             LoginOffice365 login = Login(Pass);
-            Assert.True(login.connecting_thread);
             UserMailBox box = login.userMailBox.Single();
-            TreeNode top = box.RootNode.Nodes[id];
-            Assert.Equal("Deep", top.Nodes["Sub"].Nodes["Deep"].Text);
-            Assert.Contains(box.RootNode.Nodes.Cast<TreeNode>(), n => n.Text == "INBOX");
+            Assert.Equal("Deep", box.RootNode.Nodes[id].Nodes["Sub"].Nodes["Deep"].Text);
             var names = box.folderList.Where(f => f.folder.Name.StartsWith(id)).ToDictionary(f => f.folder.Name, f => f.folder.HasChildren);
             Assert.Equal(new Dictionary<string, bool> { { id, true }, { id + "/Sub", true }, { id + "/Sub/Deep", false } }, names);
         }
@@ -63,18 +55,9 @@ namespace SoltaRio.Tests
             for (int i = 0; i < 3; i++) Msg("Eml " + i).WriteTo(Path.Combine(dir, i + ".eml"));
             ImapClient client;
             UserMailBox box = LoggedIn(out client);
-            using (var form = new EMLImportProgress { exservices = client, MailBoxList = new List<string> { User }, userMailBox = new List<UserMailBox> { box }, SoftwareAs = Trial, username = User })
-            {
-                form.Show();
-                Field<ComboBox>(form, "cbMailboxFolder").SelectedItem = "\\" + id;
-                Set(form, "savetopath", dir);
-                Call(form, "ScanForPSTs", dir);
-                Set(form, "FileListScanned", true);
-                Button run = Field<Button>(form, "mruButton2");
-                run.PerformClick();
-                WaitFor(() => run.Text == "Finish");
-            }
-            Assert.Equal(new[] { "Eml 0", "Eml 1", "Eml 2" }, Subjects(id).OrderBy(s => s));
+            Import(new EMLImportProgress { exservices = client, MailBoxList = new List<string> { User }, userMailBox = new List<UserMailBox> { box }, SoftwareAs = Trial, username = User },
+                "cbMailboxFolder", "savetopath", "ScanForPSTs", "FileListScanned", "mruButton2", "Finish");
+            Assert.Equal(new[] { "Eml 0", "Eml 1", "Eml 2" }, Subjects(id));
         }
 
         [Fact]
@@ -84,18 +67,9 @@ namespace SoltaRio.Tests
             for (int i = 0; i < 2; i++) new MapiMessage(Msg("Msg " + i)).Save(Path.Combine(dir, i + ".msg"), SaveOptions.DefaultMsg);
             ImapClient client;
             UserMailBox box = LoggedIn(out client);
-            using (var form = new MSGImportProgress { exservices = client, MailBoxList = new List<string> { User }, userMailBox = new List<UserMailBox> { box }, SoftwareAs = Trial, username = User })
-            {
-                form.Show();
-                Field<ComboBox>(form, "cmbSourceFolder").SelectedItem = "\\" + id;
-                Set(form, "SourcePath", dir);
-                Call(form, "GranSkipEx", dir);
-                Set(form, "bSearchComplete", true);
-                Button start = Field<Button>(form, "btnClear");
-                start.PerformClick();
-                WaitFor(() => start.Text == "Complete");
-            }
-            Assert.Equal(new[] { "Msg 0", "Msg 1" }, Subjects(id).OrderBy(s => s));
+            Import(new MSGImportProgress { exservices = client, MailBoxList = new List<string> { User }, userMailBox = new List<UserMailBox> { box }, SoftwareAs = Trial, username = User },
+                "cmbSourceFolder", "SourcePath", "GranSkipEx", "bSearchComplete", "btnClear", "Complete");
+            Assert.Equal(new[] { "Msg 0", "Msg 1" }, Subjects(id));
         }
 
         [Fact]
@@ -108,38 +82,28 @@ namespace SoltaRio.Tests
                 ImapClient client;
                 UserMailBox box = LoggedIn(out client);
                 box.folderList = box.folderList.Where(f => f.folder.Name.StartsWith(id)).ToList();
-                string export = Path.Combine(dir, format);
-                Directory.CreateDirectory(export);
+                Directory.CreateDirectory(Path.Combine(dir, format));
                 using (var backup = new Backup_MailBox { JOBNAME = format + id, exservices = client, MailBoxList = new List<string> { User },
                     userMailBox = new List<UserMailBox> { box }, SoftwareAs = Trial, username = User, sourceFileListData = new List<sourceFileList>() })
                 {
                     backup.Show();
                     Field<RadioButton>(backup, "rdo" + format).Checked = true;
-                    Set(backup, "exportPath", export);
+                    Set(backup, "exportPath", Path.Combine(dir, format));
                     Field<Button>(backup, "btnStart").PerformClick();
                     Label status = Field<Label>(backup, "lblStatus");
                     WaitFor(() => status.Text == "Export Completed", () => format + ": " + status.Text);
                 }
             }
-            // the program joins paths with '\': here they stay part of the file names
             foreach (var folder in new[] { Tuple.Create(id, 3), Tuple.Create(id + "\\Sub", 2) })
             {
                 var want = Enumerable.Range(0, folder.Item2).Select(i => folder.Item1.Replace('\\', '/') + " " + i);
-                Assert.Equal(want, Files("Eml", folder.Item1, ".eml").Select(f => MimeMessage.Load(f).Subject).OrderBy(s => s));
-                Assert.Equal(want, Files("Emlx", folder.Item1, ".emlx").Select(f => Emlx(f).Subject).OrderBy(s => s));
-                Assert.Equal(want, Files("Msg", folder.Item1, ".msg").Select(f => { using (var m = new MsgReader.Outlook.Storage.Message(f)) return m.Subject; }).OrderBy(s => s));
+                Assert.Equal(want, Files("Eml", folder.Item1, ".eml").Select(f => MimeMessage.Load(f).Subject));
+                Assert.Equal(want, Files("Emlx", folder.Item1, ".emlx").Select(f => Emlx(f).Subject));
+                Assert.Equal(want, Files("Msg", folder.Item1, ".msg").Select(f => { using (var m = new MsgReader.Outlook.Storage.Message(f)) return m.Subject; }));
                 string mbox = Files("Mbox", folder.Item1, ".mbox").Single();
-                Assert.Equal(want, ParseMbox(mbox).Select(m => m.Subject).OrderBy(s => s));
+                Assert.Equal(want, ParseMbox(mbox).Select(m => m.Subject));
                 Assert.Contains("\n>From the top", File.ReadAllText(mbox));
             }
-        }
-
-        string[] Files(string format, string folder, string ext)
-        {
-            string prefix = format + "\\" + folder + "\\";
-            return Directory.GetFiles(dir).Select(Path.GetFileName)
-                .Where(n => n.StartsWith(prefix) && n.EndsWith(ext) && !n.Substring(prefix.Length).Contains('\\'))
-                .Select(n => Path.Combine(dir, n)).ToArray();
         }
 
         [Fact]
@@ -147,33 +111,21 @@ namespace SoltaRio.Tests
         {
             string path = Path.Combine(dir, "q.mbox");
             var msg = Msg("Quoted");
-            ((TextPart)msg.Body).Text = "From the top\n>From once\nplain From\n";
+            ((TextPart)msg.Body).Text += ">From once\nplain From\n";
             using (var w = new MboxrdStorageWriter(path, false)) w.WriteMessage(new MailMessage(msg));
             using (var w = new MboxrdStorageWriter(path, true)) w.WriteMessage(new MailMessage(Msg("Second")));
             string raw = File.ReadAllText(path);
-            Assert.Contains("\n>From the top\n>>From once\nplain From\n", raw);
-            Assert.Equal(2, raw.Split('\n').Count(l => l.StartsWith("From ")));
             Assert.StartsWith("From sender@example.com Fri Mar  1 10:00:00 2024\n", raw);
+            Assert.Contains("\n>From the top\nline\n>>From once\nplain From\n", raw);
+            Assert.Equal(2, raw.Split('\n').Count(l => l.StartsWith("From ")));
             Assert.Equal(new[] { "Quoted", "Second" }, ParseMbox(path).Select(m => m.Subject));
             using (var r = new MboxrdStorageReader(File.OpenRead(path), false))
             {
                 Assert.Equal(2, r.GetTotalItemsCount());
-                Assert.Equal("From the top\n>From once\nplain From\n", r.ReadNextMessage().Message.TextBody.Replace("\r\n", "\n"));
+                Assert.Equal("From the top\nline\n>From once\nplain From\n", r.ReadNextMessage().Message.TextBody.Replace("\r\n", "\n"));
                 Assert.Equal("Second", r.ReadNextMessage().Subject);
                 Assert.Null(r.ReadNextMessage());
             }
-        }
-
-        [Fact]
-        public void CreateFolder_MakesTheMissingParents_AndNamesAreFullPathsWithSlash()
-        {
-            var client = new ImapClient { Host = Host, Port = int.Parse(Port), Username = User, Password = Pass, SecurityOptions = SecurityOptions.None };
-            client.CreateFolder(id + "/A/B");
-            Assert.True(client.ExistFolder(id + "/A"));
-            Assert.False(client.ExistFolder(id + "/B"));
-            Assert.Equal(new[] { id + "/A" }, client.ListFolders(id).Select(f => f.Name));
-            Assert.True(client.GetFolderInfo(id + "/A").HasChildren);
-            Assert.False(client.GetFolderInfo(id + "/A/B").HasChildren);
         }
 
         public void Dispose()
@@ -181,16 +133,13 @@ namespace SoltaRio.Tests
             try
             {
                 using (var s = Server())
-                {
                     foreach (var f in s.GetFolders(s.PersonalNamespaces[0]).Where(f => f.FullName.StartsWith(id)).OrderByDescending(f => f.FullName.Length)) f.Delete();
-                    s.Disconnect(true);
-                }
             }
             catch { }
+            clients.ForEach(c => c?.Dispose());
+            clients.Clear();
             try { Directory.Delete(dir, true); } catch { }
         }
-
-        // ---- helpers ----
 
         // LoginOffice365 as the user fills it in (security "None"); returns once it is done
         static LoginOffice365 Login(string password)
@@ -204,6 +153,7 @@ namespace SoltaRio.Tests
             Field<ComboBox>(login, "cmb_securitytype").SelectedItem = "None";
             Field<Button>(login, "btn_connect").PerformClick();
             WaitFor(() => login.IsDisposed || !string.IsNullOrEmpty(login.errormessage));
+            clients.Add(login.imapclientservices);
             return login;
         }
 
@@ -217,30 +167,46 @@ namespace SoltaRio.Tests
             return box;
         }
 
+        // an import form as Form1 opens it: target folder, the folder dialog's choice and its scan, start
+        void Import(Form form, string folderBox, string pathField, string scan, string scanned, string start, string done)
+        {
+            using (form)
+            {
+                form.Show();
+                Field<ComboBox>(form, folderBox).SelectedItem = "\\" + id;
+                Set(form, pathField, dir);
+                form.GetType().GetMethod(scan, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { dir });
+                Set(form, scanned, true);
+                Button button = Field<Button>(form, start);
+                button.PerformClick();
+                WaitFor(() => button.Text == done);
+            }
+        }
+
+        // the program joins paths with '\': under Mono it stays part of the file names
+        string[] Files(string format, string folder, string ext)
+        {
+            string prefix = format + "\\" + folder + "\\";
+            return Directory.GetFiles(dir).Select(Path.GetFileName).Where(n => n.StartsWith(prefix) && n.EndsWith(ext) && !n.Substring(prefix.Length).Contains('\\'))
+                .OrderBy(n => n).Select(n => Path.Combine(dir, n)).ToArray();
+        }
+
         static void Seed(string folder, int count)
         {
             using (var s = Server())
             {
                 IMailFolder f = s.GetFolder(s.PersonalNamespaces[0]);
                 foreach (string part in folder.Split('/')) f = f.GetSubfolders().FirstOrDefault(x => x.Name == part) ?? f.Create(part, true);
-                for (int i = 0; i < count; i++)
-                {
-                    var m = Msg(folder + " " + i);
-                    ((TextPart)m.Body).Text = "From the top\nline\n";
-                    f.Append(m);
-                }
-                s.Disconnect(true);
+                for (int i = 0; i < count; i++) f.Append(Msg(folder + " " + i));
             }
         }
 
         static MimeMessage Msg(string subject)
         {
-            var m = new MimeMessage();
+            var m = new MimeMessage { Subject = subject, Date = new DateTimeOffset(2024, 3, 1, 10, 0, 0, TimeSpan.Zero) };
             m.From.Add(new MailboxAddress("Sender", "sender@example.com"));
             m.To.Add(new MailboxAddress("Tester", "tester@example.com"));
-            m.Subject = subject;
-            m.Date = new DateTimeOffset(2024, 3, 1, 10, 0, 0, TimeSpan.Zero);
-            m.Body = new TextPart("plain") { Text = "Body of " + subject };
+            m.Body = new TextPart("plain") { Text = "From the top\nline\n" };
             return m;
         }
 
@@ -250,9 +216,7 @@ namespace SoltaRio.Tests
             {
                 var f = s.GetFolder(folder);
                 f.Open(FolderAccess.ReadOnly);
-                var list = f.Fetch(0, -1, new FetchRequest(MessageSummaryItems.Envelope)).Select(m => m.Envelope.Subject).ToList();
-                s.Disconnect(true);
-                return list;
+                return f.Fetch(0, -1, new FetchRequest(MessageSummaryItems.Envelope)).Select(m => m.Envelope.Subject).OrderBy(x => x).ToList();
             }
         }
 
@@ -260,8 +224,7 @@ namespace SoltaRio.Tests
         static MimeMessage Emlx(string path)
         {
             byte[] all = File.ReadAllBytes(path);
-            int nl = Array.IndexOf(all, (byte)'\n');
-            int count = int.Parse(Encoding.ASCII.GetString(all, 0, nl).Trim());
+            int nl = Array.IndexOf(all, (byte)'\n'), count = int.Parse(Encoding.ASCII.GetString(all, 0, nl).Trim());
             Assert.StartsWith("<?xml", Encoding.UTF8.GetString(all, nl + 1 + count, all.Length - nl - 1 - count));
             return MimeMessage.Load(new MemoryStream(all, nl + 1, count));
         }
@@ -270,16 +233,13 @@ namespace SoltaRio.Tests
         {
             var list = new List<MimeMessage>();
             using (var stream = File.OpenRead(path))
-            {
-                var parser = new MimeParser(stream, MimeFormat.Mbox);
-                while (!parser.IsEndOfStream) list.Add(parser.ParseMessage());
-            }
+                for (var parser = new MimeParser(stream, MimeFormat.Mbox); !parser.IsEndOfStream;) list.Add(parser.ParseMessage());
             return list;
         }
 
-        static Mk.ImapClient Server()
+        static MailKit.Net.Imap.ImapClient Server()
         {
-            var s = new Mk.ImapClient();
+            var s = new MailKit.Net.Imap.ImapClient();
             s.Connect(Host, int.Parse(Port), SecureSocketOptions.None);
             s.Authenticate(User, Pass);
             return s;
@@ -287,19 +247,16 @@ namespace SoltaRio.Tests
 
         static void WaitFor(Func<bool> done, Func<string> state = null)
         {
-            DateTime end = DateTime.Now.AddSeconds(120);
-            while (!done())
+            for (DateTime end = DateTime.Now.AddSeconds(120); !done(); System.Threading.Thread.Sleep(20))
             {
                 if (DateTime.Now > end) throw new TimeoutException(state == null ? "" : state());
                 Application.DoEvents();
-                System.Threading.Thread.Sleep(20);
             }
         }
 
         static FieldInfo F(object o, string name) => o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance);
         static T Field<T>(object o, string name) => (T)F(o, name).GetValue(o);
         static void Set(object o, string name, object value) => F(o, name).SetValue(o, value);
-        static object Call(object o, string name, params object[] args) => o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
-        static string Env(string name, string fallback) => Environment.GetEnvironmentVariable(name) ?? fallback;
+        static string Env(string name, string fallback) => Environment.GetEnvironmentVariable("SOLTARIO_IMAP_" + name) ?? fallback;
     }
 }

@@ -114,6 +114,8 @@ namespace SoltaRio.Tests
                 Assert.Equal(20, subjects.Count(s => s.StartsWith("a-")));
                 Assert.Equal(10, subjects.Count(s => s.StartsWith("b-")));
                 Assert.Contains("b-10", subjects);
+                imported.Close();
+                imported.Delete();
                 client.Disconnect(true);
             }
         }
@@ -161,17 +163,22 @@ namespace SoltaRio.Tests
         [Fact]
         public void AboutBox_ShowsProductTitleAndTrialState()
         {
+            // the product info and licence as the unactivated main window hands them to its About box
+            var main = new Form1();
+            Assert.False(main.software_activation());
+            var product = (Product)typeof(Form1).GetField("pd", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(main);
+            Assert.False(string.IsNullOrEmpty(product.pd_title));
             var form = new AboutBox();
-            form.pd = new Product { pd_title = "SoltaRio IMAP Migration", pd_version = "1.0", pd_about_url = "https://www.example.com/about" };
-            form.lc = new Form1().license;
+            form.pd = product;
+            form.lc = main.license;
             try
             {
                 form.Show();
                 Application.DoEvents();
-                Assert.Equal("SoltaRio IMAP Migration", Find(form, "lbl_title").Text);
-                Assert.Contains("1.0", Find(form, "lbl_version").Text);
+                Assert.Equal(product.pd_title, Find(form, "lbl_title").Text);
+                Assert.Contains(product.pd_version, Find(form, "lbl_version").Text);
                 Assert.Contains("Trial", Find(form, "lbl_license").Text);
-                Assert.Equal("https://www.example.com/about", Find(form, "lnk_about").Text);
+                Assert.Equal(product.pd_about_url, Find(form, "lnk_about").Text);
             }
             finally
             {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
 using System.Data.SQLite;
 using System.IO;
 using System.Linq;
@@ -19,14 +18,14 @@ using Mk = MailKit.Net.Imap;
 
 namespace SoltaRio.Tests
 {
-    // The PST jobs through the program's own forms (ImportProgress, Backup_MailBox, Mapping) as Form1
-    // joins them, against the local Dovecot (scripts/imap-server.sh; SOLTARIO_IMAP_* variables).
+    // The PST jobs through the program's own forms as Form1 joins them, against the local Dovecot.
     public class PstTests : IDisposable
     {
-        static readonly string Host = Env("SOLTARIO_IMAP_HOST", "127.0.0.1");
-        static readonly int Port = int.Parse(Env("SOLTARIO_IMAP_PORT", "10143"));
-        static readonly string User = Env("SOLTARIO_IMAP_USER", "tester");
-        static readonly string Pass = Env("SOLTARIO_IMAP_PASS", "secret");
+        static readonly string Host = Environment.GetEnvironmentVariable("SOLTARIO_IMAP_HOST") ?? "127.0.0.1";
+        static readonly int Port = int.Parse(Environment.GetEnvironmentVariable("SOLTARIO_IMAP_PORT") ?? "10143");
+        static readonly string User = Environment.GetEnvironmentVariable("SOLTARIO_IMAP_USER") ?? "tester";
+        static readonly string Pass = Environment.GetEnvironmentVariable("SOLTARIO_IMAP_PASS") ?? "secret";
+        const BindingFlags Flags = BindingFlags.NonPublic | BindingFlags.Instance;
         readonly string id = Guid.NewGuid().ToString("N").Substring(0, 8);
         readonly string dir;
 
@@ -41,24 +40,16 @@ namespace SoltaRio.Tests
         {
             string a = "PstA" + id, b = "PstB" + id;
             string pst = MakeStore(Tuple.Create(a, 3), Tuple.Create(b, 2), Tuple.Create(a + "\\Sub", 2));
-            var source = NewSource(pst);
-
-            SQLiteConnection conn;
-            string job = RunImport(source, out conn);
+            SQLiteConnection conn = RunImport(NewSource(pst));
 
             var counts = ServerCounts();
             Assert.Equal(3, counts[a]);
             Assert.Equal(2, counts[b]);
             Assert.Equal(2, counts[a + "/Sub"]);
             Assert.Equal(new[] { a + "\\Sub 0", a + "\\Sub 1" }, ServerSubjects(a + "/Sub"));
-            if (conn != null)
-            {
-                // one folder task row per PST folder, found by ImportProgress's own SELECT text
-                foreach (string imapFolder in new[] { "\\" + a, "\\" + b, "\\" + a + "\\Sub" })
-                {
-                    Assert.Equal(1, Rows(conn, ResourceTable.ResolveString(3620) + job + ResourceTable.ResolveString(14554) + pst + ResourceTable.ResolveString(14510) + imapFolder + ResourceTable.ResolveString(810)));
-                }
-            }
+            // one task row per PST folder in the status database, found by ImportProgress's own SELECT text
+            foreach (string folder in new[] { "\\" + a, "\\" + b, "\\" + a + "\\Sub" })
+                Assert.Equal(1, Rows(conn, ResourceTable.ResolveString(3620) + Job + ResourceTable.ResolveString(14554) + pst + ResourceTable.ResolveString(14510) + folder + ResourceTable.ResolveString(810)));
         }
 
         [Fact]
@@ -75,8 +66,7 @@ namespace SoltaRio.Tests
                 Assert.Equal(2, source.Folder.Count);
             }
 
-            SQLiteConnection conn;
-            RunImport(source, out conn);
+            RunImport(source);
 
             var counts = ServerCounts();
             Assert.Equal(30, counts[big]);
@@ -109,48 +99,37 @@ namespace SoltaRio.Tests
             {
                 var root = s.GetFolder(s.PersonalNamespaces[0]);
                 var fa = root.Create(a, true);
-                var fs = fa.Create("Sub", true);
-                var fb = root.Create(b, true);
-                for (int i = 0; i < 3; i++) fa.Append(Msg(a + " " + i));
-                for (int i = 0; i < 2; i++) fs.Append(Msg(a + "/Sub " + i));
-                fb.Append(Msg(b + " 0"));
-                s.Disconnect(true);
+                foreach (var f in new[] { fa, fa, fa, fa.Create("Sub", true), fa.GetSubfolder("Sub"), root.Create(b, true) })
+                    f.Append(Msg(f.FullName));
             }
-            // the mailbox as LoginOffice365 lists it and Form1's tree holds it
+            // the mailbox as LoginOffice365 lists it into Form1's tree
             var client = ProgramClient();
-            var tree = new TreeView();
-            TreeNode rootNode = tree.Nodes.Add(User, User);
+            TreeNode rootNode = new TreeView().Nodes.Add(User, User);
             var folders = new List<UserMailBoxFolder>();
             AddFolders(client, client.ListFolders(), rootNode, folders);
             var box = new UserMailBox { username = User, RootNode = rootNode, folderList = folders };
-            string exportPath = Path.Combine(dir, "out");
-            Directory.CreateDirectory(exportPath);
+            string exportPath = Directory.CreateDirectory(Path.Combine(dir, "out")).FullName;
 
             using (var backup = new Backup_MailBox { JOBNAME = "PST" + id, exservices = client, MailBoxList = new List<string> { User },
                 userMailBox = new List<UserMailBox> { box }, SoftwareAs = ResourceTable.Lg3BEkADPw(12810) /* Form1's unactivated state */, username = User, sourceFileListData = new List<sourceFileList>() })
             {
                 backup.Show();
                 Field<RadioButton>(backup, "rdoPdf").Checked = true;
-                typeof(Backup_MailBox).GetField("exportPath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(backup, exportPath);
+                backup.GetType().GetField("exportPath", Flags).SetValue(backup, exportPath); // as its folder dialog sets it
                 Field<Button>(backup, "btnStart").PerformClick();
                 Label status = Field<Label>(backup, "lblStatus");
-                WaitFor(() => status.Text == "Export Completed", 120, () => status.Text);
+                WaitFor(() => status.Text == "Export Completed", 60, () => status.Text);
             }
-            // CreatePST names the file exportPath + "\" + mailbox + "_" + stamp + ".pst" (a "\" in the name here)
+            // CreatePST writes exportPath + "\" + mailbox + "_" + stamp + ".pst"
             string pst = Directory.GetFiles(dir).Single(f => Path.GetFileName(f).StartsWith("out\\" + User + "_") && f.EndsWith(".pst"));
 
             using (Mapping mapping = OpenMapping(NewSource(pst)))
             {
                 var read = mapping.FolderList.ToDictionary(f => f.folderPath, f => f.itemCount);
-                foreach (var kv in ServerCounts())
-                {
-                    string path = "\\" + kv.Key.Replace('/', '\\');
-                    Assert.True(read.ContainsKey(path), path + " is missing in the backup");
-                    if (kv.Value <= 30) Assert.Equal(kv.Value, read[path]);
-                }
-                Assert.Equal(3, read["\\" + a]);
-                Assert.Equal(2, read["\\" + a + "\\Sub"]);
-                Assert.Equal(1, read["\\" + b]);
+                var counts = ServerCounts();
+                Assert.Equal(new[] { 3, 2, 1 }, new[] { a, a + "/Sub", b }.Select(f => counts[f]));
+                foreach (var kv in counts.Where(kv => kv.Value <= 30)) // every folder, with its messages
+                    Assert.Equal(kv.Value, read["\\" + kv.Key.Replace('/', '\\')]);
             }
         }
 
@@ -159,36 +138,31 @@ namespace SoltaRio.Tests
             try
             {
                 using (var s = Server())
-                {
                     foreach (var f in s.GetFolders(s.PersonalNamespaces[0]).Where(f => f.FullName.Contains(id)).OrderByDescending(f => f.FullName.Length))
                         f.Delete();
-                    s.Disconnect(true);
-                }
             }
             catch { }
             try { Directory.Delete(dir, true); } catch { }
         }
 
-        // ---- helpers ----
+        string Job => "PSTTEST" + id.ToUpperInvariant();
 
-        string RunImport(sourceFileList source, out SQLiteConnection conn)
+        SQLiteConnection RunImport(sourceFileList source)
         {
-            string job = "PSTTEST" + id.ToUpperInvariant();
             using (var form1 = new Form1())
             {
                 Call(form1, "createDBForStatus");
-                conn = Field<SQLiteConnection>(form1, "sqlite_conn");
+                var conn = Field<SQLiteConnection>(form1, "sqlite_conn");
                 var client = ProgramClient();
-                using (var import = new ImportProgress { JOBNAME = job, exservices = client, folderInfoColl = client.ListFolders(), sqlite_conn = conn,
+                using (var import = new ImportProgress { JOBNAME = Job, exservices = client, folderInfoColl = client.ListFolders(), sqlite_conn = conn,
                     sourceFileListData = new List<sourceFileList> { source }, MailBoxList = new List<string> { User }, SoftwareAs = Field<string>(form1, "softwareAs"), username = User })
                 {
                     import.Show();
                     Label progress = Field<Label>(import, "lblProgress");
                     WaitFor(() => progress.Text == ResourceTable.ResolveString(1134), 120, () => progress.Text);
-                    import.Close();
                 }
+                return conn;
             }
-            return job;
         }
 
         Mapping OpenMapping(sourceFileList source)
@@ -225,13 +199,7 @@ namespace SoltaRio.Tests
 
         static MimeMessage Msg(string subject)
         {
-            var m = new MimeMessage();
-            m.From.Add(new MailboxAddress("Sender", "sender@example.com"));
-            m.To.Add(new MailboxAddress("Tester", "tester@example.com"));
-            m.Subject = subject;
-            m.Date = new DateTimeOffset(2024, 3, 1, 10, 0, 0, TimeSpan.Zero);
-            m.Body = new TextPart("plain") { Text = "Body of " + subject };
-            return m;
+            return new MimeMessage(new[] { new MailboxAddress("Sender", "sender@example.com") }, new InternetAddress[0], subject, new TextPart("plain") { Text = "Body of " + subject }) { Date = new DateTimeOffset(2024, 3, 1, 10, 0, 0, TimeSpan.Zero) };
         }
 
         static void AddFolders(ImapClient client, ImapFolderInfoCollection list, TreeNode parent, List<UserMailBoxFolder> folders)
@@ -247,7 +215,7 @@ namespace SoltaRio.Tests
 
         static ImapClient ProgramClient()
         {
-            // as LoginOffice365 sets it up; the first ListFolders logs in
+            // as LoginOffice365 logs in
             var client = new ImapClient { Host = Host, Port = Port, Username = User, Password = Pass, SecurityOptions = SecurityOptions.None };
             client.ListFolders();
             return client;
@@ -264,17 +232,8 @@ namespace SoltaRio.Tests
         static Dictionary<string, int> ServerCounts()
         {
             using (var s = Server())
-            {
-                var counts = new Dictionary<string, int>();
-                foreach (var f in s.GetFolders(s.PersonalNamespaces[0]))
-                {
-                    if (f.Attributes.HasFlag(FolderAttributes.NonExistent) || f.Attributes.HasFlag(FolderAttributes.NoSelect)) continue;
-                    f.Status(StatusItems.Count);
-                    counts[f.FullName] = f.Count;
-                }
-                s.Disconnect(true);
-                return counts;
-            }
+                return s.GetFolders(s.PersonalNamespaces[0]).Where(f => (f.Attributes & (FolderAttributes.NonExistent | FolderAttributes.NoSelect)) == 0)
+                    .ToDictionary(f => f.FullName, f => { f.Status(StatusItems.Count); return f.Count; });
         }
 
         static List<string> ServerSubjects(string folder)
@@ -283,47 +242,32 @@ namespace SoltaRio.Tests
             {
                 var f = s.GetFolder(folder);
                 f.Open(FolderAccess.ReadOnly);
-                var subjects = f.Fetch(0, -1, new FetchRequest(MessageSummaryItems.Envelope)).Select(m => m.Envelope.Subject).ToList();
-                s.Disconnect(true);
-                return subjects;
+                return f.Fetch(0, -1, new FetchRequest(MessageSummaryItems.Envelope)).Select(m => m.Envelope.Subject).ToList();
             }
         }
 
         static int Rows(SQLiteConnection conn, string sql)
         {
-            using (var cmd = conn.CreateCommand())
-            {
-                cmd.CommandText = sql;
-                var table = new DataTable();
-                using (var reader = cmd.ExecuteReader()) table.Load(reader);
-                return table.Rows.Count;
-            }
+            return Convert.ToInt32(new SQLiteCommand("SELECT COUNT(*) FROM (" + sql + ")", conn).ExecuteScalar());
         }
 
         static void WaitFor(Func<bool> done, int seconds, Func<string> state)
         {
-            DateTime end = DateTime.Now.AddSeconds(seconds);
-            while (!done())
+            for (DateTime end = DateTime.Now.AddSeconds(seconds); !done(); System.Threading.Thread.Sleep(20))
             {
                 if (DateTime.Now > end) throw new TimeoutException("Not done after " + seconds + " s; the form shows: " + state());
                 Application.DoEvents();
-                System.Threading.Thread.Sleep(20);
             }
         }
 
         static T Field<T>(object o, string name)
         {
-            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+            return (T)o.GetType().GetField(name, Flags).GetValue(o);
         }
 
         static object Call(object o, string name, params object[] args)
         {
-            return o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
-        }
-
-        static string Env(string name, string fallback)
-        {
-            return Environment.GetEnvironmentVariable(name) ?? fallback;
+            return o.GetType().GetMethod(name, Flags).Invoke(o, args);
         }
     }
 }
