@@ -254,7 +254,10 @@ namespace SoltaRio
 
         private void rdoMsg_CheckedChanged(object sender, EventArgs e)
         {
-            this.exportFormat = "MSG";
+            if (this.rdoMsg.Checked)
+            {
+                this.exportFormat = "MSG";
+            }
         }
 
         private void btnClose_Click(object sender, EventArgs e)
@@ -265,7 +268,10 @@ namespace SoltaRio
 
         private void rdoPdf_CheckedChanged(object sender, EventArgs e)
         {
-            this.exportFormat = "PDF";
+            if (this.rdoPdf.Checked)
+            {
+                this.exportFormat = "PDF";
+            }
         }
 
         private void btnBrowse_Click(object sender, EventArgs e)
@@ -281,22 +287,34 @@ namespace SoltaRio
 
         private void rdoMbox_CheckedChanged(object sender, EventArgs e)
         {
-            this.exportFormat = "MBOX";
+            if (this.rdoMbox.Checked)
+            {
+                this.exportFormat = "MBOX";
+            }
         }
 
         private void rdoEml_CheckedChanged(object sender, EventArgs e)
         {
-            this.exportFormat = "EML";
+            if (this.rdoEml.Checked)
+            {
+                this.exportFormat = "EML";
+            }
         }
 
         private void rdoEmlx_CheckedChanged(object sender, EventArgs e)
         {
-            this.exportFormat = "EMLX";
+            if (this.rdoEmlx.Checked)
+            {
+                this.exportFormat = "EMLX";
+            }
         }
 
         private void rdoHtml_CheckedChanged(object sender, EventArgs e)
         {
-            this.exportFormat = "HTML";
+            if (this.rdoHtml.Checked)
+            {
+                this.exportFormat = "HTML";
+            }
         }
 
         private void btnStart_Click(object sender, EventArgs e)
