@@ -54,9 +54,7 @@ namespace Aspose.Email.Clients.Imap
         {
             lock (sync)
             {
-                var imap = Connected();
-                var root = imap.GetFolder(imap.PersonalNamespaces.Count > 0 ? imap.PersonalNamespaces[0] : new FolderNamespace(Separator, string.Empty));
-                return Infos(root.GetSubfolders(false));
+                return Infos(Root(Connected()).GetSubfolders(false));
             }
         }
 
@@ -102,7 +100,7 @@ namespace Aspose.Email.Clients.Imap
                 string[] parts = folderName.Split(new[] { Separator }, StringSplitOptions.RemoveEmptyEntries);
                 if (parts.Length == 0)
                     throw new ArgumentException("Empty folder name", nameof(folderName));
-                IMailFolder parent = imap.GetFolder(imap.PersonalNamespaces.Count > 0 ? imap.PersonalNamespaces[0] : new FolderNamespace(Separator, string.Empty));
+                IMailFolder parent = Root(imap);
                 string path = string.Empty;
                 foreach (string part in parts)
                 {
@@ -215,10 +213,21 @@ namespace Aspose.Email.Clients.Imap
             return imap.GetFolder(ServerName(imap, folderName));
         }
 
+        // The top of the folder tree (LIST "" "%" lists its children, INBOX among them).
+        private static IMailFolder Root(MailKit.Net.Imap.ImapClient imap)
+        {
+            return imap.GetFolder(new FolderNamespace(ServerSeparator(imap), string.Empty));
+        }
+
+        private static char ServerSeparator(MailKit.Net.Imap.ImapClient imap)
+        {
+            return imap.PersonalNamespaces.Count > 0 ? imap.PersonalNamespaces[0].DirectorySeparator : Separator;
+        }
+
         // The server may separate folder levels by another character than '/'.
         private static string ServerName(MailKit.Net.Imap.ImapClient imap, string folderName)
         {
-            char separator = imap.PersonalNamespaces.Count > 0 ? imap.PersonalNamespaces[0].DirectorySeparator : Separator;
+            char separator = ServerSeparator(imap);
             return separator == Separator ? folderName : folderName.Replace(Separator, separator);
         }
 

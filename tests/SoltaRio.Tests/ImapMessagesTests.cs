@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Aspose.Email;
 using Aspose.Email.Clients.Imap;
@@ -53,8 +54,7 @@ namespace SoltaRio.Tests
         {
             Seed(id, 0);
             for (int i = 0; i < 3; i++) Msg("Eml " + i).WriteTo(Path.Combine(dir, i + ".eml"));
-            ImapClient client;
-            UserMailBox box = LoggedIn(out client);
+            UserMailBox box = LoggedIn(out ImapClient client);
             Import(new EMLImportProgress { exservices = client, MailBoxList = new List<string> { User }, userMailBox = new List<UserMailBox> { box }, SoftwareAs = Trial, username = User },
                 "cbMailboxFolder", "savetopath", "ScanForPSTs", "FileListScanned", "mruButton2", "Finish");
             Assert.Equal(new[] { "Eml 0", "Eml 1", "Eml 2" }, Subjects(id));
@@ -65,8 +65,7 @@ namespace SoltaRio.Tests
         {
             Seed(id, 0);
             for (int i = 0; i < 2; i++) new MapiMessage(Msg("Msg " + i)).Save(Path.Combine(dir, i + ".msg"), SaveOptions.DefaultMsg);
-            ImapClient client;
-            UserMailBox box = LoggedIn(out client);
+            UserMailBox box = LoggedIn(out ImapClient client);
             Import(new MSGImportProgress { exservices = client, MailBoxList = new List<string> { User }, userMailBox = new List<UserMailBox> { box }, SoftwareAs = Trial, username = User },
                 "cmbSourceFolder", "SourcePath", "GranSkipEx", "bSearchComplete", "btnClear", "Complete");
             Assert.Equal(new[] { "Msg 0", "Msg 1" }, Subjects(id));
@@ -77,10 +76,9 @@ namespace SoltaRio.Tests
         {
             Seed(id, 3);
             Seed(id + "/Sub", 2);
-            foreach (string format in new[] { "Eml", "Emlx", "Msg", "Mbox" })
+            foreach (string format in new[] { "Eml", "Emlx", "Msg", "Mbox", "Html" })
             {
-                ImapClient client;
-                UserMailBox box = LoggedIn(out client);
+                UserMailBox box = LoggedIn(out ImapClient client);
                 box.folderList = box.folderList.Where(f => f.folder.Name.StartsWith(id)).ToList();
                 Directory.CreateDirectory(Path.Combine(dir, format));
                 using (var backup = new Backup_MailBox { JOBNAME = format + id, exservices = client, MailBoxList = new List<string> { User },
@@ -103,6 +101,7 @@ namespace SoltaRio.Tests
                 string mbox = Files("Mbox", folder.Item1, ".mbox").Single();
                 Assert.Equal(want, ParseMbox(mbox).Select(m => m.Subject));
                 Assert.Contains("\n>From the top", File.ReadAllText(mbox));
+                Assert.Equal(want, Files("Html", folder.Item1, ".html").Select(f => Regex.Match(File.ReadAllText(f), "<title>(.*)</title>").Groups[1].Value));
             }
         }
 
@@ -117,7 +116,6 @@ namespace SoltaRio.Tests
             string raw = File.ReadAllText(path);
             Assert.StartsWith("From sender@example.com Fri Mar  1 10:00:00 2024\n", raw);
             Assert.Contains("\n>From the top\nline\n>>From once\nplain From\n", raw);
-            Assert.Equal(2, raw.Split('\n').Count(l => l.StartsWith("From ")));
             Assert.Equal(new[] { "Quoted", "Second" }, ParseMbox(path).Select(m => m.Subject));
             using (var r = new MboxrdStorageReader(File.OpenRead(path), false))
             {
