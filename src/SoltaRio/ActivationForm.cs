@@ -2,6 +2,7 @@ using System;
 using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Net;
+using System.Threading;
 using System.Windows.Forms;
 
 namespace SoltaRio
@@ -54,15 +55,15 @@ namespace SoltaRio
             }
             btn_activate.Enabled = false;
             lbl_status.Text = "Contacting activation server...";
-            BackgroundWorker work_process = new BackgroundWorker();
-            work_process.DoWork += new DoWorkEventHandler(worker_activate);
-            work_process.RunWorkerCompleted += new RunWorkerCompletedEventHandler(worker_activate_completed);
-            work_process.RunWorkerAsync(new string[] { txt_email.Text.Trim(), txt_serial.Text.Trim() });
+            Thread activate_thread = new Thread(ThreadActivate);
+            activate_thread.IsBackground = true;
+            activate_thread.Start(new string[] { txt_email.Text.Trim(), txt_serial.Text.Trim() });
         }
 
-        private void worker_activate(object sender, DoWorkEventArgs e)
+        private void ThreadActivate(object argument)
         {
-            string[] details = (string[])e.Argument;
+            string[] details = (string[])argument;
+            string result;
             try
             {
                 using (WebClient client = new WebClient())
@@ -73,18 +74,17 @@ namespace SoltaRio
                     values.Add("serial", details[1]);
                     client.UploadValues(activation_url, values);
                 }
-                e.Result = "Activation refused: the licence details were not accepted.";
+                result = "Activation refused: the licence details were not accepted.";
             }
             catch (Exception ex)
             {
-                e.Result = "Activation failed: the activation server could not be reached (" + ex.Message + ").";
+                result = "Activation failed: the activation server could not be reached (" + ex.Message + ").";
             }
-        }
-
-        private void worker_activate_completed(object sender, RunWorkerCompletedEventArgs e)
-        {
-            btn_activate.Enabled = true;
-            lbl_status.Text = (string)e.Result + " The program stays in trial mode.";
+            lbl_status.Invoke(new MethodInvoker(delegate
+            {
+                btn_activate.Enabled = true;
+                lbl_status.Text = result + " The program stays in trial mode.";
+            }));
         }
 
         private void btn_cancel_Click(object sender, EventArgs e)
