@@ -29,7 +29,7 @@ namespace Aspose.Email.Clients
 
 namespace Aspose.Email.Clients.Imap
 {
-    public class ImapClient : IDisposable
+    public class ImapClient
     {
         private const char Separator = '/';
         private readonly object sync = new object();
@@ -170,28 +170,6 @@ namespace Aspose.Email.Clients.Imap
                 if (openFolder == null || !openFolder.IsOpen)
                     throw new InvalidOperationException("No folder is selected.");
                 return new MailMessage(openFolder.GetMessage(UniqueId.Parse(uniqueId)));
-            }
-        }
-
-        /// <summary>Logs out and closes the connection; a later call connects again.</summary>
-        public void Dispose()
-        {
-            lock (sync)
-            {
-                if (client == null)
-                    return;
-                try
-                {
-                    if (client.IsConnected)
-                        client.Disconnect(true);
-                }
-                catch
-                {
-                }
-                client.Dispose();
-                client = null;
-                openFolder = null;
-                CurrentFolder = null;
             }
         }
 

@@ -25,7 +25,6 @@ namespace SoltaRio.Tests
         static readonly string Trial = StringLookup.ResourceTable.Lg3BEkADPw(12810); // Form1's softwareAs before activation
         readonly string id = "T" + Guid.NewGuid().ToString("N").Substring(0, 8);
         readonly string dir;
-        static readonly List<ImapClient> clients = new List<ImapClient>();
 
         public ImapMessagesTests()
         {
@@ -134,8 +133,6 @@ namespace SoltaRio.Tests
                     foreach (var f in s.GetFolders(s.PersonalNamespaces[0]).Where(f => f.FullName.StartsWith(id)).OrderByDescending(f => f.FullName.Length)) f.Delete();
             }
             catch { }
-            clients.ForEach(c => c?.Dispose());
-            clients.Clear();
             try { Directory.Delete(dir, true); } catch { }
         }
 
@@ -151,7 +148,6 @@ namespace SoltaRio.Tests
             Field<ComboBox>(login, "cmb_securitytype").SelectedItem = "None";
             Field<Button>(login, "btn_connect").PerformClick();
             WaitFor(() => login.IsDisposed || !string.IsNullOrEmpty(login.errormessage));
-            clients.Add(login.imapclientservices);
             return login;
         }
 
