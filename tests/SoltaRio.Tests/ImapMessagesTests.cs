@@ -75,7 +75,9 @@ namespace SoltaRio.Tests
         {
             Seed(id, 3);
             Seed(id + "/Sub", 2);
-            foreach (string format in new[] { "Eml", "Emlx", "Msg", "Mbox", "Html" })
+            // each format's radio button as the user finds it: by its label
+            var labels = new Dictionary<string, string> { { "Eml", "Outlook EML format" }, { "Emlx", "EMLX Format" }, { "Msg", "Outlook MSG Format" }, { "Mbox", "MBOX Format" }, { "Html", "HTML With images" } };
+            foreach (string format in labels.Keys)
             {
                 UserMailBox box = LoggedIn(out ImapClient client);
                 box.folderList = box.folderList.Where(f => f.folder.Name.StartsWith(id)).ToList();
@@ -84,7 +86,7 @@ namespace SoltaRio.Tests
                     userMailBox = new List<UserMailBox> { box }, SoftwareAs = Trial, username = User, sourceFileListData = new List<sourceFileList>() })
                 {
                     backup.Show();
-                    Field<RadioButton>(backup, "rdo" + format).Checked = true;
+                    Labelled(backup, labels[format]).Checked = true;
                     Set(backup, "exportPath", Path.Combine(dir, format));
                     Field<Button>(backup, "btnStart").PerformClick();
                     Label status = Field<Label>(backup, "lblStatus");
@@ -247,6 +249,9 @@ namespace SoltaRio.Tests
                 Application.DoEvents();
             }
         }
+
+        internal static RadioButton Labelled(Control parent, string text) =>
+            parent.Controls.OfType<RadioButton>().SingleOrDefault(r => r.Text == text) ?? parent.Controls.Cast<Control>().Select(c => Labelled(c, text)).FirstOrDefault(r => r != null);
 
         static FieldInfo F(object o, string name) => o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance);
         static T Field<T>(object o, string name) => (T)F(o, name).GetValue(o);

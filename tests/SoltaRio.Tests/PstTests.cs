@@ -114,7 +114,7 @@ namespace SoltaRio.Tests
                 userMailBox = new List<UserMailBox> { box }, SoftwareAs = ResourceTable.Lg3BEkADPw(12810) /* Form1's unactivated state */, username = User, sourceFileListData = new List<sourceFileList>() })
             {
                 backup.Show();
-                Field<RadioButton>(backup, "rdoPdf").Checked = true;
+                ImapMessagesTests.Labelled(backup, "Outlook PST Format").Checked = true;
                 backup.GetType().GetField("exportPath", Flags).SetValue(backup, exportPath); // as its folder dialog sets it
                 Field<Button>(backup, "btnStart").PerformClick();
                 Label status = Field<Label>(backup, "lblStatus");

@@ -739,7 +739,7 @@ namespace SoltaRio
             this.rdoMsg.Name = "bKtHYX4ZAVrx9SnqJwS";
             this.rdoMsg.Size = new Size(0xe5, 0x19);
             this.rdoMsg.TabIndex = 4;
-            this.rdoMsg.Text = "Text With Attachments";
+            this.rdoMsg.Text = "Outlook MSG Format";
             this.rdoMsg.UseVisualStyleBackColor = true;
             this.rdoMsg.CheckedChanged += new EventHandler(this.rdoMsg_CheckedChanged);
             this.rdoEmlx.AutoSize = true;
@@ -748,7 +748,7 @@ namespace SoltaRio
             this.rdoEmlx.Name = "R5gJ1WprOuak8yD8c2M";
             this.rdoEmlx.Size = new Size(0xb9, 0x16);
             this.rdoEmlx.TabIndex = 2;
-            this.rdoEmlx.Text = "Outlook MSG Format";
+            this.rdoEmlx.Text = "EMLX Format";
             this.rdoEmlx.UseVisualStyleBackColor = true;
             this.rdoEmlx.CheckedChanged += new EventHandler(this.rdoEmlx_CheckedChanged);
             this.picMbox.Dock = DockStyle.Fill;
@@ -774,7 +774,7 @@ namespace SoltaRio
             this.rdoMbox.Name = "pZe8VWND2pPP6nNsj1Q";
             this.rdoMbox.Size = new Size(0xe5, 0x19);
             this.rdoMbox.TabIndex = 3;
-            this.rdoMbox.Text = "Outlook EML format";
+            this.rdoMbox.Text = "MBOX Format";
             this.rdoMbox.UseVisualStyleBackColor = true;
             this.rdoMbox.CheckedChanged += new EventHandler(this.rdoMbox_CheckedChanged);
             this.picEml.Dock = DockStyle.Fill;
@@ -791,7 +791,7 @@ namespace SoltaRio
             this.rdoEml.Name = "h1vY5YPXmaoLMv58B2i";
             this.rdoEml.Size = new Size(0xb9, 0x19);
             this.rdoEml.TabIndex = 6;
-            this.rdoEml.Text = "PDF Format";
+            this.rdoEml.Text = "Outlook EML format";
             this.rdoEml.UseVisualStyleBackColor = true;
             this.rdoEml.CheckedChanged += new EventHandler(this.rdoEml_CheckedChanged);
             this.picEmlx.Dock = DockStyle.Fill;
@@ -818,7 +818,7 @@ namespace SoltaRio
             this.rdoPdf.Size = new Size(0xb9, 0x19);
             this.rdoPdf.TabIndex = 1;
             this.rdoPdf.TabStop = true;
-            this.rdoPdf.Text = "MBOX Format";
+            this.rdoPdf.Text = "Outlook PST Format";
             this.rdoPdf.UseVisualStyleBackColor = true;
             this.rdoPdf.CheckedChanged += new EventHandler(this.rdoPdf_CheckedChanged);
             this.panelLocationLine.BackColor = Color.Black;
