@@ -4,8 +4,9 @@
 // Mapping). The files named the library under two namespaces (Paravit, Welbelix); this
 // replacement is the one `Paravit`, and the Welbelix users point at it.
 // Each row is a model object; its cells show the object's AspectName properties read by
-// name; with CheckBoxes and CheckedAspectName the check box shows that bool property and a
-// click writes it back. Model calls made from a worker thread are marshalled to the UI thread.
+// name, read again each time the row is painted and on Refresh(); with CheckBoxes and
+// CheckedAspectName the check box shows that bool property and a click writes it back.
+// Model calls made from a worker thread are marshalled to the UI thread.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -33,6 +34,7 @@ namespace Paravit
         public ObjectListView()
         {
             View = View.Details;
+            OwnerDraw = true; // each row's drawing re-reads its model first (OnDrawItem)
         }
 
         // ---- designer properties -------------------------------------------------------
@@ -69,7 +71,6 @@ namespace Paravit
         {
             initializing = false;
             ApplyRowHeight();
-            UseHeaderCheckBoxes();
             FitFreeSpaceColumns();
         }
 
@@ -94,7 +95,7 @@ namespace Paravit
             try { Items.AddRange(rows.ToArray()); }
             finally { EndUpdate(); }
             FitFreeSpaceColumns();
-            if (OwnerDraw) RepaintHeader();
+            RepaintHeader();
         }
 
         public void RemoveObject(object modelObject)
@@ -102,14 +103,14 @@ namespace Paravit
             if (InvokeRequired) { Invoke((MethodInvoker)(() => RemoveObject(modelObject))); return; }
             ListViewItem item = FindItem(modelObject);
             if (item != null) Items.Remove(item);
-            if (OwnerDraw) RepaintHeader();
+            RepaintHeader();
         }
 
         public void ClearObjects()
         {
             if (InvokeRequired) { Invoke((MethodInvoker)ClearObjects); return; }
             Items.Clear();
-            if (OwnerDraw) RepaintHeader();
+            RepaintHeader();
         }
 
         /// <summary>Re-reads the row of the object; an object not in the list is ignored.</summary>
@@ -118,6 +119,14 @@ namespace Paravit
             if (InvokeRequired) { Invoke((MethodInvoker)(() => RefreshObject(modelObject))); return; }
             ListViewItem item = FindItem(modelObject);
             if (item != null) FillItem(item, modelObject);
+        }
+
+        /// <summary>Re-reads every row from its model, then repaints.</summary>
+        public override void Refresh()
+        {
+            if (InvokeRequired) { Invoke((MethodInvoker)Refresh); return; }
+            foreach (ListViewItem item in Items) if (item.Tag != null) FillItem(item, item.Tag);
+            base.Refresh();
         }
 
         /// <summary>The model of the first selected row, or null; setting selects only that row.</summary>
@@ -218,7 +227,7 @@ namespace Paravit
                 Aspect.Set(e.Item.Tag, CheckedAspectName, e.Item.Checked);
             }
             base.OnItemChecked(e);
-            if (OwnerDraw) RepaintHeader();
+            RepaintHeader();
         }
 
         /// <summary>A click on the header of a HeaderCheckBox column checks or unchecks every row.</summary>
@@ -238,7 +247,7 @@ namespace Paravit
 
         // ---- header check box ----------------------------------------------------------
 
-        /// <summary>Rows and plain headers draw as usual; a HeaderCheckBox header shows the rows' check state.</summary>
+        /// <summary>Rows and plain headers draw as usual (the list is owner-drawn so rows re-read their models); a HeaderCheckBox header shows the rows' check state.</summary>
         protected override void OnDrawColumnHeader(DrawListViewColumnHeaderEventArgs e)
         {
             OLVColumn column = e.Header as OLVColumn;
@@ -261,8 +270,10 @@ namespace Paravit
                 TextFormatFlags.Left | TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
         }
 
+        /// <summary>A row being painted shows its model's current values.</summary>
         protected override void OnDrawItem(DrawListViewItemEventArgs e)
         {
+            if (e.Item.Tag != null) FillItem(e.Item, e.Item.Tag);
             e.DrawDefault = true;
             base.OnDrawItem(e);
         }
@@ -276,17 +287,6 @@ namespace Paravit
         private void RepaintHeader()
         {
             Invalidate(true);
-        }
-
-        private void UseHeaderCheckBoxes()
-        {
-            bool any = false;
-            foreach (ColumnHeader column in Columns)
-            {
-                OLVColumn olv = column as OLVColumn;
-                any |= olv != null && olv.HeaderCheckBox;
-            }
-            if (any && CheckBoxes && !OwnerDraw) OwnerDraw = true;
         }
 
         // ---- layout --------------------------------------------------------------------

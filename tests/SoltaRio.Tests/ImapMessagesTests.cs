@@ -55,7 +55,12 @@ namespace SoltaRio.Tests
             for (int i = 0; i < 3; i++) Msg("Eml " + i).WriteTo(Path.Combine(dir, i + ".eml"));
             UserMailBox box = LoggedIn(out ImapClient client);
             Import(new EMLImportProgress { exservices = client, MailBoxList = new List<string> { User }, userMailBox = new List<UserMailBox> { box }, SoftwareAs = Trial, username = User },
-                "cbMailboxFolder", "savetopath", "ScanForPSTs", "FileListScanned", "mruButton2", "Finish");
+                "cbMailboxFolder", "savetopath", "ScanForPSTs", "FileListScanned", "mruButton2", "Finish", form =>
+                {
+                    // what the lists show once they have painted again after the job
+                    Assert.Equal(new[] { "Copied" }, Seen(form, "olvList", "Status"));
+                    Assert.Equal(new[] { "Copied", "Copied", "Copied" }, Seen(form, "olvFilelist", "status"));
+                });
             Assert.Equal(new[] { "Eml 0", "Eml 1", "Eml 2" }, Subjects(id));
         }
 
@@ -164,7 +169,7 @@ namespace SoltaRio.Tests
         }
 
         // an import form as Form1 opens it: target folder, the folder dialog's choice and its scan, start
-        void Import(Form form, string folderBox, string pathField, string scan, string scanned, string start, string done)
+        void Import(Form form, string folderBox, string pathField, string scan, string scanned, string start, string done, Action<Form> after = null)
         {
             using (form)
             {
@@ -176,7 +181,18 @@ namespace SoltaRio.Tests
                 Button button = Field<Button>(form, start);
                 button.PerformClick();
                 WaitFor(() => button.Text == done);
+                after?.Invoke(form);
             }
+        }
+
+        // one column of a list, row by row, as painted on screen
+        static string[] Seen(Form form, string list, string aspect)
+        {
+            var view = Field<Paravit.ObjectListView>(form, list);
+            view.Invalidate();
+            for (DateTime end = DateTime.Now.AddSeconds(1); DateTime.Now < end; System.Threading.Thread.Sleep(20)) Application.DoEvents();
+            int column = view.Columns.Cast<Paravit.OLVColumn>().ToList().FindIndex(c => c.AspectName == aspect);
+            return view.Items.Cast<ListViewItem>().Select(i => i.SubItems[column].Text).ToArray();
         }
 
         // the program joins paths with '\': under Mono it stays part of the file names
