@@ -2,7 +2,6 @@
 // folder and message lists it returns), written from its callers over MailKit's IMAP client.
 // The client connects and logs in on its first call; folder names are full names with '/'.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -315,20 +314,11 @@ namespace Aspose.Email.Clients.Imap
         public string FolderType { get; }
     }
 
-    public class ImapFolderInfoCollection : IEnumerable<ImapFolderInfo>
+    public class ImapFolderInfoCollection : InfoCollection<ImapFolderInfo>
     {
-        private readonly List<ImapFolderInfo> items;
-
-        internal ImapFolderInfoCollection(IEnumerable<ImapFolderInfo> folders)
+        internal ImapFolderInfoCollection(IEnumerable<ImapFolderInfo> folders) : base(folders)
         {
-            items = folders.ToList();
         }
-
-        public int Count => items.Count;
-
-        public IEnumerator<ImapFolderInfo> GetEnumerator() => items.GetEnumerator();
-
-        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
 
     public class ImapMessageInfo
@@ -341,19 +331,10 @@ namespace Aspose.Email.Clients.Imap
         public string UniqueId { get; }
     }
 
-    public class ImapMessageInfoCollection : IEnumerable<ImapMessageInfo>
+    public class ImapMessageInfoCollection : InfoCollection<ImapMessageInfo>
     {
-        private readonly List<ImapMessageInfo> items;
-
-        internal ImapMessageInfoCollection(IEnumerable<ImapMessageInfo> messages)
+        internal ImapMessageInfoCollection(IEnumerable<ImapMessageInfo> messages) : base(messages)
         {
-            items = messages.ToList();
         }
-
-        public int Count => items.Count;
-
-        public IEnumerator<ImapMessageInfo> GetEnumerator() => items.GetEnumerator();
-
-        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
 }

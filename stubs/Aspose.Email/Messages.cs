@@ -2,6 +2,7 @@
 // MapiMessage, SaveOptions), written from their callers over served packages: MimeKit holds every
 // message and writes .eml, .emlx and .html; MsgKit writes Outlook .msg; MsgReader reads Outlook .msg.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
@@ -66,6 +67,22 @@ namespace Aspose.Email
                     throw new ArgumentOutOfRangeException(nameof(saveType));
             }
         }
+    }
+    /// <summary>The read-only lists the library's calls return (folders, messages), counted and enumerated.</summary>
+    public abstract class InfoCollection<T> : IEnumerable<T>
+    {
+        private readonly List<T> items;
+
+        internal InfoCollection(IEnumerable<T> items)
+        {
+            this.items = new List<T>(items);
+        }
+
+        public int Count => items.Count;
+
+        public IEnumerator<T> GetEnumerator() => items.GetEnumerator();
+
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
 }
 

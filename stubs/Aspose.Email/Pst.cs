@@ -9,7 +9,6 @@
 // Mapping, Form1, clsFolderList); messages go in and out as Aspose.Email.Mapi.MapiMessage,
 // which wraps a MimeKit.MimeMessage.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
@@ -428,28 +427,10 @@ namespace Aspose.Email.Storage.Pst
         }
     }
 
-    public class FolderInfoCollection : IEnumerable<FolderInfo>
+    public class FolderInfoCollection : InfoCollection<FolderInfo>
     {
-        private readonly List<FolderInfo> items;
-
-        internal FolderInfoCollection(IEnumerable<FolderInfo> items)
+        internal FolderInfoCollection(IEnumerable<FolderInfo> items) : base(items)
         {
-            this.items = new List<FolderInfo>(items);
-        }
-
-        public int Count
-        {
-            get { return items.Count; }
-        }
-
-        public IEnumerator<FolderInfo> GetEnumerator()
-        {
-            return items.GetEnumerator();
-        }
-
-        IEnumerator IEnumerable.GetEnumerator()
-        {
-            return GetEnumerator();
         }
     }
 
@@ -469,28 +450,10 @@ namespace Aspose.Email.Storage.Pst
         internal byte[] Content { get; }
     }
 
-    public class MessageInfoCollection : IEnumerable<MessageInfo>
+    public class MessageInfoCollection : InfoCollection<MessageInfo>
     {
-        private readonly List<MessageInfo> items;
-
-        internal MessageInfoCollection(IEnumerable<MessageInfo> items)
+        internal MessageInfoCollection(IEnumerable<MessageInfo> items) : base(items)
         {
-            this.items = new List<MessageInfo>(items);
-        }
-
-        public int Count
-        {
-            get { return items.Count; }
-        }
-
-        public IEnumerator<MessageInfo> GetEnumerator()
-        {
-            return items.GetEnumerator();
-        }
-
-        IEnumerator IEnumerable.GetEnumerator()
-        {
-            return GetEnumerator();
         }
     }
 }
