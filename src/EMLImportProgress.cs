@@ -103,7 +103,7 @@ namespace SoltaRio
             }
         }
 
-        private void AppendMessageToFileStream(string strContainer, MapiMessage mailMsg)
+        private bool AppendMessageToFileStream(string strContainer, MapiMessage mailMsg)
         {
             try
             {
@@ -113,11 +113,11 @@ namespace SoltaRio
                     {
                         if (strContainer == "IPM.Note" || strContainer == "REPORT.IPM.NOTE.IPNNRN")
                         {
-                            SaveAndAppendMessage(mailMsg);
+                            return SaveAndAppendMessage(mailMsg);
                         }
                         else
                         {
-                            SaveAndAppendMessage(mailMsg);
+                            return SaveAndAppendMessage(mailMsg);
                         }
                     }
                     catch (Exception)
@@ -128,9 +128,10 @@ namespace SoltaRio
             catch
             {
             }
+            return false;
         }
 
-        private void SaveAndAppendMessage(MapiMessage mailMsg)
+        private bool SaveAndAppendMessage(MapiMessage mailMsg)
         {
             try
             {
@@ -140,14 +141,17 @@ namespace SoltaRio
                 {
                     exservices.AppendMessage(exservices.CurrentFolder.Name, saveeml);
                     File.Delete(saveeml);
+                    return true;
                 }
                 catch (Exception)
                 {
+                    File.Delete(saveeml);
                 }
             }
             catch (Exception)
             {
             }
+            return false;
         }
 
         public string GetFormNumber()
@@ -248,6 +252,7 @@ namespace SoltaRio
             }
 
             int sr = 0;
+            int saved = 0;
 			targetFolder = null;
             if (string.IsNullOrEmpty(_userfoldername) == false)
             {
@@ -259,6 +264,7 @@ namespace SoltaRio
                 }
                 catch (Exception)
                 {
+                    targetFolder = null;
                 }
             }
 
@@ -298,7 +304,6 @@ namespace SoltaRio
 							{
                                 MailMessage message = MailMessage.Load(Currentfile);
                                 sr++;
-                                savingResult.SavedCount = sr.ToString();
                                 if (Canceled)
                                     break;
                                 if (SoftwareAs !="REFLEX")
@@ -308,7 +313,11 @@ namespace SoltaRio
                                 }
                                 
                                 MapiMessage mailMsg = MapiMessage.FromMailMessage(message);
-                                AppendMessageToFileStream(mailMsg.MessageClass, mailMsg);//imap
+                                if (AppendMessageToFileStream(mailMsg.MessageClass, mailMsg))//imap
+                                {
+                                    savingResult.SavedCount = (++saved).ToString();
+                                    sourceFilestr.status = "Copied";
+                                }
 								if (btnRun.InvokeRequired)
 								{
 									btnRun.Invoke((MethodInvoker)(() =>
@@ -332,7 +341,10 @@ namespace SoltaRio
                         }
 
                     }
-                    sourceFilestr.status = "Copied";
+                    if (sourceFilestr.status != "Copied")
+                    {
+                        sourceFilestr.status = "Failed";
+                    }
                 }
             }
 

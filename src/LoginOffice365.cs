@@ -270,6 +270,7 @@ namespace SoltaRio
             {
                  lbl_status.Text = "Connected to Server..";
                  btn_connect.Text = "Fetching Folder...";
+                btn_connect.Enabled = false;
                 MailBoxList.Add(txt_username.Text);
                 BackgroundWorker work_process = new BackgroundWorker();
                 work_process.DoWork += new DoWorkEventHandler(worker_fetch_folder);
@@ -311,7 +312,14 @@ namespace SoltaRio
                             userMailBoxFolder.Add(userMailbox);
                             if (child_folder.HasChildren)
                             {
-                                lbl_status.Text = "Loading mailbox:" + child_folder.Name;
+                                if (lbl_status.InvokeRequired)
+                                {
+                                    lbl_status.Invoke(new MethodInvoker(delegate { lbl_status.Text = "Loading mailbox:" + child_folder.Name; }));
+                                }
+                                else
+                                {
+                                    lbl_status.Text = "Loading mailbox:" + child_folder.Name;
+                                }
                                 mail_folder(treeparentNode, child_folder);
                             }
                         }
@@ -405,8 +413,6 @@ namespace SoltaRio
         {
             if (btn_connect.InvokeRequired)
             {
-                btn_connect.Invoke(new MethodInvoker(delegate
-                {
                     foreach (string mailid in MailBoxList)
                     {
 
@@ -446,6 +452,8 @@ namespace SoltaRio
                         userMailbox.folderList = userMailBoxFolder;
                         userMailBox.Add(userMailbox);
                     }
+                btn_connect.Invoke(new MethodInvoker(delegate
+                {
                     txt_username.Enabled = false;
                     txt_password.Enabled = false;
                     btn_connect.Enabled = false;

@@ -878,7 +878,7 @@ namespace SoltaRio
         public Form1()
         {
             InitializeComponent();
-            ServicePointManager.SecurityProtocol = SecurityProtocolType.Ssl3 | SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
+            ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
             Run();
         }
 
@@ -894,12 +894,9 @@ namespace SoltaRio
                 return true;
             }
 
-            // Ask user what to do
-            if (MessageBox.Show(StringLookup.ResourceTable.Lg3BEkADPw(21842), StringLookup.ResourceTable.Lg3BEkADPw(21934),
-                                MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
-            {
-                return true;
-            }
+            // Tell the user why the connection is refused
+            MessageBox.Show(StringLookup.ResourceTable.Lg3BEkADPw(21842), StringLookup.ResourceTable.Lg3BEkADPw(21934),
+                                MessageBoxButtons.OK, MessageBoxIcon.Warning);
 
             return false;
         }
@@ -2193,6 +2190,7 @@ namespace SoltaRio
             userMailBox = new List<UserMailBox>();
             connecting_thread = false;
             listViewSourceFile.ClearObjects();
+            sourceFileListData.Clear();
             imapclientservices = new Aspose.Email.Clients.Imap.ImapClient();
             tsbimapswitch.Enabled = false;
         }

@@ -67,7 +67,7 @@ namespace SoltaRio
             worker.DoWork += new DoWorkEventHandler(this.ImportPST);
             worker.RunWorkerAsync();
         }
-        private int _GetPSTMessagesCount(SQLiteConnection conn, string Sqlquery)
+        private int _GetPSTMessagesCount(SQLiteConnection conn, params object[] Sqlquery)
         {
             int ContCount = 0;
             try
@@ -76,7 +76,7 @@ namespace SoltaRio
                 {
                     DataTable dt = new DataTable();
                     SQLiteCommand cmd = conn.CreateCommand();
-                    cmd.CommandText = Sqlquery;
+                    _SetCommandText(cmd, Sqlquery);
                     SQLiteDataReader sr = cmd.ExecuteReader();
                     dt.Load(sr);
                     if (dt.Rows.Count > 0)
@@ -91,6 +91,33 @@ namespace SoltaRio
                 MessageBox.Show(ex2.Message);
             }
             return ContCount;
+        }
+
+        // The statement of the string table's texts with the values between them: each value is bound
+        // as a parameter in place of the quoted literal that the texts around it open and close.
+        private static void _SetCommandText(SQLiteCommand cmd, params object[] textsAndValues)
+        {
+            StringBuilder sql = new StringBuilder();
+            for (int i = 0; i < textsAndValues.Length; i++)
+            {
+                string part = Convert.ToString(textsAndValues[i]);
+                if (i % 2 == 1)
+                {
+                    sql.Append("@p" + i + " ");
+                    cmd.Parameters.AddWithValue("@p" + i, part);
+                    continue;
+                }
+                if (i > 0)
+                {
+                    part = part.Substring(1);
+                }
+                if (i < textsAndValues.Length - 1)
+                {
+                    part = part.Substring(0, part.Length - 1);
+                }
+                sql.Append(part);
+            }
+            cmd.CommandText = sql.ToString();
         }
         
         
@@ -265,7 +292,7 @@ namespace SoltaRio
         {
             return messageClass.ToLower().StartsWith(ResourceTable.ResolveString(888));
         }
-        private void __ProcessMessageItem(string strMsgClass, MapiMessage item)
+        private bool __ProcessMessageItem(string strMsgClass, MapiMessage item)
         {
             try
             {
@@ -275,11 +302,11 @@ namespace SoltaRio
                     {
                         if ((strMsgClass == ResourceTable.ResolveString(908)) || (strMsgClass == ResourceTable.ResolveString(928)))
                         {
-                            this._DoAppendMessageoVerExchange(item);
+                            return this._DoAppendMessageoVerExchange(item);
                         }
                         else
                         {
-                            this._DoAppendMessageoVerExchange(item);
+                            return this._DoAppendMessageoVerExchange(item);
                         }
                     }
                     catch (Exception)
@@ -290,8 +317,9 @@ namespace SoltaRio
             catch
             {               
             }            
+            return false;
         }
-        private void _DoAppendMessageoVerExchange(MapiMessage item)
+        private bool _DoAppendMessageoVerExchange(MapiMessage item)
         {
             try
             {
@@ -301,14 +329,17 @@ namespace SoltaRio
                 {
                    exservices.AppendMessage(exservices.CurrentFolder.Name, eml_file);
                     File.Delete(eml_file);
+                    return true;
                 }
                 catch (Exception)
                 {
+                    File.Delete(eml_file);
                 }
             }
             catch (Exception)
             {
             }
+            return false;
         }
         public string GetFormNumber()
         {            
@@ -357,12 +388,12 @@ namespace SoltaRio
                 listProgress.ClearObjects();
                 this.jobStatus = "";
             }
-            if (this._GetPSTMessagesCount(this.sqlite_conn, ResourceTable.ResolveString(2682) + JOBNAME + ResourceTable.ResolveString(13064)) == 0)
+            if (this._GetPSTMessagesCount(this.sqlite_conn, ResourceTable.ResolveString(2682), JOBNAME, ResourceTable.ResolveString(13064)) == 0)
             {
                 try
                 {
                     SQLiteCommand cred = sqlite_conn.CreateCommand();
-                    cred.CommandText = ResourceTable.ResolveString(13126) + JOBNAME + ResourceTable.ResolveString(13276) + DateTime.Now.ToString() + ResourceTable.ResolveString(13286) + username + ResourceTable.ResolveString(13316);
+                    _SetCommandText(cred, ResourceTable.ResolveString(13126), JOBNAME, ResourceTable.ResolveString(13276), DateTime.Now.ToString(), ResourceTable.ResolveString(13286), username, ResourceTable.ResolveString(13316));
                     cred.ExecuteNonQuery();
                 }
                 catch
@@ -374,31 +405,31 @@ namespace SoltaRio
             {
                 try
                 {
-                    if (this._GetPSTMessagesCount(this.sqlite_conn, ResourceTable.ResolveString(3184) + JOBNAME + ResourceTable.ResolveString(13324) + source.FilePath + ResourceTable.ResolveString(13358)) == 0)
+                    if (this._GetPSTMessagesCount(this.sqlite_conn, ResourceTable.ResolveString(3184), JOBNAME, ResourceTable.ResolveString(13324), source.FilePath, ResourceTable.ResolveString(13358)) == 0)
                     {
                         SQLiteCommand cmd = sqlite_conn.CreateCommand();
-                        cmd.CommandText = ResourceTable.ResolveString(13414) + JOBNAME + ResourceTable.ResolveString(13276) + source.FilePath + ResourceTable.ResolveString(13276) + source.Mailbox + ResourceTable.ResolveString(13276) + source.Status + ResourceTable.ResolveString(13276) + source.skipempty + ResourceTable.ResolveString(13276) + source.applyfilter + ResourceTable.ResolveString(13276) + source.datefilter + ResourceTable.ResolveString(13276) + source.clsDateFiler.startdate + ResourceTable.ResolveString(13276) + source.clsDateFiler.enddate + ResourceTable.ResolveString(13316);
+                        _SetCommandText(cmd, ResourceTable.ResolveString(13414), JOBNAME, ResourceTable.ResolveString(13276), source.FilePath, ResourceTable.ResolveString(13276), source.Mailbox, ResourceTable.ResolveString(13276), source.Status, ResourceTable.ResolveString(13276), source.skipempty, ResourceTable.ResolveString(13276), source.applyfilter, ResourceTable.ResolveString(13276), source.datefilter, ResourceTable.ResolveString(13276), source.clsDateFiler.startdate, ResourceTable.ResolveString(13276), source.clsDateFiler.enddate, ResourceTable.ResolveString(13316));
                         cmd.ExecuteNonQuery();
                     }
                     else
                     {
                         SQLiteCommand cmd = sqlite_conn.CreateCommand();
-                        cmd.CommandText = ResourceTable.ResolveString(13694) + source.Mailbox + ResourceTable.ResolveString(13772) + JOBNAME + ResourceTable.ResolveString(13324) + source.FilePath + ResourceTable.ResolveString(13358);
+                        _SetCommandText(cmd, ResourceTable.ResolveString(13694), source.Mailbox, ResourceTable.ResolveString(13772), JOBNAME, ResourceTable.ResolveString(13324), source.FilePath, ResourceTable.ResolveString(13358));
                         cmd.ExecuteNonQuery();
                     }
                     this.FolderList = source.Folder;
                     foreach(clsFolderList clss in FolderList)
                     {
-                        if (this._GetPSTMessagesCount(this.sqlite_conn, ResourceTable.ResolveString(3420) + JOBNAME + ResourceTable.ResolveString(13324) + source.FilePath + ResourceTable.ResolveString(13810) + clss.folderPath + ResourceTable.ResolveString(810)) == 0)
+                        if (this._GetPSTMessagesCount(this.sqlite_conn, ResourceTable.ResolveString(3420), JOBNAME, ResourceTable.ResolveString(13324), source.FilePath, ResourceTable.ResolveString(13810), clss.folderPath, ResourceTable.ResolveString(810)) == 0)
                         {
                             SQLiteCommand cmd = sqlite_conn.CreateCommand();
-                            cmd.CommandText = ResourceTable.ResolveString(13848) + JOBNAME + ResourceTable.ResolveString(13276) + source.FilePath + ResourceTable.ResolveString(13276) + clss.folderPath + ResourceTable.ResolveString(13286) + clss.itemCount.ToString() + ResourceTable.ResolveString(13276) + clss.folderFilter.ToString() + ResourceTable.ResolveString(13316);
+                            _SetCommandText(cmd, ResourceTable.ResolveString(13848), JOBNAME, ResourceTable.ResolveString(13276), source.FilePath, ResourceTable.ResolveString(13276), clss.folderPath, ResourceTable.ResolveString(13286), clss.itemCount.ToString(), ResourceTable.ResolveString(13276), clss.folderFilter.ToString(), ResourceTable.ResolveString(13316));
                             cmd.ExecuteNonQuery();
                         }
                         else
                         {
                             SQLiteCommand cmd = sqlite_conn.CreateCommand();
-                            cmd.CommandText = ResourceTable.ResolveString(14054) + clss.folderFilter.ToString() + ResourceTable.ResolveString(13772) + JOBNAME + ResourceTable.ResolveString(13324) + source.FilePath + ResourceTable.ResolveString(13358);
+                            _SetCommandText(cmd, ResourceTable.ResolveString(14054), clss.folderFilter.ToString(), ResourceTable.ResolveString(13772), JOBNAME, ResourceTable.ResolveString(13324), source.FilePath, ResourceTable.ResolveString(13358));
                             cmd.ExecuteNonQuery();
                         }
                     }
@@ -414,12 +445,12 @@ namespace SoltaRio
                 {
                     foreach (string boxname in MailBoxList)
                     {
-                        if (this._GetPSTMessagesCount(this.sqlite_conn, ResourceTable.ResolveString(3800) + JOBNAME + ResourceTable.ResolveString(14130) + boxname + ResourceTable.ResolveString(810)) == 0)
+                        if (this._GetPSTMessagesCount(this.sqlite_conn, ResourceTable.ResolveString(3800), JOBNAME, ResourceTable.ResolveString(14130), boxname, ResourceTable.ResolveString(810)) == 0)
                         {
                             try
                             {
                                 SQLiteCommand cmd = sqlite_conn.CreateCommand();
-                                cmd.CommandText = ResourceTable.ResolveString(14168) + JOBNAME + ResourceTable.ResolveString(13276) + boxname + ResourceTable.ResolveString(13316);
+                                _SetCommandText(cmd, ResourceTable.ResolveString(14168), JOBNAME, ResourceTable.ResolveString(13276), boxname, ResourceTable.ResolveString(13316));
                                 cmd.ExecuteNonQuery();
                             }
                             catch
@@ -451,7 +482,7 @@ namespace SoltaRio
                     try
                     {
                         SQLiteCommand cmd = sqlite_conn.CreateCommand();
-                        cmd.CommandText = ResourceTable.ResolveString(14290) + sourceFile.Status + ResourceTable.ResolveString(13772) + JOBNAME + ResourceTable.ResolveString(13324) + sourceFile.FilePath + ResourceTable.ResolveString(810);
+                        _SetCommandText(cmd, ResourceTable.ResolveString(14290), sourceFile.Status, ResourceTable.ResolveString(13772), JOBNAME, ResourceTable.ResolveString(13324), sourceFile.FilePath, ResourceTable.ResolveString(810));
                         cmd.ExecuteNonQuery();
                     }
                     catch(Exception)
@@ -548,7 +579,7 @@ namespace SoltaRio
                                                     try
                                                     {
                                                         SQLiteCommand cmd = sqlite_conn.CreateCommand();
-                                                        cmd.CommandText = ResourceTable.ResolveString(14358) + JOBNAME + ResourceTable.ResolveString(13324) + sourceFile.FilePath + ResourceTable.ResolveString(14510) + clss.folderPath + ResourceTable.ResolveString(810);
+                                                        _SetCommandText(cmd, ResourceTable.ResolveString(14358), JOBNAME, ResourceTable.ResolveString(13324), sourceFile.FilePath, ResourceTable.ResolveString(14510), clss.folderPath, ResourceTable.ResolveString(810));
                                                         cmd.ExecuteNonQuery();
                                                     }
                                                     catch
@@ -565,11 +596,11 @@ namespace SoltaRio
                                                     {
                                                         try
                                                         {
-                                                            string File1Path = ResourceTable.ResolveString(3620) + JOBNAME + ResourceTable.ResolveString(14554) + sourceFile.FilePath + ResourceTable.ResolveString(14510) + strFolderNameInImap + ResourceTable.ResolveString(810);
+                                                            object[] File1Path = { ResourceTable.ResolveString(3620), JOBNAME, ResourceTable.ResolveString(14554), sourceFile.FilePath, ResourceTable.ResolveString(14510), strFolderNameInImap, ResourceTable.ResolveString(810) };
                                                             if (this._GetPSTMessagesCount(sqlite_conn, File1Path) == 0)
                                                             {
                                                                 SQLiteCommand cmd = sqlite_conn.CreateCommand();
-                                                                cmd.CommandText = ResourceTable.ResolveString(14592) + JOBNAME + ResourceTable.ResolveString(13276) + sourceFile.FilePath + ResourceTable.ResolveString(13276) + strFolderNameInImap + ResourceTable.ResolveString(14766) + MailBoxName + ResourceTable.ResolveString(13316);
+                                                                _SetCommandText(cmd, ResourceTable.ResolveString(14592), JOBNAME, ResourceTable.ResolveString(13276), sourceFile.FilePath, ResourceTable.ResolveString(13276), strFolderNameInImap, ResourceTable.ResolveString(14766), MailBoxName, ResourceTable.ResolveString(13316));
                                                                 cmd.ExecuteNonQuery();
                                                             }
                                                         }
@@ -610,7 +641,7 @@ namespace SoltaRio
                                                                         try
                                                                         {
                                                                             SQLiteCommand cmd = sqlite_conn.CreateCommand();
-                                                                            cmd.CommandText = ResourceTable.ResolveString(14852) + script_model_info_saving_task4.Status + ResourceTable.ResolveString(13772) + JOBNAME + ResourceTable.ResolveString(14554) + sourceFile.FilePath + ResourceTable.ResolveString(14510) + strFolderNameInImap + ResourceTable.ResolveString(810);
+                                                                            _SetCommandText(cmd, ResourceTable.ResolveString(14852), script_model_info_saving_task4.Status, ResourceTable.ResolveString(13772), JOBNAME, ResourceTable.ResolveString(14554), sourceFile.FilePath, ResourceTable.ResolveString(14510), strFolderNameInImap, ResourceTable.ResolveString(810));
                                                                             cmd.ExecuteNonQuery();
                                                                         }
                                                                         catch (Exception)
@@ -634,7 +665,7 @@ namespace SoltaRio
                                                                     try
                                                                     {
                                                                         SQLiteCommand cmd = sqlite_conn.CreateCommand();
-                                                                        cmd.CommandText = ResourceTable.ResolveString(14852) + script_model_info_saving_task4.Status + ResourceTable.ResolveString(13772) + JOBNAME + ResourceTable.ResolveString(14554) + sourceFile.FilePath + ResourceTable.ResolveString(14510) + strFolderNameInImap + ResourceTable.ResolveString(810);
+                                                                        _SetCommandText(cmd, ResourceTable.ResolveString(14852), script_model_info_saving_task4.Status, ResourceTable.ResolveString(13772), JOBNAME, ResourceTable.ResolveString(14554), sourceFile.FilePath, ResourceTable.ResolveString(14510), strFolderNameInImap, ResourceTable.ResolveString(810));
                                                                         cmd.ExecuteNonQuery();
                                                                     }
                                                                     catch (Exception)
@@ -654,7 +685,7 @@ namespace SoltaRio
                                                                         try
                                                                         {
                                                                             SQLiteCommand cmd = sqlite_conn.CreateCommand();
-                                                                            cmd.CommandText = ResourceTable.ResolveString(14910) + msgInfoColls.Count.ToString() + ResourceTable.ResolveString(14976) + JOBNAME + ResourceTable.ResolveString(14554) + sourceFile.FilePath + ResourceTable.ResolveString(14510) + strFolderNameInImap + ResourceTable.ResolveString(810);
+                                                                            _SetCommandText(cmd, ResourceTable.ResolveString(14910), msgInfoColls.Count.ToString(), ResourceTable.ResolveString(14976), JOBNAME, ResourceTable.ResolveString(14554), sourceFile.FilePath, ResourceTable.ResolveString(14510), strFolderNameInImap, ResourceTable.ResolveString(810));
                                                                             cmd.ExecuteNonQuery();
                                                                         }
                                                                         catch (Exception)
@@ -671,7 +702,7 @@ namespace SoltaRio
                                                                     try
                                                                     {
                                                                         SQLiteCommand cmd = sqlite_conn.CreateCommand();
-                                                                        cmd.CommandText = ResourceTable.ResolveString(14910) + msgInfoColls.Count.ToString() + ResourceTable.ResolveString(14976) + JOBNAME + ResourceTable.ResolveString(14554) + sourceFile.FilePath + ResourceTable.ResolveString(14510) + strFolderNameInImap + ResourceTable.ResolveString(810);
+                                                                        _SetCommandText(cmd, ResourceTable.ResolveString(14910), msgInfoColls.Count.ToString(), ResourceTable.ResolveString(14976), JOBNAME, ResourceTable.ResolveString(14554), sourceFile.FilePath, ResourceTable.ResolveString(14510), strFolderNameInImap, ResourceTable.ResolveString(810));
                                                                         cmd.ExecuteNonQuery();
                                                                     }
                                                                     catch (Exception)
@@ -685,6 +716,7 @@ namespace SoltaRio
                                                                 if (msgInfoColls.Count > 0)
                                                                 {
                                                                     int iMsgCounter = 0;
+                                                                    int iSavedCount = 0;
                                                                     foreach (MessageInfo item in msgInfoColls)
                                                                     {
                                                                         iMsgCounter++;
@@ -712,7 +744,10 @@ namespace SoltaRio
                                                                             }
                                                                             if (!blnSkipMessage && !nmessage.MessageClass.ToLower().Contains(ResourceTable.ResolveString(15038)))
                                                                             {                                                                                   
-                                                                                __ProcessMessageItem(nmessage.MessageClass, nmessage);
+                                                                                if (__ProcessMessageItem(nmessage.MessageClass, nmessage))
+                                                                                {
+                                                                                    iSavedCount++;
+                                                                                }
                                                                             }                                                                                
                                                                             if (barProgress.InvokeRequired)
                                                                             {
@@ -721,7 +756,7 @@ namespace SoltaRio
                                                                                     try
                                                                                     {
                                                                                         this.barProgress.Value = iMsgCounter;
-                                                                                        script_model_info_saving_task4.SavedCount = iMsgCounter.ToString();
+                                                                                        script_model_info_saving_task4.SavedCount = iSavedCount.ToString();
                                                                                         listProgress.RefreshObject(script_model_info_saving_task4);
                                                                                         if (nmessage.Subject != null)
                                                                                         {
@@ -730,7 +765,7 @@ namespace SoltaRio
                                                                                         try
                                                                                         {
                                                                                             SQLiteCommand cmd = sqlite_conn.CreateCommand();
-                                                                                            cmd.CommandText = ResourceTable.ResolveString(15112) + iMsgCounter.ToString() + ResourceTable.ResolveString(14976) + JOBNAME + ResourceTable.ResolveString(14554) + sourceFile.FilePath + ResourceTable.ResolveString(14510) + strFolderNameInImap + ResourceTable.ResolveString(810);
+                                                                                            _SetCommandText(cmd, ResourceTable.ResolveString(15112), iSavedCount.ToString(), ResourceTable.ResolveString(14976), JOBNAME, ResourceTable.ResolveString(14554), sourceFile.FilePath, ResourceTable.ResolveString(14510), strFolderNameInImap, ResourceTable.ResolveString(810));
                                                                                             cmd.ExecuteNonQuery();
                                                                                         }
                                                                                         catch (Exception)
@@ -747,14 +782,14 @@ namespace SoltaRio
                                                                             {                                                                                    
                                                                                 try
                                                                                 {
-                                                                                    script_model_info_saving_task4.SavedCount = iMsgCounter.ToString();
+                                                                                    script_model_info_saving_task4.SavedCount = iSavedCount.ToString();
                                                                                     listProgress.RefreshObject(script_model_info_saving_task4);
                                                                                     if (nmessage.Subject != null)
                                                                                     {
                                                                                         this.lblProgress.Text = ResourceTable.ResolveString(15058) + iMsgCounter + ResourceTable.ResolveString(554) + msgInfoColls.Count + ResourceTable.ResolveString(15092) + nmessage.Subject.ToString() + ResourceTable.ResolveString(15104);
                                                                                     }
                                                                                     SQLiteCommand cmd = sqlite_conn.CreateCommand();
-                                                                                    cmd.CommandText = ResourceTable.ResolveString(15112) + iMsgCounter.ToString() + ResourceTable.ResolveString(14976) + JOBNAME + ResourceTable.ResolveString(14554) + sourceFile.FilePath + ResourceTable.ResolveString(14510) + strFolderNameInImap + ResourceTable.ResolveString(810);
+                                                                                    _SetCommandText(cmd, ResourceTable.ResolveString(15112), iSavedCount.ToString(), ResourceTable.ResolveString(14976), JOBNAME, ResourceTable.ResolveString(14554), sourceFile.FilePath, ResourceTable.ResolveString(14510), strFolderNameInImap, ResourceTable.ResolveString(810));
                                                                                     cmd.ExecuteNonQuery();
                                                                                 }
                                                                                 catch (Exception)
@@ -771,7 +806,7 @@ namespace SoltaRio
                                                                     try
                                                                     {
                                                                         SQLiteCommand cmd = sqlite_conn.CreateCommand();
-                                                                        cmd.CommandText = ResourceTable.ResolveString(15196) + JOBNAME + ResourceTable.ResolveString(14554) + sourceFile.FilePath + ResourceTable.ResolveString(14510) + strFolderNameInImap + ResourceTable.ResolveString(810);
+                                                                        _SetCommandText(cmd, ResourceTable.ResolveString(15196), JOBNAME, ResourceTable.ResolveString(14554), sourceFile.FilePath, ResourceTable.ResolveString(14510), strFolderNameInImap, ResourceTable.ResolveString(810));
                                                                         cmd.ExecuteNonQuery();
                                                                     }
                                                                     catch
@@ -781,7 +816,7 @@ namespace SoltaRio
                                                                     try
                                                                     {
                                                                         SQLiteCommand cmd = sqlite_conn.CreateCommand();
-                                                                        cmd.CommandText = ResourceTable.ResolveString(15302) + JOBNAME + ResourceTable.ResolveString(13324) + sourceFile.FilePath + ResourceTable.ResolveString(14510) + clss.folderPath + ResourceTable.ResolveString(810);
+                                                                        _SetCommandText(cmd, ResourceTable.ResolveString(15302), JOBNAME, ResourceTable.ResolveString(13324), sourceFile.FilePath, ResourceTable.ResolveString(14510), clss.folderPath, ResourceTable.ResolveString(810));
                                                                         cmd.ExecuteNonQuery();
                                                                     }
                                                                     catch
@@ -796,7 +831,7 @@ namespace SoltaRio
                                                                     try
                                                                     {
                                                                         SQLiteCommand cmd = sqlite_conn.CreateCommand();
-                                                                        cmd.CommandText = ResourceTable.ResolveString(15196) + JOBNAME + ResourceTable.ResolveString(14554) + sourceFile.FilePath + ResourceTable.ResolveString(14510) + strFolderNameInImap + ResourceTable.ResolveString(810);
+                                                                        _SetCommandText(cmd, ResourceTable.ResolveString(15196), JOBNAME, ResourceTable.ResolveString(14554), sourceFile.FilePath, ResourceTable.ResolveString(14510), strFolderNameInImap, ResourceTable.ResolveString(810));
                                                                         cmd.ExecuteNonQuery();
                                                                     }
                                                                     catch
@@ -805,7 +840,7 @@ namespace SoltaRio
                                                                     try
                                                                     {
                                                                         SQLiteCommand cmd = sqlite_conn.CreateCommand();
-                                                                        cmd.CommandText = ResourceTable.ResolveString(15302) + JOBNAME + ResourceTable.ResolveString(13324) + sourceFile.FilePath + ResourceTable.ResolveString(14510) + clss.folderPath + ResourceTable.ResolveString(810);
+                                                                        _SetCommandText(cmd, ResourceTable.ResolveString(15302), JOBNAME, ResourceTable.ResolveString(13324), sourceFile.FilePath, ResourceTable.ResolveString(14510), clss.folderPath, ResourceTable.ResolveString(810));
                                                                         cmd.ExecuteNonQuery();
                                                                     }
                                                                     catch
@@ -840,7 +875,7 @@ namespace SoltaRio
                                                             try
                                                             {
                                                                 SQLiteCommand cmd = sqlite_conn.CreateCommand();
-                                                                cmd.CommandText = ResourceTable.ResolveString(15418) + JOBNAME + ResourceTable.ResolveString(14554) + sourceFile.FilePath + ResourceTable.ResolveString(14510) + strFolderNameInImap + ResourceTable.ResolveString(810);
+                                                                _SetCommandText(cmd, ResourceTable.ResolveString(15418), JOBNAME, ResourceTable.ResolveString(14554), sourceFile.FilePath, ResourceTable.ResolveString(14510), strFolderNameInImap, ResourceTable.ResolveString(810));
                                                                 cmd.ExecuteNonQuery();
                                                             }
                                                             catch (Exception)
@@ -861,7 +896,7 @@ namespace SoltaRio
                                         try
                                         {
                                             SQLiteCommand cmd = sqlite_conn.CreateCommand();
-                                            cmd.CommandText = ResourceTable.ResolveString(15554) + JOBNAME + ResourceTable.ResolveString(13324) + sourceFile.FilePath + ResourceTable.ResolveString(14510) + clss.folderPath + ResourceTable.ResolveString(810);
+                                            _SetCommandText(cmd, ResourceTable.ResolveString(15554), JOBNAME, ResourceTable.ResolveString(13324), sourceFile.FilePath, ResourceTable.ResolveString(14510), clss.folderPath, ResourceTable.ResolveString(810));
                                             cmd.ExecuteNonQuery();
                                         }
                                         catch
@@ -881,9 +916,14 @@ namespace SoltaRio
                                 }
                             }
                         }
-                        catch
+                        catch (Exception ex)
                         {
+                            this.jobStatus = ex.Message;
                         }
+                    }
+                    else
+                    {
+                        this.jobStatus = ResourceTable.ResolveString(32100);
                     }
                     if (!string.IsNullOrEmpty(jobStatus)){
                         sourceFile.Status = jobStatus;
@@ -901,7 +941,7 @@ namespace SoltaRio
                         try
                         {
                             SQLiteCommand cmd = sqlite_conn.CreateCommand();
-                            cmd.CommandText = ResourceTable.ResolveString(14290) + jobStatus + ResourceTable.ResolveString(13772) + JOBNAME + ResourceTable.ResolveString(13324) + sourceFile.FilePath + ResourceTable.ResolveString(810);
+                            _SetCommandText(cmd, ResourceTable.ResolveString(14290), jobStatus, ResourceTable.ResolveString(13772), JOBNAME, ResourceTable.ResolveString(13324), sourceFile.FilePath, ResourceTable.ResolveString(810));
                             cmd.ExecuteNonQuery();
                         }
                         catch(Exception)
@@ -923,7 +963,7 @@ namespace SoltaRio
                         try
                         {
                             SQLiteCommand cmd = sqlite_conn.CreateCommand();
-                            cmd.CommandText = ResourceTable.ResolveString(15692) + JOBNAME + ResourceTable.ResolveString(13324) + sourceFile.FilePath + ResourceTable.ResolveString(810);
+                            _SetCommandText(cmd, ResourceTable.ResolveString(15692), JOBNAME, ResourceTable.ResolveString(13324), sourceFile.FilePath, ResourceTable.ResolveString(810));
                             cmd.ExecuteNonQuery();
                         }
                         catch(Exception)
@@ -936,7 +976,7 @@ namespace SoltaRio
             try
             {
                 SQLiteCommand cmd = sqlite_conn.CreateCommand();
-                cmd.CommandText = ResourceTable.ResolveString(15812) + DateTime.Now.ToString() + ResourceTable.ResolveString(13772) + JOBNAME + ResourceTable.ResolveString(810);
+                _SetCommandText(cmd, ResourceTable.ResolveString(15812), DateTime.Now.ToString(), ResourceTable.ResolveString(13772), JOBNAME, ResourceTable.ResolveString(810));
                 cmd.ExecuteNonQuery();
             }
             catch(Exception)
@@ -1025,7 +1065,7 @@ namespace SoltaRio
                 DataTable dt = new DataTable();
                 using (SQLiteCommand cmd = sqlite_conn.CreateCommand())
                 {
-                    cmd.CommandText = ResourceTable.ResolveString(2682) + JOBNAME + ResourceTable.ResolveString(810);
+                    _SetCommandText(cmd, ResourceTable.ResolveString(2682), JOBNAME, ResourceTable.ResolveString(810));
                     using (SQLiteDataReader reader = cmd.ExecuteReader())
                     {
                         dt.Load(reader);
@@ -1056,7 +1096,7 @@ namespace SoltaRio
                         dt = new DataTable();
                         using (SQLiteCommand cmd2 = sqlite_conn.CreateCommand())
                         {
-                            cmd2.CommandText = ResourceTable.ResolveString(3184) + JOBNAME + ResourceTable.ResolveString(810);
+                            _SetCommandText(cmd2, ResourceTable.ResolveString(3184), JOBNAME, ResourceTable.ResolveString(810));
                             using (SQLiteDataReader reader2 = cmd2.ExecuteReader())
                             {
                                 dt.Load(reader2);
@@ -1087,7 +1127,7 @@ namespace SoltaRio
                                 dt = new DataTable();
                                 using (SQLiteCommand cmd3 = sqlite_conn.CreateCommand())
                                 {
-                                    cmd3.CommandText = ResourceTable.ResolveString(3420) + JOBNAME + ResourceTable.ResolveString(810);
+                                    _SetCommandText(cmd3, ResourceTable.ResolveString(3420), JOBNAME, ResourceTable.ResolveString(810));
                                     using (SQLiteDataReader reader3 = cmd3.ExecuteReader())
                                     {
                                         dt.Load(reader3);
@@ -1124,7 +1164,7 @@ namespace SoltaRio
                                         dt = new DataTable();
                                         using (SQLiteCommand cmd4 = sqlite_conn.CreateCommand())
                                         {
-                                            cmd4.CommandText = ResourceTable.ResolveString(3620) + JOBNAME + ResourceTable.ResolveString(810);
+                                            _SetCommandText(cmd4, ResourceTable.ResolveString(3620), JOBNAME, ResourceTable.ResolveString(810));
                                             using (SQLiteDataReader reader4 = cmd4.ExecuteReader())
                                             {
                                                 dt.Load(reader4);
@@ -1154,7 +1194,7 @@ namespace SoltaRio
                                                 dt = new DataTable();
                                                 using (SQLiteCommand cmd5 = sqlite_conn.CreateCommand())
                                                 {
-                                                    cmd5.CommandText = ResourceTable.ResolveString(3800) + JOBNAME + ResourceTable.ResolveString(810);
+                                                    _SetCommandText(cmd5, ResourceTable.ResolveString(3800), JOBNAME, ResourceTable.ResolveString(810));
                                                     using (SQLiteDataReader reader5 = cmd5.ExecuteReader())
                                                     {
                                                         dt.Load(reader5);

@@ -134,7 +134,7 @@ namespace SoltaRio
             this.lblCount.Text = "Plz wait while data is not fully uploaded inside grid";
         }
 
-        private void ConOutlookAddToEwt(string messagetype, MapiMessage msg)
+        private bool ConOutlookAddToEwt(string messagetype, MapiMessage msg)
         {
             try
             {
@@ -144,11 +144,11 @@ namespace SoltaRio
                     {
                         if ((messagetype == "IPM.Appointment") || (messagetype == "IPM.Schedule.Meeting.Request"))
                         {
-                            this.setOutlookItem(msg);
+                            return this.setOutlookItem(msg);
                         }
                         else
                         {
-                            this.setOutlookItem(msg);
+                            return this.setOutlookItem(msg);
                         }
                     }
                     catch (Exception)
@@ -159,9 +159,10 @@ namespace SoltaRio
             catch
             {
             }
+            return false;
         }
 
-        private void setOutlookItem(MapiMessage msgvCal)
+        private bool setOutlookItem(MapiMessage msgvCal)
         {
             try
             {
@@ -171,14 +172,17 @@ namespace SoltaRio
                 {
                     this.exservices.AppendMessage(this.exservices.CurrentFolder.Name, path);
                     File.Delete(path);
+                    return true;
                 }
                 catch (Exception)
                 {
+                    File.Delete(path);
                 }
             }
             catch (Exception)
             {
             }
+            return false;
         }
 
         public string GetFormNumber()
@@ -267,6 +271,7 @@ namespace SoltaRio
                 this.fastObjectListView1.AddObject(taskLog);
             }
             int num = 0;
+            int saved = 0;
             this.targetFolder = null;
             if (!string.IsNullOrEmpty(folderName))
             {
@@ -278,6 +283,7 @@ namespace SoltaRio
                 }
                 catch (Exception)
                 {
+                    this.targetFolder = null;
                 }
             }
             foreach (ImportFileList list in this.MboxFileList)
@@ -314,7 +320,6 @@ namespace SoltaRio
                             if (this.targetFolder != null)
                             {
                                 num++;
-                                taskLog.SavedCount = num.ToString();
                                 if (this.IsClosing)
                                 {
                                     break;
@@ -324,7 +329,11 @@ namespace SoltaRio
                                     break;
                                 }
                                 MapiMessage message = MapiMessage.FromFile(filePath);
-                                this.ConOutlookAddToEwt(message.MessageClass, message);
+                                if (this.ConOutlookAddToEwt(message.MessageClass, message))
+                                {
+                                    taskLog.SavedCount = (++saved).ToString();
+                                    list.status = "Done";
+                                }
                                 if (this.btnMail.InvokeRequired)
                                 {
                                     this.btnMail.Invoke(new MethodInvoker(() => {
@@ -345,8 +354,15 @@ namespace SoltaRio
                         {
                         }
                     }
-                    list.status = "Done";
+                    if (list.status != "Done")
+                    {
+                        list.status = "Failed";
+                    }
                 }
+            }
+            if (saved > 0)
+            {
+                this.ClickItem = taskLog.SavedCount;
             }
             taskLog.Status = "Done";
             if (this.btnMail.InvokeRequired)
@@ -367,9 +383,9 @@ namespace SoltaRio
                 this.progressBar1.Style = ProgressBarStyle.Blocks;
                 this.fastObjectListView1.ClearObjects();
                 this.fastObjectListView1.Enabled = false;
+                this.btnClear.Text = "Complete";
                 if (string.IsNullOrEmpty(this.ClickItem))
                 {
-                    this.btnClear.Text = "Complete";
                     this.lblCount.Text = "No Record Found";
                 }
             }
@@ -819,9 +835,9 @@ namespace SoltaRio
             this.progressBar1.Value = 0;
             this.btnDelete.Enabled = true;
             this.progressBar1.Style = ProgressBarStyle.Blocks;
+            this.btnClear.Text = "Complete";
             if (string.IsNullOrEmpty(this.ClickItem))
             {
-                this.btnClear.Text = "Complete";
                 this.lblCount.Text = "No Outlook Record Found";
             }
         }

@@ -344,7 +344,7 @@ namespace StringLookup
             { 21686, "About SoltaRio" },
             { 21724, "Form1" },
             { 21738, "SoltaRio PST to IMAP Migration Tool" },
-            { 21842, "The server certificate is not valid. Accept?" },
+            { 21842, "The server certificate is not valid." },
             { 21934, "Certificate Validation" },
             { 22102, "SoltaRio PST to IMAP Migration Tool - Full Version" },
             { 22212, "SoltaRio PST to IMAP Migration Tool - Trial Version" },
@@ -478,6 +478,7 @@ namespace StringLookup
                 "CREATE TABLE IF NOT EXISTS PSTFOLDERS (JOBNAME TEXT, PSTFILE TEXT, FOLDERPATH TEXT, STATUS TEXT, ITEMCOUNT TEXT, FOLDERFILTER TEXT);" +
                 "CREATE TABLE IF NOT EXISTS TASKLOG (JOBNAME TEXT, PSTPATH TEXT, FOLDERPATH TEXT, MAILBOXNAME TEXT, TotalCount TEXT DEFAULT '0', SavedCount TEXT DEFAULT '0', STATUS TEXT);" +
                 "CREATE TABLE IF NOT EXISTS MAILBOXES (JOBNAME TEXT, MAILBOX TEXT);" },
+            { 32100, "Source file not found" },
             // --- end of status database texts ---
         };
 

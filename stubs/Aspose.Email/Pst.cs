@@ -28,6 +28,7 @@ namespace Aspose.Email.Storage.Pst
     {
         Appointments,
         Contacts,
+        DeletedItems,
         Inbox,
         Journal,
         Notes,

@@ -62,6 +62,18 @@ namespace SoltaRio.Tests
                     Assert.Equal(new[] { "Copied", "Copied", "Copied" }, Seen(form, "olvFilelist", "status"));
                 });
             Assert.Equal(new[] { "Eml 0", "Eml 1", "Eml 2" }, Subjects(id));
+
+            // into a folder deleted on the server since the login: no file is copied, and each says so
+            Seed(id + "Gone", 0);
+            box = LoggedIn(out client);
+            using (var s = Server()) s.GetFolder(id + "Gone").Delete();
+            Import(new EMLImportProgress { exservices = client, MailBoxList = new List<string> { User }, userMailBox = new List<UserMailBox> { box }, SoftwareAs = Trial, username = User },
+                "cbMailboxFolder", "savetopath", "ScanForPSTs", "FileListScanned", "mruButton2", "Finish", form =>
+                {
+                    Assert.Equal(new[] { "" }, Seen(form, "olvList", "SavedCount"));
+                    Assert.Equal(new[] { "Failed", "Failed", "Failed" }, Seen(form, "olvFilelist", "status"));
+                }, id + "Gone");
+            Assert.Equal(new[] { "Eml 0", "Eml 1", "Eml 2" }, Subjects(id));
         }
 
         [Fact]
@@ -69,9 +81,18 @@ namespace SoltaRio.Tests
         {
             Seed(id, 0);
             for (int i = 0; i < 2; i++) new MapiMessage(Msg("Msg " + i)).Save(Path.Combine(dir, i + ".msg"), SaveOptions.DefaultMsg);
+            File.WriteAllText(Path.Combine(dir, "damaged.msg"), "not a message");
             UserMailBox box = LoggedIn(out ImapClient client);
             Import(new MSGImportProgress { exservices = client, MailBoxList = new List<string> { User }, userMailBox = new List<UserMailBox> { box }, SoftwareAs = Trial, username = User },
-                "cmbSourceFolder", "SourcePath", "GranSkipEx", "bSearchComplete", "btnClear", "Complete");
+                "cmbSourceFolder", "SourcePath", "GranSkipEx", "bSearchComplete", "btnClear", "Complete", form =>
+                {
+                    // the damaged file is not taken for done, and only what was imported counts as saved
+                    string[] files = Seen(form, "fastObjectListView2", "shortFilePath"), statuses = Seen(form, "fastObjectListView2", "status");
+                    Assert.Equal("Failed", statuses[Array.FindIndex(files, f => f.EndsWith("damaged.msg"))]);
+                    Assert.Equal(2, statuses.Count(t => t == "Done"));
+                    Assert.Equal(new[] { "2" }, Seen(form, "fastObjectListView1", "SavedCount"));
+                    Assert.NotEqual("No Outlook Record Found", Field<Label>(form, "lblCount").Text);
+                });
             Assert.Equal(new[] { "Msg 0", "Msg 1" }, Subjects(id));
         }
 
@@ -109,6 +130,42 @@ namespace SoltaRio.Tests
                 Assert.Contains("\n>From the top", File.ReadAllText(mbox));
                 Assert.Equal(want, Files("Html", folder.Item1, ".html").Select(f => Regex.Match(File.ReadAllText(f), "<title>(.*)</title>").Groups[1].Value));
             }
+        }
+
+        [Fact]
+        public void Backup_AsksForALocationFirst_AndCompletesWhenAMessageVanishesMidway()
+        {
+            Seed(id, 3);
+            UserMailBox box = LoggedIn(out ImapClient client);
+            box.folderList = box.folderList.Where(f => f.folder.Name == id).ToList();
+            using (var backup = new Backup_MailBox { JOBNAME = "Gone" + id, exservices = client, MailBoxList = new List<string> { User },
+                userMailBox = new List<UserMailBox> { box }, SoftwareAs = Trial, username = User, sourceFileListData = new List<sourceFileList>() })
+            {
+                backup.Show();
+                Labelled(backup, "MBOX Format").Checked = true;
+                Button start = Field<Button>(backup, "btnStart");
+                Label status = Field<Label>(backup, "lblStatus");
+                start.PerformClick();
+                Assert.Equal("Please select the backup location", status.Text);
+                Assert.Equal("Start Backup", start.Text);
+
+                // once the first message is written, another client deletes the second one
+                status.TextChanged += (o, e) =>
+                {
+                    if (!status.Text.StartsWith("Exporting Message No: 0/")) return;
+                    using (var s = Server())
+                    {
+                        var f = s.GetFolder(id);
+                        f.Open(FolderAccess.ReadWrite);
+                        f.AddFlags(1, MessageFlags.Deleted, true);
+                        f.Expunge();
+                    }
+                };
+                Set(backup, "exportPath", Directory.CreateDirectory(Path.Combine(dir, "Gone")).FullName);
+                start.PerformClick();
+                WaitFor(() => status.Text == "Export Completed", () => status.Text);
+            }
+            Assert.Equal(new[] { id + " 0", id + " 2" }, ParseMbox(Files("Gone", id, ".mbox").Single()).Select(m => m.Subject));
         }
 
         [Fact]
@@ -169,12 +226,12 @@ namespace SoltaRio.Tests
         }
 
         // an import form as Form1 opens it: target folder, the folder dialog's choice and its scan, start
-        void Import(Form form, string folderBox, string pathField, string scan, string scanned, string start, string done, Action<Form> after = null)
+        void Import(Form form, string folderBox, string pathField, string scan, string scanned, string start, string done, Action<Form> after = null, string folder = null)
         {
             using (form)
             {
                 form.Show();
-                Field<ComboBox>(form, folderBox).SelectedItem = "\\" + id;
+                Field<ComboBox>(form, folderBox).SelectedItem = "\\" + (folder ?? id);
                 Set(form, pathField, dir);
                 form.GetType().GetMethod(scan, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { dir });
                 Set(form, scanned, true);

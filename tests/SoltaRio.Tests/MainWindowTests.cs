@@ -1,5 +1,8 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Security;
 using System.Reflection;
 using System.Windows.Forms;
 using Paravit;
@@ -47,12 +50,42 @@ namespace SoltaRio.Tests
             {
                 form.connecting_thread = true;
                 Field<TreeView>(form, "treeView1").Nodes.Add("tester");
+                var source = new sourceFileList { FilePath = "/data/a.pst", Mailbox = "tester" };
+                Field<List<sourceFileList>>(form, "sourceFileListData").Add(source);
+                Field<FastObjectListView>(form, "listViewSourceFile").AddObject(source);
                 Call(form, "Tsbimapswitch_Click", null, System.EventArgs.Empty);
 
                 Assert.Empty(Field<TreeView>(form, "treeView1").Nodes);
+                Assert.Empty(Field<FastObjectListView>(form, "listViewSourceFile").Items);
+                Assert.Empty(Field<List<sourceFileList>>(form, "sourceFileListData")); // no hidden file goes to the next account
                 Assert.False(form.connecting_thread);
                 Assert.True(Field<ToolStripButton>(form, "tsbLogin").Enabled);
                 Assert.False(Field<ToolStripButton>(form, "tsbimapswitch").Enabled);
+            }
+        }
+
+        [Fact]
+        public void ServerCertificate_AnInvalidOneIsRefusedEvenWhenTheUserWouldAccept_AndOnlyTls12IsOffered()
+        {
+            using (var form = new Form1())
+            {
+                Assert.Equal(SecurityProtocolType.Tls12, ServicePointManager.SecurityProtocol);
+                var timer = new Timer { Interval = 100 };
+                timer.Tick += (o, e) =>
+                {
+                    foreach (Form open in Application.OpenForms.Cast<Form>().ToList())
+                    {
+                        foreach (Button button in open.Controls.OfType<Button>().Where(b => b.Text.Contains("Yes") || b.Text.Contains("OK")).OrderBy(b => b.Text.Contains("Yes") ? 0 : 1).Take(1))
+                        {
+                            button.PerformClick();
+                        }
+                    }
+                };
+                timer.Start();
+                bool accepted = ServicePointManager.ServerCertificateValidationCallback(this, null, null, SslPolicyErrors.RemoteCertificateChainErrors);
+                timer.Dispose();
+                Assert.False(accepted);
+                Assert.True(ServicePointManager.ServerCertificateValidationCallback(this, null, null, SslPolicyErrors.None));
             }
         }
 

@@ -39,8 +39,15 @@ namespace SoltaRio.Tests
         public void ImportPst_PutsEveryMessageOfTwoFoldersAndASubfolderIntoTheMatchingImapFolders()
         {
             string a = "PstA" + id, b = "PstB" + id;
-            string pst = MakeStore(Tuple.Create(a, 3), Tuple.Create(b, 2), Tuple.Create(a + "\\Sub", 2));
-            SQLiteConnection conn = RunImport(NewSource(pst));
+            string pst = Path.Combine(dir, "O'Brien.pst"); // a quote in the file name
+            File.Move(MakeStore(Tuple.Create(a, 3), Tuple.Create(b, 2), Tuple.Create(a + "\\Sub", 2)), pst);
+            var gone = new sourceFileList { FilePath = Path.Combine(dir, "gone.pst"), FileName = "gone.pst", Status = ResourceTable.Lg3BEkADPw(30532), Mailbox = User };
+            var source = NewSource(pst);
+            SQLiteConnection conn = RunImport(gone, source);
+
+            // a missing file is not marked done, so a later run tries it again
+            Assert.Equal("Source file not found", gone.Status);
+            Assert.Equal("Completed", source.Status);
 
             var counts = ServerCounts();
             Assert.Equal(3, counts[a]);
@@ -49,7 +56,7 @@ namespace SoltaRio.Tests
             Assert.Equal(new[] { a + "\\Sub 0", a + "\\Sub 1" }, ServerSubjects(a + "/Sub"));
             // one task row per PST folder in the status database, found by ImportProgress's own SELECT text
             foreach (string folder in new[] { "\\" + a, "\\" + b, "\\" + a + "\\Sub" })
-                Assert.Equal(1, Rows(conn, ResourceTable.ResolveString(3620) + Job + ResourceTable.ResolveString(14554) + pst + ResourceTable.ResolveString(14510) + folder + ResourceTable.ResolveString(810)));
+                Assert.Equal(1, Rows(conn, ResourceTable.ResolveString(3620), Job, ResourceTable.ResolveString(14554), pst, ResourceTable.ResolveString(14510), folder, ResourceTable.ResolveString(810)));
         }
 
         [Fact]
@@ -72,6 +79,41 @@ namespace SoltaRio.Tests
             Assert.Equal(30, counts[big]);
             Assert.Equal(2, counts[big + "/Small"]);
             Assert.Equal(Enumerable.Range(0, 30).Select(i => big + " " + i), ServerSubjects(big));
+
+            // again, with a date filter that no message is in: none is imported, and none is counted as saved
+            var dated = NewSource(pst);
+            using (Mapping mapping = OpenMapping(dated))
+            {
+                Field<CheckBox>(mapping, "chkDateFilter").Checked = true;
+                Field<DateTimePicker>(mapping, "startdate").Value = new DateTime(2020, 1, 1);
+                Field<DateTimePicker>(mapping, "Enddate").Value = new DateTime(2020, 12, 31);
+                Field<Button>(mapping, "cmdok").PerformClick();
+            }
+            SQLiteConnection conn = RunImport(dated);
+            Assert.Equal(30, ServerCounts()[big]);
+            using (var saved = conn.CreateCommand())
+            {
+                saved.CommandText = "SELECT SavedCount FROM TASKLOG WHERE JOBNAME=@job AND PSTPATH=@pst AND FOLDERPATH=@folder";
+                saved.Parameters.AddWithValue("@job", Job);
+                saved.Parameters.AddWithValue("@pst", pst);
+                saved.Parameters.AddWithValue("@folder", "\\" + big);
+                Assert.Equal("0", saved.ExecuteScalar());
+            }
+
+            // reopened, the date box starts unticked: OK turns the date filter off; unticking the filters turns them off
+            using (Mapping mapping = OpenMapping(dated))
+            {
+                Field<Button>(mapping, "cmdok").PerformClick();
+            }
+            Assert.False(dated.datefilter);
+            dated.datefilter = true;
+            using (Mapping mapping = OpenMapping(dated))
+            {
+                Field<CheckBox>(mapping, "chkUseFilters").Checked = false;
+                Field<Button>(mapping, "cmdok").PerformClick();
+            }
+            Assert.False(dated.applyfilter);
+            Assert.False(dated.datefilter);
         }
 
         [Fact]
@@ -147,7 +189,7 @@ namespace SoltaRio.Tests
 
         string Job => "PSTTEST" + id.ToUpperInvariant();
 
-        SQLiteConnection RunImport(sourceFileList source)
+        SQLiteConnection RunImport(params sourceFileList[] sources)
         {
             using (var form1 = new Form1())
             {
@@ -155,7 +197,7 @@ namespace SoltaRio.Tests
                 var conn = Field<SQLiteConnection>(form1, "sqlite_conn");
                 var client = ProgramClient();
                 using (var import = new ImportProgress { JOBNAME = Job, exservices = client, folderInfoColl = client.ListFolders(), sqlite_conn = conn,
-                    sourceFileListData = new List<sourceFileList> { source }, MailBoxList = new List<string> { User }, SoftwareAs = Field<string>(form1, "softwareAs"), username = User })
+                    sourceFileListData = sources.ToList(), MailBoxList = new List<string> { User }, SoftwareAs = Field<string>(form1, "softwareAs"), username = User })
                 {
                     import.Show();
                     Label progress = Field<Label>(import, "lblProgress");
@@ -246,9 +288,13 @@ namespace SoltaRio.Tests
             }
         }
 
-        static int Rows(SQLiteConnection conn, string sql)
+        // a SELECT of ImportProgress, its values bound as ImportProgress binds them
+        static int Rows(SQLiteConnection conn, params object[] textsAndValues)
         {
-            return Convert.ToInt32(new SQLiteCommand("SELECT COUNT(*) FROM (" + sql + ")", conn).ExecuteScalar());
+            SQLiteCommand cmd = conn.CreateCommand();
+            typeof(ImportProgress).GetMethod("_SetCommandText", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { cmd, textsAndValues });
+            cmd.CommandText = "SELECT COUNT(*) FROM (" + cmd.CommandText + ")";
+            return Convert.ToInt32(cmd.ExecuteScalar());
         }
 
         static void WaitFor(Func<bool> done, int seconds, Func<string> state)

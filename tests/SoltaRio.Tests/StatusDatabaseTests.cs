@@ -15,10 +15,11 @@ namespace SoltaRio.Tests
 {
     // Issue 4: Form1.createDBForStatus run twice on its one database file, then every SQL text of
     // ImportProgress, put together from the string table exactly as ImportProgress.cs puts it together
-    // (read from its source), run against it; the report's SELECTs must give the columns it reads.
+    // (read from its source, through its own _SetCommandText), run against it with values that hold a
+    // quote; the report's SELECTs must give the columns it reads.
     public class StatusDatabaseTests
     {
-        readonly string job = "DBTEST" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpperInvariant();
+        readonly string job = "DB'TEST" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpperInvariant();
 
         [Fact]
         public void CreateDBForStatusTwice_ThenEverySqlTextOfImportProgressRuns()
@@ -47,17 +48,17 @@ namespace SoltaRio.Tests
             first.Close();
 
             // every INSERT/UPDATE/SELECT of the import, in source order
-            var sqls = Regex.Matches(source, @"CommandText = (ResourceTable[^;]+);|_GetPSTMessagesCount\((?:this\.)?sqlite_conn, (ResourceTable.+?)\) == 0|string File1Path = ([^;]+);")
+            var sqls = Regex.Matches(source, @"_SetCommandText\(\w+, (ResourceTable[^;]+)\);|_GetPSTMessagesCount\((?:this\.)?sqlite_conn, (ResourceTable.+?)\) == 0|object\[\] File1Path = \{ ([^;]+) \};")
                 .Cast<Match>().Select(m => Compose(m.Groups[1].Value + m.Groups[2].Value + m.Groups[3].Value)).ToList();
             Assert.True(sqls.Count >= 34, "found " + sqls.Count); // 29 commands, 4 counts, File1Path
-            foreach (string sql in sqls)
+            foreach (object[] sql in sqls)
             {
                 Exec(conn, sql);
             }
 
             // the report: each SELECT of CreateJobReport has a row with every column the report reads
             string report = source.Substring(source.IndexOf("void CreateJobReport"));
-            var selects = Regex.Matches(report, @"CommandText = ([^;]+);.*?new string\[\] \{ (row\[.+?)\}", RegexOptions.Singleline).Cast<Match>().ToList();
+            var selects = Regex.Matches(report, @"_SetCommandText\(\w+, ([^;]+)\);.*?new string\[\] \{ (row\[.+?)\}", RegexOptions.Singleline).Cast<Match>().ToList();
             Assert.Equal(5, selects.Count); // job, files, folders, folder tasks, mailboxes
             foreach (Match m in selects)
             {
@@ -68,7 +69,7 @@ namespace SoltaRio.Tests
                     Assert.NotNull(table.Rows[0][ResourceTable.ResolveString(int.Parse(key.Groups[1].Value))]);
                 }
             }
-            Assert.Equal("Completed", Exec(conn, Compose("ResourceTable.ResolveString(2682) + JOBNAME + ResourceTable.ResolveString(810)")).Rows[0][ResourceTable.ResolveString(2492)]);
+            Assert.Equal("Completed", Exec(conn, Compose("ResourceTable.ResolveString(2682), JOBNAME, ResourceTable.ResolveString(810)")).Rows[0][ResourceTable.ResolveString(2492)]);
             conn.Close();
         }
 
@@ -81,25 +82,25 @@ namespace SoltaRio.Tests
             Assert.True(t.Join(30000), "createDBForStatus shows an error box");
         }
 
-        // "ResourceTable.ResolveString(n) + JOBNAME + source.FilePath + ..." -> the SQL with sample values
-        string Compose(string expression)
+        // "ResourceTable.ResolveString(n), JOBNAME, source.FilePath, ..." -> the texts and sample values
+        object[] Compose(string expression)
         {
-            return string.Concat(expression.Split(new[] { " + " }, StringSplitOptions.None).Select(t => t.Trim()).Select(t =>
+            return expression.TrimEnd(' ', '}').Split(new[] { ", " }, StringSplitOptions.None).Select(t => t.Trim()).Select(t =>
             {
                 Match id = Regex.Match(t, @"^ResourceTable\.ResolveString\((\d+)\)$");
                 if (id.Success) return ResourceTable.ResolveString(int.Parse(id.Groups[1].Value));
                 if (t == "JOBNAME") return job;
-                if (t.EndsWith("FilePath")) return "/tmp/status test.pst";
-                if (t.EndsWith("folderPath") || t == "strFolderNameInImap") return "\\Inbox\\Sub";
+                if (t.EndsWith("FilePath")) return "/tmp/O'Brien status.pst";
+                if (t.EndsWith("folderPath") || t == "strFolderNameInImap") return "\\Inbox\\Bob's";
                 return "1"; // mailbox, status, dates, counts, filters
-            }));
+            }).ToArray();
         }
 
-        static DataTable Exec(SQLiteConnection conn, string sql)
+        static DataTable Exec(SQLiteConnection conn, object[] sql)
         {
             using (SQLiteCommand cmd = conn.CreateCommand())
             {
-                cmd.CommandText = sql;
+                typeof(ImportProgress).GetMethod("_SetCommandText", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { cmd, sql });
                 var table = new DataTable();
                 try
                 {
@@ -107,7 +108,7 @@ namespace SoltaRio.Tests
                 }
                 catch (SQLiteException e)
                 {
-                    throw new Exception(e.Message + " in: " + sql, e);
+                    throw new Exception(e.Message + " in: " + cmd.CommandText, e);
                 }
                 return table;
             }

@@ -238,8 +238,8 @@ namespace SoltaRio
                     this.pstStore.CreatePredefinedFolder("Contacts", StandardIpmFolder.Contacts);
                     this.pstStore.CreatePredefinedFolder("Notes", StandardIpmFolder.Notes);
                     this.pstStore.CreatePredefinedFolder("Inbox", StandardIpmFolder.Inbox);
-                    this.pstStore.CreatePredefinedFolder("Sent Items", StandardIpmFolder.Outbox);
-                    this.pstStore.CreatePredefinedFolder("Deleted Items", StandardIpmFolder.SentItems);
+                    this.pstStore.CreatePredefinedFolder("Sent Items", StandardIpmFolder.SentItems);
+                    this.pstStore.CreatePredefinedFolder("Deleted Items", StandardIpmFolder.DeletedItems);
                     this.pstStore.CreatePredefinedFolder("Tasks", StandardIpmFolder.Tasks);
                 }
                 catch
@@ -321,6 +321,11 @@ namespace SoltaRio
         {
             if (this.btnStart.Text == "Start Backup")
             {
+                    if (!Directory.Exists(this.exportPath))
+                    {
+                        this.lblStatus.Text = "Please select the backup location";
+                        return;
+                    }
                     this.btnStart.Text = "Cancel";
                     this.lblStatus.Text = "Processing..Please Wait...";
                     BackgroundWorker worker = new BackgroundWorker();
@@ -487,14 +492,22 @@ namespace SoltaRio
                             }
                             foreach (ImapMessageInfo messageInfo in messages)
                             {
-                                MailMessage message = this.exservices.FetchMessage(messageInfo.UniqueId);
-                                MapiMessage mapiMessage = MapiMessage.FromMailMessage(message);
+                                MailMessage message = null;
+                                MapiMessage mapiMessage = null;
+                                try
+                                {
+                                    message = this.exservices.FetchMessage(messageInfo.UniqueId);
+                                    mapiMessage = MapiMessage.FromMailMessage(message);
+                                }
+                                catch
+                                {
+                                }
                                 if (this.cancelRequested || ((this.SoftwareAs == "Demo") && (processedMessages >= 30)))
                                 {
                                     break;
                                 }
                                 string subject = "";
-                                if (!(mapiMessage.MessageClass == "IPM.Appointment") && !(mapiMessage.MessageClass == "IPM.nte"))
+                                if ((mapiMessage != null) && !(mapiMessage.MessageClass == "IPM.Appointment") && !(mapiMessage.MessageClass == "IPM.nte"))
                                 {
                                     try
                                     {

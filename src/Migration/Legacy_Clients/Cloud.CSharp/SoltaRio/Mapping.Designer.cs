@@ -486,11 +486,15 @@ namespace SoltaRio
                         FillDateFilter.enddate = Enddate.Value;
                         NodeData.clsDateFiler = FillDateFilter;
                     } else {
+                        NodeData.datefilter = false;
                         clsDateFilter FillDateFilter = new clsDateFilter();
                         FillDateFilter.startdate = startdate.Value;
                         FillDateFilter.enddate = Enddate.Value;
                         NodeData.clsDateFiler = FillDateFilter;
                     }
+                } else {
+                    NodeData.applyfilter = false;
+                    NodeData.datefilter = false;
                 }
                 NodeData.skipempty = chkskipempty.Checked;
                 this.changeAction = true;
