@@ -52,6 +52,7 @@ namespace SoltaRio.Tests
         public void ImportEml_AppendsTheEmlFilesToTheChosenFolder()
         {
             Seed(id, 0);
+            Seed(id + "Gone", 0);
             for (int i = 0; i < 3; i++) Msg("Eml " + i).WriteTo(Path.Combine(dir, i + ".eml"));
             UserMailBox box = LoggedIn(out ImapClient client);
             Import(new EMLImportProgress { exservices = client, MailBoxList = new List<string> { User }, userMailBox = new List<UserMailBox> { box }, SoftwareAs = Trial, username = User },
@@ -63,9 +64,8 @@ namespace SoltaRio.Tests
                 });
             Assert.Equal(new[] { "Eml 0", "Eml 1", "Eml 2" }, Subjects(id));
 
-            // into a folder deleted on the server since the login: no file is copied, and each says so
-            Seed(id + "Gone", 0);
-            box = LoggedIn(out client);
+            // into a folder deleted on the server since the login: no file is copied (nor into the folder of
+            // the run before), and each says so
             using (var s = Server()) s.GetFolder(id + "Gone").Delete();
             Import(new EMLImportProgress { exservices = client, MailBoxList = new List<string> { User }, userMailBox = new List<UserMailBox> { box }, SoftwareAs = Trial, username = User },
                 "cbMailboxFolder", "savetopath", "ScanForPSTs", "FileListScanned", "mruButton2", "Finish", form =>
