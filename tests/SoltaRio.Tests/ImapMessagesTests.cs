@@ -49,20 +49,21 @@ namespace SoltaRio.Tests
         }
 
         [Fact]
-        public void ImportEml_AppendsTheEmlFilesToTheChosenFolder()
+        public void ImportEml_AppendsTheEmlFilesToTheChosenFolder_UpToTheTrialLimit()
         {
             Seed(id, 0);
             Seed(id + "Gone", 0);
-            for (int i = 0; i < 3; i++) Msg("Eml " + i).WriteTo(Path.Combine(dir, i + ".eml"));
+            for (int i = 0; i < 31; i++) Msg("Eml " + i.ToString("00")).WriteTo(Path.Combine(dir, i + ".eml"));
             UserMailBox box = LoggedIn(out ImapClient client);
             Import(new EMLImportProgress { exservices = client, MailBoxList = new List<string> { User }, userMailBox = new List<UserMailBox> { box }, SoftwareAs = Trial, username = User },
                 "cbMailboxFolder", "savetopath", "ScanForPSTs", "FileListScanned", "mruButton2", "Finish", form =>
                 {
                     // what the lists show once they have painted again after the job
                     Assert.Equal(new[] { "Copied" }, Seen(form, "olvList", "Status"));
-                    Assert.Equal(new[] { "Copied", "Copied", "Copied" }, Seen(form, "olvFilelist", "status"));
+                    Assert.Equal(new[] { "30" }, Seen(form, "olvList", "SavedCount")); // the 31st is neither imported nor counted
+                    Assert.Equal(30, ((EMLImportProgress)form).MboxFileList.Count(f => f.status == "Copied"));
                 });
-            Assert.Equal(new[] { "Eml 0", "Eml 1", "Eml 2" }, Subjects(id));
+            Assert.Equal(30, Subjects(id).Count);
 
             // into a folder deleted on the server since the login: no file is copied (nor into the folder of
             // the run before), and each says so
@@ -71,9 +72,9 @@ namespace SoltaRio.Tests
                 "cbMailboxFolder", "savetopath", "ScanForPSTs", "FileListScanned", "mruButton2", "Finish", form =>
                 {
                     Assert.Equal(new[] { "" }, Seen(form, "olvList", "SavedCount"));
-                    Assert.Equal(new[] { "Failed", "Failed", "Failed" }, Seen(form, "olvFilelist", "status"));
+                    Assert.All(((EMLImportProgress)form).MboxFileList, f => Assert.Equal("Failed", f.status));
                 }, id + "Gone");
-            Assert.Equal(new[] { "Eml 0", "Eml 1", "Eml 2" }, Subjects(id));
+            Assert.Equal(30, Subjects(id).Count);
         }
 
         [Fact]
