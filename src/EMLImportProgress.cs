@@ -349,7 +349,7 @@ namespace SoltaRio
             }
 
 
-            savingResult.Status = "Copied";
+            savingResult.Status = (saved > 0) ? "Copied" : "Failed";
 
             if (btnRun.InvokeRequired)
             {

@@ -364,7 +364,7 @@ namespace SoltaRio
             {
                 this.ClickItem = taskLog.SavedCount;
             }
-            taskLog.Status = "Done";
+            taskLog.Status = (saved > 0) ? "Done" : "Failed";
             if (this.btnMail.InvokeRequired)
             {
                 this.btnMail.Invoke(new MethodInvoker(this.LoadOutlookData));

@@ -72,6 +72,7 @@ namespace SoltaRio.Tests
                 "cbMailboxFolder", "savetopath", "ScanForPSTs", "FileListScanned", "mruButton2", "Finish", form =>
                 {
                     Assert.Equal(new[] { "" }, Seen(form, "olvList", "SavedCount"));
+                    Assert.Equal(new[] { "Failed" }, Seen(form, "olvList", "Status"));
                     Assert.All(((EMLImportProgress)form).MboxFileList, f => Assert.Equal("Failed", f.status));
                 }, id + "Gone");
             Assert.Equal(30, Subjects(id).Count);
