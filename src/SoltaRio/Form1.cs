@@ -86,13 +86,13 @@ namespace SoltaRio
 
         private static readonly byte[] DecryptionSalt = Encoding.ASCII.GetBytes("YOUR_SALT_HERE");
 
-        private string selecteditemval = StringLookup.ResourceTable.Lg3BEkADPw(12092);
-        private string softwareAs = StringLookup.ResourceTable.Lg3BEkADPw(12810);
+        private string selecteditemval = StringLookup.ResourceTable.ResolveString(12092);
+        private string softwareAs = StringLookup.ResourceTable.ResolveString(12810);
         private string machine_id = "";
         public Lisense license = new Lisense();
         private Product pd = new Product();
-        private string signature_file = StringLookup.ResourceTable.Lg3BEkADPw(5710);
-        private string registry_path = StringLookup.ResourceTable.Lg3BEkADPw(5768);
+        private string signature_file = StringLookup.ResourceTable.ResolveString(5710);
+        private string registry_path = StringLookup.ResourceTable.ResolveString(5768);
         private SQLiteConnection sqlite_conn;
         public List<UserMailBoxFolder> userMailBoxFolder = new List<UserMailBoxFolder>();
         public List<UserMailBox> userMailBox = new List<UserMailBox>();
@@ -204,11 +204,11 @@ namespace SoltaRio
             this.fileToolStripMenuItem,
             this.helpToolStripMenuItem});
             this.menuStrip1.Location = new System.Drawing.Point(0, 0);
-            this.menuStrip1.Name = StringLookup.ResourceTable.Lg3BEkADPw(16098);
+            this.menuStrip1.Name = StringLookup.ResourceTable.ResolveString(16098);
             this.menuStrip1.Padding = new System.Windows.Forms.Padding(6, 0, 0, 0);
             this.menuStrip1.Size = new System.Drawing.Size(907, 28);
             this.menuStrip1.TabIndex = 2;
-            this.menuStrip1.Text = StringLookup.ResourceTable.Lg3BEkADPw(16098);
+            this.menuStrip1.Text = StringLookup.ResourceTable.ResolveString(16098);
             // 
             // helpToolStripMenuItem
             // 
@@ -216,17 +216,17 @@ namespace SoltaRio
             this.helpToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.helpContentsToolStripMenuItem,
             this.aboutToolStripMenuItem});
-            this.helpToolStripMenuItem.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.ResourceTable.Lg3BEkADPw(16122))));
-            this.helpToolStripMenuItem.Name = StringLookup.ResourceTable.Lg3BEkADPw(16180);
+            this.helpToolStripMenuItem.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.ResourceTable.ResolveString(16122))));
+            this.helpToolStripMenuItem.Name = StringLookup.ResourceTable.ResolveString(16180);
             this.helpToolStripMenuItem.Size = new System.Drawing.Size(102, 28);
-            this.helpToolStripMenuItem.Text = StringLookup.ResourceTable.Lg3BEkADPw(16226);
+            this.helpToolStripMenuItem.Text = StringLookup.ResourceTable.ResolveString(16226);
             this.helpToolStripMenuItem.Click += new System.EventHandler(this.helpToolStripMenuItem_Click);
             // 
             // pictureBoxLogo
             // 
-            this.pictureBoxLogo.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.ResourceTable.Lg3BEkADPw(16266))));
+            this.pictureBoxLogo.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.ResourceTable.ResolveString(16266))));
             this.pictureBoxLogo.Location = new System.Drawing.Point(22, 10);
-            this.pictureBoxLogo.Name = StringLookup.ResourceTable.Lg3BEkADPw(16304);
+            this.pictureBoxLogo.Name = StringLookup.ResourceTable.ResolveString(16304);
             this.pictureBoxLogo.Size = new System.Drawing.Size(267, 50);
             this.pictureBoxLogo.SizeMode = System.Windows.Forms.PictureBoxSizeMode.AutoSize;
             this.pictureBoxLogo.TabIndex = 3;
@@ -236,9 +236,9 @@ namespace SoltaRio
             // 
             this.pictureBoxBanner.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.pictureBoxBanner.BackColor = System.Drawing.Color.White;
-            this.pictureBoxBanner.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.ResourceTable.Lg3BEkADPw(16330))));
+            this.pictureBoxBanner.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.ResourceTable.ResolveString(16330))));
             this.pictureBoxBanner.Location = new System.Drawing.Point(502, 3);
-            this.pictureBoxBanner.Name = StringLookup.ResourceTable.Lg3BEkADPw(16368);
+            this.pictureBoxBanner.Name = StringLookup.ResourceTable.ResolveString(16368);
             this.pictureBoxBanner.Size = new System.Drawing.Size(396, 62);
             this.pictureBoxBanner.SizeMode = System.Windows.Forms.PictureBoxSizeMode.AutoSize;
             this.pictureBoxBanner.TabIndex = 4;
@@ -250,7 +250,7 @@ namespace SoltaRio
             this.pnlmigplan.BackColor = System.Drawing.Color.FromArgb(192, 0, 0);
             this.pnlmigplan.ForeColor = System.Drawing.Color.DarkRed;
             this.pnlmigplan.Location = new System.Drawing.Point(-2, 97);
-            this.pnlmigplan.Name = StringLookup.ResourceTable.Lg3BEkADPw(16394);
+            this.pnlmigplan.Name = StringLookup.ResourceTable.ResolveString(16394);
             this.pnlmigplan.Size = new System.Drawing.Size(908, 1);
             this.pnlmigplan.TabIndex = 6;
             // 
@@ -258,13 +258,13 @@ namespace SoltaRio
             // 
             this.lblfooter.BackColor = System.Drawing.Color.PaleVioletRed;
             this.lblfooter.Dock = System.Windows.Forms.DockStyle.Bottom;
-            this.lblfooter.Font = new System.Drawing.Font(StringLookup.ResourceTable.Lg3BEkADPw(0), 12.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((byte)(254)));
+            this.lblfooter.Font = new System.Drawing.Font(StringLookup.ResourceTable.ResolveString(0), 12.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((byte)(254)));
             this.lblfooter.ForeColor = System.Drawing.Color.White;
             this.lblfooter.Location = new System.Drawing.Point(0, 3);
-            this.lblfooter.Name = StringLookup.ResourceTable.Lg3BEkADPw(16410);
+            this.lblfooter.Name = StringLookup.ResourceTable.ResolveString(16410);
             this.lblfooter.Size = new System.Drawing.Size(907, 27);
             this.lblfooter.TabIndex = 11;
-            this.lblfooter.Text = StringLookup.ResourceTable.Lg3BEkADPw(16428);
+            this.lblfooter.Text = StringLookup.ResourceTable.ResolveString(16428);
             this.lblfooter.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
             // pnlheader
@@ -274,7 +274,7 @@ namespace SoltaRio
             this.pnlheader.Controls.Add(this.pictureBoxBanner);
             this.pnlheader.Dock = System.Windows.Forms.DockStyle.Top;
             this.pnlheader.Location = new System.Drawing.Point(0, 28);
-            this.pnlheader.Name = StringLookup.ResourceTable.Lg3BEkADPw(106);
+            this.pnlheader.Name = StringLookup.ResourceTable.ResolveString(106);
             this.pnlheader.Size = new System.Drawing.Size(907, 68);
             this.pnlheader.TabIndex = 12;
             // 
@@ -289,7 +289,7 @@ namespace SoltaRio
             this.groupBox1.Controls.Add(this.btnfolder);
             this.groupBox1.Controls.Add(this.btnadd);
             this.groupBox1.Location = new System.Drawing.Point(251, 176);
-            this.groupBox1.Name = StringLookup.ResourceTable.Lg3BEkADPw(4898);
+            this.groupBox1.Name = StringLookup.ResourceTable.ResolveString(4898);
             this.groupBox1.Size = new System.Drawing.Size(647, 441);
             this.groupBox1.TabIndex = 73;
             this.groupBox1.TabStop = false;
@@ -298,7 +298,7 @@ namespace SoltaRio
             // 
             this.lblselected.AutoSize = true;
             this.lblselected.Location = new System.Drawing.Point(6, 16);
-            this.lblselected.Name = StringLookup.ResourceTable.Lg3BEkADPw(44);
+            this.lblselected.Name = StringLookup.ResourceTable.ResolveString(44);
             this.lblselected.Size = new System.Drawing.Size(0, 13);
             this.lblselected.TabIndex = 12;
             // 
@@ -306,13 +306,13 @@ namespace SoltaRio
             // 
             this.lblsourcefiles.AutoSize = true;
             this.lblsourcefiles.Enabled = false;
-            this.lblsourcefiles.Font = new System.Drawing.Font(StringLookup.ResourceTable.Lg3BEkADPw(0), 10.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lblsourcefiles.Font = new System.Drawing.Font(StringLookup.ResourceTable.ResolveString(0), 10.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.lblsourcefiles.ForeColor = System.Drawing.Color.Gray;
             this.lblsourcefiles.Location = new System.Drawing.Point(6, 16);
-            this.lblsourcefiles.Name = StringLookup.ResourceTable.Lg3BEkADPw(4666);
+            this.lblsourcefiles.Name = StringLookup.ResourceTable.ResolveString(4666);
             this.lblsourcefiles.Size = new System.Drawing.Size(304, 17);
             this.lblsourcefiles.TabIndex = 74;
-            this.lblsourcefiles.Text = StringLookup.ResourceTable.Lg3BEkADPw(16586);
+            this.lblsourcefiles.Text = StringLookup.ResourceTable.ResolveString(16586);
             // 
             // listViewSourceFile
             // 
@@ -338,7 +338,7 @@ namespace SoltaRio
             this.listViewSourceFile.HighlightForegroundColor = System.Drawing.Color.Empty;
             this.listViewSourceFile.IncludeColumnHeadersInCopy = true;
             this.listViewSourceFile.Location = new System.Drawing.Point(6, 42);
-            this.listViewSourceFile.Name = StringLookup.ResourceTable.Lg3BEkADPw(4236);
+            this.listViewSourceFile.Name = StringLookup.ResourceTable.ResolveString(4236);
             this.listViewSourceFile.RowHeight = 20;
             this.listViewSourceFile.SelectColumnsOnRightClickBehaviour = Paravit.ObjectListView.ColumnSelectBehaviour.Submenu;
             this.listViewSourceFile.ShowGroups = false;
@@ -353,29 +353,29 @@ namespace SoltaRio
             // 
             // olvColumn1
             // 
-            this.olvColumn1.AspectName = StringLookup.ResourceTable.Lg3BEkADPw(16684);
-            this.olvColumn1.Text = StringLookup.ResourceTable.Lg3BEkADPw(16704);
+            this.olvColumn1.AspectName = StringLookup.ResourceTable.ResolveString(16684);
+            this.olvColumn1.Text = StringLookup.ResourceTable.ResolveString(16704);
             this.olvColumn1.Width = 264;
             // 
             // olvColumn2
             // 
-            this.olvColumn2.AspectName = StringLookup.ResourceTable.Lg3BEkADPw(16726);
-            this.olvColumn2.Text = StringLookup.ResourceTable.Lg3BEkADPw(16726);
+            this.olvColumn2.AspectName = StringLookup.ResourceTable.ResolveString(16726);
+            this.olvColumn2.Text = StringLookup.ResourceTable.ResolveString(16726);
             this.olvColumn2.Width = 243;
             // 
             // olvColumn3
             // 
-            this.olvColumn3.AspectName = StringLookup.ResourceTable.Lg3BEkADPw(4376);
-            this.olvColumn3.Text = StringLookup.ResourceTable.Lg3BEkADPw(4376);
+            this.olvColumn3.AspectName = StringLookup.ResourceTable.ResolveString(4376);
+            this.olvColumn3.Text = StringLookup.ResourceTable.ResolveString(4376);
             // 
             // btnclear
             // 
             this.btnclear.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.btnclear.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.btnclear.ForeColor = System.Drawing.SystemColors.Highlight;
-            this.btnclear.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.ResourceTable.Lg3BEkADPw(11978))));
+            this.btnclear.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.ResourceTable.ResolveString(11978))));
             this.btnclear.Location = new System.Drawing.Point(606, 129);
-            this.btnclear.Name = StringLookup.ResourceTable.Lg3BEkADPw(330);
+            this.btnclear.Name = StringLookup.ResourceTable.ResolveString(330);
             this.btnclear.Size = new System.Drawing.Size(31, 26);
             this.btnclear.TabIndex = 7;
             this.btnclear.UseVisualStyleBackColor = true;
@@ -386,9 +386,9 @@ namespace SoltaRio
             this.btnremove.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.btnremove.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.btnremove.ForeColor = System.Drawing.SystemColors.Highlight;
-            this.btnremove.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.ResourceTable.Lg3BEkADPw(16744))));
+            this.btnremove.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.ResourceTable.ResolveString(16744))));
             this.btnremove.Location = new System.Drawing.Point(606, 100);
-            this.btnremove.Name = StringLookup.ResourceTable.Lg3BEkADPw(16774);
+            this.btnremove.Name = StringLookup.ResourceTable.ResolveString(16774);
             this.btnremove.Size = new System.Drawing.Size(31, 26);
             this.btnremove.TabIndex = 6;
             this.btnremove.UseVisualStyleBackColor = true;
@@ -399,9 +399,9 @@ namespace SoltaRio
             this.btnfolder.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.btnfolder.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.btnfolder.ForeColor = System.Drawing.SystemColors.Highlight;
-            this.btnfolder.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.ResourceTable.Lg3BEkADPw(16792))));
+            this.btnfolder.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.ResourceTable.ResolveString(16792))));
             this.btnfolder.Location = new System.Drawing.Point(606, 71);
-            this.btnfolder.Name = StringLookup.ResourceTable.Lg3BEkADPw(16822);
+            this.btnfolder.Name = StringLookup.ResourceTable.ResolveString(16822);
             this.btnfolder.Size = new System.Drawing.Size(31, 26);
             this.btnfolder.TabIndex = 5;
             this.btnfolder.UseVisualStyleBackColor = true;
@@ -413,9 +413,9 @@ namespace SoltaRio
             this.btnadd.AutoSize = true;
             this.btnadd.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.btnadd.ForeColor = System.Drawing.SystemColors.Highlight;
-            this.btnadd.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.ResourceTable.Lg3BEkADPw(16840))));
+            this.btnadd.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.ResourceTable.ResolveString(16840))));
             this.btnadd.Location = new System.Drawing.Point(606, 42);
-            this.btnadd.Name = StringLookup.ResourceTable.Lg3BEkADPw(16870);
+            this.btnadd.Name = StringLookup.ResourceTable.ResolveString(16870);
             this.btnadd.Size = new System.Drawing.Size(31, 26);
             this.btnadd.TabIndex = 4;
             this.btnadd.UseVisualStyleBackColor = true;
@@ -431,7 +431,7 @@ namespace SoltaRio
             this.treeView1.ImageIndex = 0;
             this.treeView1.ImageList = this.imageList1;
             this.treeView1.Location = new System.Drawing.Point(15, 183);
-            this.treeView1.Name = StringLookup.ResourceTable.Lg3BEkADPw(16888);
+            this.treeView1.Name = StringLookup.ResourceTable.ResolveString(16888);
             this.treeView1.SelectedImageIndex = 0;
             this.treeView1.Size = new System.Drawing.Size(230, 428);
             this.treeView1.TabIndex = 51;
@@ -446,96 +446,96 @@ namespace SoltaRio
             this.cmsImportPst,
             this.cmsMigratePst,
             this.cmsBackup});
-            this.contextMenuStrip1.Name = StringLookup.ResourceTable.Lg3BEkADPw(16924);
+            this.contextMenuStrip1.Name = StringLookup.ResourceTable.ResolveString(16924);
             this.contextMenuStrip1.Size = new System.Drawing.Size(241, 136);
             // 
             // cmsImportMbox
             // 
-            this.cmsImportMbox.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.ResourceTable.Lg3BEkADPw(16962))));
-            this.cmsImportMbox.Name = StringLookup.ResourceTable.Lg3BEkADPw(17048);
+            this.cmsImportMbox.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.ResourceTable.ResolveString(16962))));
+            this.cmsImportMbox.Name = StringLookup.ResourceTable.ResolveString(17048);
             this.cmsImportMbox.Size = new System.Drawing.Size(240, 22);
-            this.cmsImportMbox.Text = StringLookup.ResourceTable.Lg3BEkADPw(17122);
+            this.cmsImportMbox.Text = StringLookup.ResourceTable.ResolveString(17122);
             this.cmsImportMbox.Click += new System.EventHandler(this.ImportFromMBoxMSG);
             // 
             // cmsImportEml
             // 
-            this.cmsImportEml.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.ResourceTable.Lg3BEkADPw(17168))));
-            this.cmsImportEml.Name = StringLookup.ResourceTable.Lg3BEkADPw(17252);
+            this.cmsImportEml.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.ResourceTable.ResolveString(17168))));
+            this.cmsImportEml.Name = StringLookup.ResourceTable.ResolveString(17252);
             this.cmsImportEml.Size = new System.Drawing.Size(240, 22);
-            this.cmsImportEml.Text = StringLookup.ResourceTable.Lg3BEkADPw(17324);
+            this.cmsImportEml.Text = StringLookup.ResourceTable.ResolveString(17324);
             this.cmsImportEml.Click += new System.EventHandler(this.ImportFromPST);
             // 
             // cmsImportMsg
             // 
-            this.cmsImportMsg.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.ResourceTable.Lg3BEkADPw(17368))));
-            this.cmsImportMsg.Name = StringLookup.ResourceTable.Lg3BEkADPw(17466);
+            this.cmsImportMsg.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.ResourceTable.ResolveString(17368))));
+            this.cmsImportMsg.Name = StringLookup.ResourceTable.ResolveString(17466);
             this.cmsImportMsg.Size = new System.Drawing.Size(240, 22);
-            this.cmsImportMsg.Text = StringLookup.ResourceTable.Lg3BEkADPw(17552);
+            this.cmsImportMsg.Text = StringLookup.ResourceTable.ResolveString(17552);
             this.cmsImportMsg.Click += new System.EventHandler(this.ImportFromMSG);
             // 
             // cmsImportPst
             // 
-            this.cmsImportPst.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.ResourceTable.Lg3BEkADPw(17612))));
-            this.cmsImportPst.Name = StringLookup.ResourceTable.Lg3BEkADPw(17700);
+            this.cmsImportPst.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.ResourceTable.ResolveString(17612))));
+            this.cmsImportPst.Name = StringLookup.ResourceTable.ResolveString(17700);
             this.cmsImportPst.Size = new System.Drawing.Size(240, 22);
-            this.cmsImportPst.Text = StringLookup.ResourceTable.Lg3BEkADPw(17776);
+            this.cmsImportPst.Text = StringLookup.ResourceTable.ResolveString(17776);
             this.cmsImportPst.Click += new System.EventHandler(this.cmsImportPst_Click);
             // 
             // cmsMigratePst
             // 
-            this.cmsMigratePst.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.ResourceTable.Lg3BEkADPw(17826))));
-            this.cmsMigratePst.Name = StringLookup.ResourceTable.Lg3BEkADPw(17878);
+            this.cmsMigratePst.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.ResourceTable.ResolveString(17826))));
+            this.cmsMigratePst.Name = StringLookup.ResourceTable.ResolveString(17878);
             this.cmsMigratePst.Size = new System.Drawing.Size(240, 22);
-            this.cmsMigratePst.Text = StringLookup.ResourceTable.Lg3BEkADPw(17918);
+            this.cmsMigratePst.Text = StringLookup.ResourceTable.ResolveString(17918);
             this.cmsMigratePst.Click += new System.EventHandler(this.cmsMigratePst_Click);
             // 
             // cmsBackup
             // 
-            this.cmsBackup.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.ResourceTable.Lg3BEkADPw(17980))));
-            this.cmsBackup.Name = StringLookup.ResourceTable.Lg3BEkADPw(18056);
+            this.cmsBackup.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.ResourceTable.ResolveString(17980))));
+            this.cmsBackup.Name = StringLookup.ResourceTable.ResolveString(18056);
             this.cmsBackup.Size = new System.Drawing.Size(240, 22);
-            this.cmsBackup.Text = StringLookup.ResourceTable.Lg3BEkADPw(18120);
+            this.cmsBackup.Text = StringLookup.ResourceTable.ResolveString(18120);
             this.cmsBackup.Click += new System.EventHandler(this.TSBPSTBackup_Click);
             // 
             // imageList1
             // 
-            this.imageList1.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject(StringLookup.ResourceTable.Lg3BEkADPw(18152))));
+            this.imageList1.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject(StringLookup.ResourceTable.ResolveString(18152))));
             this.imageList1.TransparentColor = System.Drawing.Color.Transparent;
-            this.imageList1.Images.SetKeyName(0, StringLookup.ResourceTable.Lg3BEkADPw(18200));
-            this.imageList1.Images.SetKeyName(1, StringLookup.ResourceTable.Lg3BEkADPw(18224));
-            this.imageList1.Images.SetKeyName(2, StringLookup.ResourceTable.Lg3BEkADPw(18256));
-            this.imageList1.Images.SetKeyName(3, StringLookup.ResourceTable.Lg3BEkADPw(18278));
-            this.imageList1.Images.SetKeyName(4, StringLookup.ResourceTable.Lg3BEkADPw(18306));
-            this.imageList1.Images.SetKeyName(5, StringLookup.ResourceTable.Lg3BEkADPw(18334));
-            this.imageList1.Images.SetKeyName(6, StringLookup.ResourceTable.Lg3BEkADPw(18360));
-            this.imageList1.Images.SetKeyName(7, StringLookup.ResourceTable.Lg3BEkADPw(18382));
-            this.imageList1.Images.SetKeyName(8, StringLookup.ResourceTable.Lg3BEkADPw(18408));
-            this.imageList1.Images.SetKeyName(9, StringLookup.ResourceTable.Lg3BEkADPw(18436));
-            this.imageList1.Images.SetKeyName(10, StringLookup.ResourceTable.Lg3BEkADPw(18458));
-            this.imageList1.Images.SetKeyName(11, StringLookup.ResourceTable.Lg3BEkADPw(18482));
-            this.imageList1.Images.SetKeyName(12, StringLookup.ResourceTable.Lg3BEkADPw(18506));
-            this.imageList1.Images.SetKeyName(13, StringLookup.ResourceTable.Lg3BEkADPw(18534));
-            this.imageList1.Images.SetKeyName(14, StringLookup.ResourceTable.Lg3BEkADPw(18554));
-            this.imageList1.Images.SetKeyName(15, StringLookup.ResourceTable.Lg3BEkADPw(18584));
+            this.imageList1.Images.SetKeyName(0, StringLookup.ResourceTable.ResolveString(18200));
+            this.imageList1.Images.SetKeyName(1, StringLookup.ResourceTable.ResolveString(18224));
+            this.imageList1.Images.SetKeyName(2, StringLookup.ResourceTable.ResolveString(18256));
+            this.imageList1.Images.SetKeyName(3, StringLookup.ResourceTable.ResolveString(18278));
+            this.imageList1.Images.SetKeyName(4, StringLookup.ResourceTable.ResolveString(18306));
+            this.imageList1.Images.SetKeyName(5, StringLookup.ResourceTable.ResolveString(18334));
+            this.imageList1.Images.SetKeyName(6, StringLookup.ResourceTable.ResolveString(18360));
+            this.imageList1.Images.SetKeyName(7, StringLookup.ResourceTable.ResolveString(18382));
+            this.imageList1.Images.SetKeyName(8, StringLookup.ResourceTable.ResolveString(18408));
+            this.imageList1.Images.SetKeyName(9, StringLookup.ResourceTable.ResolveString(18436));
+            this.imageList1.Images.SetKeyName(10, StringLookup.ResourceTable.ResolveString(18458));
+            this.imageList1.Images.SetKeyName(11, StringLookup.ResourceTable.ResolveString(18482));
+            this.imageList1.Images.SetKeyName(12, StringLookup.ResourceTable.ResolveString(18506));
+            this.imageList1.Images.SetKeyName(13, StringLookup.ResourceTable.ResolveString(18534));
+            this.imageList1.Images.SetKeyName(14, StringLookup.ResourceTable.ResolveString(18554));
+            this.imageList1.Images.SetKeyName(15, StringLookup.ResourceTable.ResolveString(18584));
             // 
             // lblmailboxes
             // 
             this.lblmailboxes.AutoSize = true;
             this.lblmailboxes.Enabled = false;
-            this.lblmailboxes.Font = new System.Drawing.Font(StringLookup.ResourceTable.Lg3BEkADPw(0), 10.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lblmailboxes.Font = new System.Drawing.Font(StringLookup.ResourceTable.ResolveString(0), 10.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.lblmailboxes.ForeColor = System.Drawing.Color.Gray;
             this.lblmailboxes.Location = new System.Drawing.Point(12, 151);
-            this.lblmailboxes.Name = StringLookup.ResourceTable.Lg3BEkADPw(18610);
+            this.lblmailboxes.Name = StringLookup.ResourceTable.ResolveString(18610);
             this.lblmailboxes.Size = new System.Drawing.Size(93, 17);
             this.lblmailboxes.TabIndex = 67;
-            this.lblmailboxes.Text = StringLookup.ResourceTable.Lg3BEkADPw(18628);
+            this.lblmailboxes.Text = StringLookup.ResourceTable.ResolveString(18628);
             // 
             // pnlline
             // 
             this.pnlline.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
             this.pnlline.BackColor = System.Drawing.Color.Black;
             this.pnlline.Location = new System.Drawing.Point(14, 174);
-            this.pnlline.Name = StringLookup.ResourceTable.Lg3BEkADPw(18660);
+            this.pnlline.Name = StringLookup.ResourceTable.ResolveString(18660);
             this.pnlline.Size = new System.Drawing.Size(226, 1);
             this.pnlline.TabIndex = 68;
             // 
@@ -545,7 +545,7 @@ namespace SoltaRio
             this.pnlfooter.Controls.Add(this.lblfooter);
             this.pnlfooter.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.pnlfooter.Location = new System.Drawing.Point(0, 617);
-            this.pnlfooter.Name = StringLookup.ResourceTable.Lg3BEkADPw(18676);
+            this.pnlfooter.Name = StringLookup.ResourceTable.ResolveString(18676);
             this.pnlfooter.Size = new System.Drawing.Size(907, 30);
             this.pnlfooter.TabIndex = 16;
             // 
@@ -554,7 +554,7 @@ namespace SoltaRio
             this.pnltoolbar.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
             this.pnltoolbar.Controls.Add(this.toolStrip1);
             this.pnltoolbar.Location = new System.Drawing.Point(0, 99);
-            this.pnltoolbar.Name = StringLookup.ResourceTable.Lg3BEkADPw(18692);
+            this.pnltoolbar.Name = StringLookup.ResourceTable.ResolveString(18692);
             this.pnltoolbar.Size = new System.Drawing.Size(907, 42);
             this.pnltoolbar.TabIndex = 17;
             // 
@@ -581,43 +581,43 @@ namespace SoltaRio
             this.toolStripSeparator8,
             this.tsbexit});
             this.toolStrip1.Location = new System.Drawing.Point(0, 0);
-            this.toolStrip1.Name = StringLookup.ResourceTable.Lg3BEkADPw(18710);
+            this.toolStrip1.Name = StringLookup.ResourceTable.ResolveString(18710);
             this.toolStrip1.RenderMode = System.Windows.Forms.ToolStripRenderMode.Professional;
             this.toolStrip1.Size = new System.Drawing.Size(907, 42);
             this.toolStrip1.TabIndex = 0;
-            this.toolStrip1.Text = StringLookup.ResourceTable.Lg3BEkADPw(18710);
+            this.toolStrip1.Text = StringLookup.ResourceTable.ResolveString(18710);
             this.toolStrip1.ItemClicked += new System.Windows.Forms.ToolStripItemClickedEventHandler(this.toolStrip1_ItemClicked);
             // 
             // tsbLogin
             // 
-            this.tsbLogin.Font = new System.Drawing.Font(StringLookup.ResourceTable.Lg3BEkADPw(18734), 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
-            this.tsbLogin.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.ResourceTable.Lg3BEkADPw(18752))));
+            this.tsbLogin.Font = new System.Drawing.Font(StringLookup.ResourceTable.ResolveString(18734), 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
+            this.tsbLogin.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.ResourceTable.ResolveString(18752))));
             this.tsbLogin.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsbLogin.ImageTransparentColor = System.Drawing.Color.Magenta;
-            this.tsbLogin.Name = StringLookup.ResourceTable.Lg3BEkADPw(18800);
+            this.tsbLogin.Name = StringLookup.ResourceTable.ResolveString(18800);
             this.tsbLogin.Size = new System.Drawing.Size(77, 39);
-            this.tsbLogin.Text = StringLookup.ResourceTable.Lg3BEkADPw(18836);
+            this.tsbLogin.Text = StringLookup.ResourceTable.ResolveString(18836);
             this.tsbLogin.Click += new System.EventHandler(this.tsbLogin_Click);
             // 
             // toolStripSeparator1
             // 
-            this.toolStripSeparator1.Name = StringLookup.ResourceTable.Lg3BEkADPw(18854);
+            this.toolStripSeparator1.Name = StringLookup.ResourceTable.ResolveString(18854);
             this.toolStripSeparator1.Size = new System.Drawing.Size(6, 42);
             // 
             // tsbimapswitch
             // 
             this.tsbimapswitch.Enabled = false;
-            this.tsbimapswitch.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.ResourceTable.Lg3BEkADPw(18896))));
+            this.tsbimapswitch.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.ResourceTable.ResolveString(18896))));
             this.tsbimapswitch.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsbimapswitch.ImageTransparentColor = System.Drawing.Color.Magenta;
-            this.tsbimapswitch.Name = StringLookup.ResourceTable.Lg3BEkADPw(18944);
+            this.tsbimapswitch.Name = StringLookup.ResourceTable.ResolveString(18944);
             this.tsbimapswitch.Size = new System.Drawing.Size(71, 39);
-            this.tsbimapswitch.Text = StringLookup.ResourceTable.Lg3BEkADPw(18980);
+            this.tsbimapswitch.Text = StringLookup.ResourceTable.ResolveString(18980);
             this.tsbimapswitch.Click += new System.EventHandler(this.Tsbimapswitch_Click);
             // 
             // toolStripSeparator2
             // 
-            this.toolStripSeparator2.Name = StringLookup.ResourceTable.Lg3BEkADPw(19000);
+            this.toolStripSeparator2.Name = StringLookup.ResourceTable.ResolveString(19000);
             this.toolStripSeparator2.Size = new System.Drawing.Size(6, 42);
             // 
             // tsbimport
@@ -628,141 +628,141 @@ namespace SoltaRio
             this.tsmiImportMsg,
             this.tsmiImportPst,
             this.tsmiImportPstAlt});
-            this.tsbimport.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.ResourceTable.Lg3BEkADPw(19042))));
+            this.tsbimport.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.ResourceTable.ResolveString(19042))));
             this.tsbimport.ImageTransparentColor = System.Drawing.Color.Magenta;
-            this.tsbimport.Name = StringLookup.ResourceTable.Lg3BEkADPw(19090);
+            this.tsbimport.Name = StringLookup.ResourceTable.ResolveString(19090);
             this.tsbimport.Size = new System.Drawing.Size(88, 39);
-            this.tsbimport.Text = StringLookup.ResourceTable.Lg3BEkADPw(19126);
+            this.tsbimport.Text = StringLookup.ResourceTable.ResolveString(19126);
             this.tsbimport.Click += new System.EventHandler(this.tsbimport_Click);
             // 
             // tsmiImportMbox
             // 
-            this.tsmiImportMbox.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.ResourceTable.Lg3BEkADPw(19148))));
-            this.tsmiImportMbox.Name = StringLookup.ResourceTable.Lg3BEkADPw(19228);
+            this.tsmiImportMbox.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.ResourceTable.ResolveString(19148))));
+            this.tsmiImportMbox.Name = StringLookup.ResourceTable.ResolveString(19228);
             this.tsmiImportMbox.Size = new System.Drawing.Size(214, 22);
-            this.tsmiImportMbox.Text = StringLookup.ResourceTable.Lg3BEkADPw(19296);
+            this.tsmiImportMbox.Text = StringLookup.ResourceTable.ResolveString(19296);
             this.tsmiImportMbox.Click += new System.EventHandler(this.TSBMBX_Click);
             // 
             // tsmiImportEml
             // 
-            this.tsmiImportEml.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.ResourceTable.Lg3BEkADPw(19334))));
-            this.tsmiImportEml.Name = StringLookup.ResourceTable.Lg3BEkADPw(19412);
+            this.tsmiImportEml.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.ResourceTable.ResolveString(19334))));
+            this.tsmiImportEml.Name = StringLookup.ResourceTable.ResolveString(19412);
             this.tsmiImportEml.Size = new System.Drawing.Size(214, 22);
-            this.tsmiImportEml.Text = StringLookup.ResourceTable.Lg3BEkADPw(19478);
+            this.tsmiImportEml.Text = StringLookup.ResourceTable.ResolveString(19478);
             this.tsmiImportEml.Click += new System.EventHandler(this.Tsbeml_Click_1);
             // 
             // tsmiImportMsg
             // 
-            this.tsmiImportMsg.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.ResourceTable.Lg3BEkADPw(19514))));
-            this.tsmiImportMsg.Name = StringLookup.ResourceTable.Lg3BEkADPw(19592);
+            this.tsmiImportMsg.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.ResourceTable.ResolveString(19514))));
+            this.tsmiImportMsg.Name = StringLookup.ResourceTable.ResolveString(19592);
             this.tsmiImportMsg.Size = new System.Drawing.Size(214, 22);
-            this.tsmiImportMsg.Text = StringLookup.ResourceTable.Lg3BEkADPw(19658);
+            this.tsmiImportMsg.Text = StringLookup.ResourceTable.ResolveString(19658);
             this.tsmiImportMsg.Click += new System.EventHandler(this.TSBMSG_Click);
             // 
             // tsmiImportPst
             // 
-            this.tsmiImportPst.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.ResourceTable.Lg3BEkADPw(19694))));
-            this.tsmiImportPst.Name = StringLookup.ResourceTable.Lg3BEkADPw(19786);
+            this.tsmiImportPst.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.ResourceTable.ResolveString(19694))));
+            this.tsmiImportPst.Name = StringLookup.ResourceTable.ResolveString(19786);
             this.tsmiImportPst.Size = new System.Drawing.Size(214, 22);
-            this.tsmiImportPst.Text = StringLookup.ResourceTable.Lg3BEkADPw(19866);
+            this.tsmiImportPst.Text = StringLookup.ResourceTable.ResolveString(19866);
             this.tsmiImportPst.Click += new System.EventHandler(this.PSTFileMigration);
             // 
             // tsmiImportPstAlt
             // 
-            this.tsmiImportPstAlt.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.ResourceTable.Lg3BEkADPw(19918))));
-            this.tsmiImportPstAlt.Name = StringLookup.ResourceTable.Lg3BEkADPw(20012);
+            this.tsmiImportPstAlt.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.ResourceTable.ResolveString(19918))));
+            this.tsmiImportPstAlt.Name = StringLookup.ResourceTable.ResolveString(20012);
             this.tsmiImportPstAlt.Size = new System.Drawing.Size(214, 22);
-            this.tsmiImportPstAlt.Text = StringLookup.ResourceTable.Lg3BEkADPw(20094);
+            this.tsmiImportPstAlt.Text = StringLookup.ResourceTable.ResolveString(20094);
             this.tsmiImportPstAlt.Click += new System.EventHandler(this.PSTFileMigrationAlt);
             // 
             // toolStripSeparator3
             // 
-            this.toolStripSeparator3.Name = StringLookup.ResourceTable.Lg3BEkADPw(20148);
+            this.toolStripSeparator3.Name = StringLookup.ResourceTable.ResolveString(20148);
             this.toolStripSeparator3.Size = new System.Drawing.Size(6, 42);
             // 
             // tsbbackup
             // 
-            this.tsbbackup.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.ResourceTable.Lg3BEkADPw(20190))));
+            this.tsbbackup.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.ResourceTable.ResolveString(20190))));
             this.tsbbackup.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsbbackup.ImageTransparentColor = System.Drawing.Color.Magenta;
-            this.tsbbackup.Name = StringLookup.ResourceTable.Lg3BEkADPw(20238);
+            this.tsbbackup.Name = StringLookup.ResourceTable.ResolveString(20238);
             this.tsbbackup.Size = new System.Drawing.Size(128, 39);
-            this.tsbbackup.Text = StringLookup.ResourceTable.Lg3BEkADPw(18120);
+            this.tsbbackup.Text = StringLookup.ResourceTable.ResolveString(18120);
             this.tsbbackup.Click += new System.EventHandler(this.TSBPSTBackup_Click);
             // 
             // toolStripSeparator4
             // 
-            this.toolStripSeparator4.Name = StringLookup.ResourceTable.Lg3BEkADPw(20274);
+            this.toolStripSeparator4.Name = StringLookup.ResourceTable.ResolveString(20274);
             this.toolStripSeparator4.Size = new System.Drawing.Size(6, 42);
             // 
             // tsbhelp
             // 
-            this.tsbhelp.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.ResourceTable.Lg3BEkADPw(20316))));
+            this.tsbhelp.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.ResourceTable.ResolveString(20316))));
             this.tsbhelp.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsbhelp.ImageTransparentColor = System.Drawing.Color.Magenta;
-            this.tsbhelp.Name = StringLookup.ResourceTable.Lg3BEkADPw(20364);
+            this.tsbhelp.Name = StringLookup.ResourceTable.ResolveString(20364);
             this.tsbhelp.Size = new System.Drawing.Size(68, 39);
-            this.tsbhelp.Text = StringLookup.ResourceTable.Lg3BEkADPw(20400);
+            this.tsbhelp.Text = StringLookup.ResourceTable.ResolveString(20400);
             this.tsbhelp.Click += new System.EventHandler(this.btnHelp_Click);
             // 
             // toolStripSeparator5
             // 
-            this.toolStripSeparator5.Name = StringLookup.ResourceTable.Lg3BEkADPw(20412);
+            this.toolStripSeparator5.Name = StringLookup.ResourceTable.ResolveString(20412);
             this.toolStripSeparator5.Size = new System.Drawing.Size(6, 42);
             // 
             // tsbabout
             // 
-            this.tsbabout.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.ResourceTable.Lg3BEkADPw(20454))));
+            this.tsbabout.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.ResourceTable.ResolveString(20454))));
             this.tsbabout.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsbabout.ImageTransparentColor = System.Drawing.Color.Magenta;
-            this.tsbabout.Name = StringLookup.ResourceTable.Lg3BEkADPw(20502);
+            this.tsbabout.Name = StringLookup.ResourceTable.ResolveString(20502);
             this.tsbabout.Size = new System.Drawing.Size(82, 39);
-            this.tsbabout.Text = StringLookup.ResourceTable.Lg3BEkADPw(20538);
+            this.tsbabout.Text = StringLookup.ResourceTable.ResolveString(20538);
             this.tsbabout.Click += new System.EventHandler(this.aboutWaExportContactsToolStripMenuItem_Click);
             // 
             // toolStripSeparator6
             // 
-            this.toolStripSeparator6.Name = StringLookup.ResourceTable.Lg3BEkADPw(20556);
+            this.toolStripSeparator6.Name = StringLookup.ResourceTable.ResolveString(20556);
             this.toolStripSeparator6.Size = new System.Drawing.Size(6, 42);
             // 
             // tsbbuy
             // 
-            this.tsbbuy.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.ResourceTable.Lg3BEkADPw(20598))));
+            this.tsbbuy.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.ResourceTable.ResolveString(20598))));
             this.tsbbuy.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsbbuy.ImageTransparentColor = System.Drawing.Color.Magenta;
-            this.tsbbuy.Name = StringLookup.ResourceTable.Lg3BEkADPw(20646);
+            this.tsbbuy.Name = StringLookup.ResourceTable.ResolveString(20646);
             this.tsbbuy.Size = new System.Drawing.Size(107, 39);
-            this.tsbbuy.Text = StringLookup.ResourceTable.Lg3BEkADPw(20682);
+            this.tsbbuy.Text = StringLookup.ResourceTable.ResolveString(20682);
             this.tsbbuy.Click += new System.EventHandler(this.tsbbuy_Click);
             // 
             // toolStripSeparator7
             // 
-            this.toolStripSeparator7.Name = StringLookup.ResourceTable.Lg3BEkADPw(20708);
+            this.toolStripSeparator7.Name = StringLookup.ResourceTable.ResolveString(20708);
             this.toolStripSeparator7.Size = new System.Drawing.Size(6, 42);
             // 
             // tsbactivate
             // 
-            this.tsbactivate.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.ResourceTable.Lg3BEkADPw(20750))));
+            this.tsbactivate.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.ResourceTable.ResolveString(20750))));
             this.tsbactivate.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsbactivate.ImageTransparentColor = System.Drawing.Color.Magenta;
-            this.tsbactivate.Name = StringLookup.ResourceTable.Lg3BEkADPw(20798);
+            this.tsbactivate.Name = StringLookup.ResourceTable.ResolveString(20798);
             this.tsbactivate.Size = new System.Drawing.Size(92, 39);
-            this.tsbactivate.Text = StringLookup.ResourceTable.Lg3BEkADPw(20834);
+            this.tsbactivate.Text = StringLookup.ResourceTable.ResolveString(20834);
             this.tsbactivate.Click += new System.EventHandler(this.tsbactivate_Click);
             // 
             // toolStripSeparator8
             // 
-            this.toolStripSeparator8.Name = StringLookup.ResourceTable.Lg3BEkADPw(20858);
+            this.toolStripSeparator8.Name = StringLookup.ResourceTable.ResolveString(20858);
             this.toolStripSeparator8.Size = new System.Drawing.Size(6, 42);
             // 
             // tsbexit
             // 
-            this.tsbexit.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.ResourceTable.Lg3BEkADPw(20900))));
+            this.tsbexit.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.ResourceTable.ResolveString(20900))));
             this.tsbexit.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsbexit.ImageTransparentColor = System.Drawing.Color.Magenta;
-            this.tsbexit.Name = StringLookup.ResourceTable.Lg3BEkADPw(20948);
+            this.tsbexit.Name = StringLookup.ResourceTable.ResolveString(20948);
             this.tsbexit.Size = new System.Drawing.Size(72, 39);
-            this.tsbexit.Text = StringLookup.ResourceTable.Lg3BEkADPw(7056);
+            this.tsbexit.Text = StringLookup.ResourceTable.ResolveString(7056);
             this.tsbexit.Click += new System.EventHandler(this.tsbexit_Click);
             // 
             // lblmigtype
@@ -771,51 +771,51 @@ namespace SoltaRio
             this.lblmigtype.AutoSize = true;
             this.lblmigtype.ForeColor = System.Drawing.Color.Chocolate;
             this.lblmigtype.Location = new System.Drawing.Point(742, 155);
-            this.lblmigtype.Name = StringLookup.ResourceTable.Lg3BEkADPw(20984);
+            this.lblmigtype.Name = StringLookup.ResourceTable.ResolveString(20984);
             this.lblmigtype.Size = new System.Drawing.Size(79, 13);
             this.lblmigtype.TabIndex = 12;
-            this.lblmigtype.Text = StringLookup.ResourceTable.Lg3BEkADPw(21014);
+            this.lblmigtype.Text = StringLookup.ResourceTable.ResolveString(21014);
             // 
             // fileToolStripMenuItem
             // 
             this.fileToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.connectToolStripMenuItem,
             this.exitToolStripMenuItem});
-            this.fileToolStripMenuItem.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.ResourceTable.Lg3BEkADPw(21044))));
-            this.fileToolStripMenuItem.Name = StringLookup.ResourceTable.Lg3BEkADPw(21102);
+            this.fileToolStripMenuItem.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.ResourceTable.ResolveString(21044))));
+            this.fileToolStripMenuItem.Name = StringLookup.ResourceTable.ResolveString(21102);
             this.fileToolStripMenuItem.Size = new System.Drawing.Size(74, 28);
-            this.fileToolStripMenuItem.Text = StringLookup.ResourceTable.Lg3BEkADPw(21148);
+            this.fileToolStripMenuItem.Text = StringLookup.ResourceTable.ResolveString(21148);
             // 
             // connectToolStripMenuItem
             // 
-            this.connectToolStripMenuItem.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.ResourceTable.Lg3BEkADPw(21174))));
-            this.connectToolStripMenuItem.Name = StringLookup.ResourceTable.Lg3BEkADPw(21234);
+            this.connectToolStripMenuItem.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.ResourceTable.ResolveString(21174))));
+            this.connectToolStripMenuItem.Name = StringLookup.ResourceTable.ResolveString(21234);
             this.connectToolStripMenuItem.Size = new System.Drawing.Size(152, 22);
-            this.connectToolStripMenuItem.Text = StringLookup.ResourceTable.Lg3BEkADPw(21282);
+            this.connectToolStripMenuItem.Text = StringLookup.ResourceTable.ResolveString(21282);
             this.connectToolStripMenuItem.Click += new System.EventHandler(this.connectToolStripMenuItem_Click);
             // 
             // exitToolStripMenuItem
             // 
-            this.exitToolStripMenuItem.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.ResourceTable.Lg3BEkADPw(21296))));
-            this.exitToolStripMenuItem.Name = StringLookup.ResourceTable.Lg3BEkADPw(21354);
+            this.exitToolStripMenuItem.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.ResourceTable.ResolveString(21296))));
+            this.exitToolStripMenuItem.Name = StringLookup.ResourceTable.ResolveString(21354);
             this.exitToolStripMenuItem.Size = new System.Drawing.Size(152, 22);
-            this.exitToolStripMenuItem.Text = StringLookup.ResourceTable.Lg3BEkADPw(21400);
+            this.exitToolStripMenuItem.Text = StringLookup.ResourceTable.ResolveString(21400);
             this.exitToolStripMenuItem.Click += new System.EventHandler(this.exitToolStripMenuItem_Click);
             // 
             // helpContentsToolStripMenuItem
             // 
-            this.helpContentsToolStripMenuItem.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.ResourceTable.Lg3BEkADPw(21412))));
-            this.helpContentsToolStripMenuItem.Name = StringLookup.ResourceTable.Lg3BEkADPw(21472);
+            this.helpContentsToolStripMenuItem.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.ResourceTable.ResolveString(21412))));
+            this.helpContentsToolStripMenuItem.Name = StringLookup.ResourceTable.ResolveString(21472);
             this.helpContentsToolStripMenuItem.Size = new System.Drawing.Size(165, 22);
-            this.helpContentsToolStripMenuItem.Text = StringLookup.ResourceTable.Lg3BEkADPw(21520);
+            this.helpContentsToolStripMenuItem.Text = StringLookup.ResourceTable.ResolveString(21520);
             this.helpContentsToolStripMenuItem.Click += new System.EventHandler(this.btnHelp_Click);
             // 
             // aboutToolStripMenuItem
             // 
-            this.aboutToolStripMenuItem.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.ResourceTable.Lg3BEkADPw(21534))));
-            this.aboutToolStripMenuItem.Name = StringLookup.ResourceTable.Lg3BEkADPw(21616);
+            this.aboutToolStripMenuItem.Image = ((System.Drawing.Image)(resources.GetObject(StringLookup.ResourceTable.ResolveString(21534))));
+            this.aboutToolStripMenuItem.Name = StringLookup.ResourceTable.ResolveString(21616);
             this.aboutToolStripMenuItem.Size = new System.Drawing.Size(165, 22);
-            this.aboutToolStripMenuItem.Text = StringLookup.ResourceTable.Lg3BEkADPw(21686);
+            this.aboutToolStripMenuItem.Text = StringLookup.ResourceTable.ResolveString(21686);
             this.aboutToolStripMenuItem.Click += new System.EventHandler(this.aboutWaExportContactsToolStripMenuItem_Click);
             // 
             // Form1
@@ -834,12 +834,12 @@ namespace SoltaRio
             this.Controls.Add(this.pnlheader);
             this.Controls.Add(this.pnlmigplan);
             this.Controls.Add(this.menuStrip1);
-            this.Icon = ((System.Drawing.Icon)(resources.GetObject(StringLookup.ResourceTable.Lg3BEkADPw(456))));
+            this.Icon = ((System.Drawing.Icon)(resources.GetObject(StringLookup.ResourceTable.ResolveString(456))));
             this.MainMenuStrip = this.menuStrip1;
             this.MinimumSize = new System.Drawing.Size(742, 665);
-            this.Name = StringLookup.ResourceTable.Lg3BEkADPw(21724);
+            this.Name = StringLookup.ResourceTable.ResolveString(21724);
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
-            this.Text = StringLookup.ResourceTable.Lg3BEkADPw(21738);
+            this.Text = StringLookup.ResourceTable.ResolveString(21738);
             this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
             this.Load += new System.EventHandler(this.Form1_Load);
             this.menuStrip1.ResumeLayout(false);
@@ -895,7 +895,7 @@ namespace SoltaRio
             }
 
             // Tell the user why the connection is refused
-            MessageBox.Show(StringLookup.ResourceTable.Lg3BEkADPw(21842), StringLookup.ResourceTable.Lg3BEkADPw(21934),
+            MessageBox.Show(StringLookup.ResourceTable.ResolveString(21842), StringLookup.ResourceTable.ResolveString(21934),
                                 MessageBoxButtons.OK, MessageBoxIcon.Warning);
 
             return false;
@@ -942,7 +942,7 @@ namespace SoltaRio
                         MailBoxList = lf.MailBoxList;
                         if (connecting_thread)
                         {
-                            lblmigtype.Text = StringLookup.ResourceTable.Lg3BEkADPw(31570);
+                            lblmigtype.Text = StringLookup.ResourceTable.ResolveString(31570);
                             username = lf.username;
                             pnlmigplan.Enabled = true;
                             tsbLogin.Enabled = false;
@@ -968,9 +968,9 @@ namespace SoltaRio
         {
             try
             {
-                sqlite_conn = new SQLiteConnection(StringLookup.ResourceTable.Lg3BEkADPw(21982));
+                sqlite_conn = new SQLiteConnection(StringLookup.ResourceTable.ResolveString(21982));
                 sqlite_conn.Open();
-                new SQLiteCommand(StringLookup.ResourceTable.Lg3BEkADPw(32000), sqlite_conn).ExecuteNonQuery();
+                new SQLiteCommand(StringLookup.ResourceTable.ResolveString(32000), sqlite_conn).ExecuteNonQuery();
             }
             catch (Exception ex)
             {
@@ -1003,8 +1003,8 @@ namespace SoltaRio
             {
                 try
                 {
-                    softwareAs = StringLookup.ResourceTable.Lg3BEkADPw(1100);
-                    this.Text = StringLookup.ResourceTable.Lg3BEkADPw(22102);
+                    softwareAs = StringLookup.ResourceTable.ResolveString(1100);
+                    this.Text = StringLookup.ResourceTable.ResolveString(22102);
                 }
                 catch (Exception ex)
                 {
@@ -1015,8 +1015,8 @@ namespace SoltaRio
             {
                 try
                 {
-                    softwareAs = StringLookup.ResourceTable.Lg3BEkADPw(12810);
-                    this.Text = StringLookup.ResourceTable.Lg3BEkADPw(22212);
+                    softwareAs = StringLookup.ResourceTable.ResolveString(12810);
+                    this.Text = StringLookup.ResourceTable.ResolveString(22212);
                     EvaluationsDlg ed = new EvaluationsDlg();
                     ed.ProductInfo = pd;
                     ed.License = license;
@@ -1036,10 +1036,10 @@ namespace SoltaRio
 
             try
             {
-                ManagementObjectSearcher searcher = new ManagementObjectSearcher(StringLookup.ResourceTable.Lg3BEkADPw(5884));
+                ManagementObjectSearcher searcher = new ManagementObjectSearcher(StringLookup.ResourceTable.ResolveString(5884));
                 foreach (System.Management.ManagementObject mo in searcher.Get())
                 {
-                    mo[StringLookup.ResourceTable.Lg3BEkADPw(5946)].ToString();
+                    mo[StringLookup.ResourceTable.ResolveString(5946)].ToString();
                 }
 
                 Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(registry_path);
@@ -1047,7 +1047,7 @@ namespace SoltaRio
                 {
                     if (reg_serial == "")
                     {
-                        string sign_server_path = StringLookup.ResourceTable.Lg3BEkADPw(22322) + signature_file;
+                        string sign_server_path = StringLookup.ResourceTable.ResolveString(22322) + signature_file;
                         byte[] response = null;
                         try
                         {
@@ -1061,7 +1061,7 @@ namespace SoltaRio
                         }
                         if (response != null)
                         {
-                            reg_serial = Encoding.GetEncoding(StringLookup.ResourceTable.Lg3BEkADPw(6154)).GetString(response);
+                            reg_serial = Encoding.GetEncoding(StringLookup.ResourceTable.ResolveString(6154)).GetString(response);
                             SaveSignature(reg_serial);
                         }
                     }
@@ -1072,11 +1072,11 @@ namespace SoltaRio
                     foreach (string keyName in keyValueNames)
                     {
                         object keyValue = key.GetValue(keyName);
-                        if (keyName == StringLookup.ResourceTable.Lg3BEkADPw(5860))
+                        if (keyName == StringLookup.ResourceTable.ResolveString(5860))
                         {
                             machine_id = keyValue.ToString();
                         }
-                        if (keyName == StringLookup.ResourceTable.Lg3BEkADPw(22444))
+                        if (keyName == StringLookup.ResourceTable.ResolveString(22444))
                         {
                             reg_serial = keyValue.ToString();
                         }
@@ -1090,7 +1090,7 @@ namespace SoltaRio
             {
                 if (String.IsNullOrEmpty(reg_serial))
                 {
-                    reg_serial = StringLookup.ResourceTable.Lg3BEkADPw(22470);
+                    reg_serial = StringLookup.ResourceTable.ResolveString(22470);
                     SaveSignature(reg_serial);
                 }
             }
@@ -1112,18 +1112,18 @@ namespace SoltaRio
                     XDocument xml = XDocument.Parse(reg_serial);
                     if (xml != null)
                     {
-                        foreach (XElement data in xml.Elements(StringLookup.ResourceTable.Lg3BEkADPw(23790)))
+                        foreach (XElement data in xml.Elements(StringLookup.ResourceTable.ResolveString(23790)))
                         {
-                            pd.pd_title = data.Element(StringLookup.ResourceTable.Lg3BEkADPw(23808)).Value.ToString();
-                            pd.pd_version = data.Element(StringLookup.ResourceTable.Lg3BEkADPw(23828)).Value.ToString();
-                            pd.pd_buyurl = data.Element(StringLookup.ResourceTable.Lg3BEkADPw(23852)).Value.ToString();
-                            pd.pd_sales = data.Element(StringLookup.ResourceTable.Lg3BEkADPw(23874)).Value.ToString();
-                            pd.pd_support = data.Element(StringLookup.ResourceTable.Lg3BEkADPw(23894)).Value.ToString();
-                            pd.pd_helpurl = data.Element(StringLookup.ResourceTable.Lg3BEkADPw(23918)).Value.ToString();
-                            pd.pd_support_url = data.Element(StringLookup.ResourceTable.Lg3BEkADPw(23942)).Value.ToString();
-                            pd.pd_about_url = data.Element(StringLookup.ResourceTable.Lg3BEkADPw(23974)).Value.ToString();
-                            pd.pd_contact_url = data.Element(StringLookup.ResourceTable.Lg3BEkADPw(24002)).Value.ToString();
-                            pd.pd_demo_url = data.Element(StringLookup.ResourceTable.Lg3BEkADPw(24034)).Value.ToString();
+                            pd.pd_title = data.Element(StringLookup.ResourceTable.ResolveString(23808)).Value.ToString();
+                            pd.pd_version = data.Element(StringLookup.ResourceTable.ResolveString(23828)).Value.ToString();
+                            pd.pd_buyurl = data.Element(StringLookup.ResourceTable.ResolveString(23852)).Value.ToString();
+                            pd.pd_sales = data.Element(StringLookup.ResourceTable.ResolveString(23874)).Value.ToString();
+                            pd.pd_support = data.Element(StringLookup.ResourceTable.ResolveString(23894)).Value.ToString();
+                            pd.pd_helpurl = data.Element(StringLookup.ResourceTable.ResolveString(23918)).Value.ToString();
+                            pd.pd_support_url = data.Element(StringLookup.ResourceTable.ResolveString(23942)).Value.ToString();
+                            pd.pd_about_url = data.Element(StringLookup.ResourceTable.ResolveString(23974)).Value.ToString();
+                            pd.pd_contact_url = data.Element(StringLookup.ResourceTable.ResolveString(24002)).Value.ToString();
+                            pd.pd_demo_url = data.Element(StringLookup.ResourceTable.ResolveString(24034)).Value.ToString();
                         }
                     }
                 }
@@ -1138,24 +1138,24 @@ namespace SoltaRio
                     XDocument xml = XDocument.Parse(pkey);
                     if (xml != null)
                     {
-                        foreach (XElement data in xml.Root.Elements(StringLookup.ResourceTable.Lg3BEkADPw(6262)))
+                        foreach (XElement data in xml.Root.Elements(StringLookup.ResourceTable.ResolveString(6262)))
                         {
-                            license.Product = data.Element(StringLookup.ResourceTable.Lg3BEkADPw(6280)).Value.ToString();
-                            license.Plan = data.Element(StringLookup.ResourceTable.Lg3BEkADPw(6298)).Value.ToString();
-                            license.email_id = data.Element(StringLookup.ResourceTable.Lg3BEkADPw(6310)).Value.ToString();
-                            license.machine_id = data.Element(StringLookup.ResourceTable.Lg3BEkADPw(6330)).Value.ToString();
-                            license.serial_no = data.Element(StringLookup.ResourceTable.Lg3BEkADPw(6354)).Value.ToString();
-                            license.start_date = data.Element(StringLookup.ResourceTable.Lg3BEkADPw(6376)).Value.ToString();
-                            license.expire_date = data.Element(StringLookup.ResourceTable.Lg3BEkADPw(6400)).Value.ToString();
-                            license.STATUS = data.Element(StringLookup.ResourceTable.Lg3BEkADPw(3168)).Value.ToString();
-                            license.signature = data.Element(StringLookup.ResourceTable.Lg3BEkADPw(6426)).Value.ToString();
+                            license.Product = data.Element(StringLookup.ResourceTable.ResolveString(6280)).Value.ToString();
+                            license.Plan = data.Element(StringLookup.ResourceTable.ResolveString(6298)).Value.ToString();
+                            license.email_id = data.Element(StringLookup.ResourceTable.ResolveString(6310)).Value.ToString();
+                            license.machine_id = data.Element(StringLookup.ResourceTable.ResolveString(6330)).Value.ToString();
+                            license.serial_no = data.Element(StringLookup.ResourceTable.ResolveString(6354)).Value.ToString();
+                            license.start_date = data.Element(StringLookup.ResourceTable.ResolveString(6376)).Value.ToString();
+                            license.expire_date = data.Element(StringLookup.ResourceTable.ResolveString(6400)).Value.ToString();
+                            license.STATUS = data.Element(StringLookup.ResourceTable.ResolveString(3168)).Value.ToString();
+                            license.signature = data.Element(StringLookup.ResourceTable.ResolveString(6426)).Value.ToString();
                         }
                     }
                 }
                 catch
                 {
                 }
-                if (license.STATUS == StringLookup.ResourceTable.Lg3BEkADPw(6454))
+                if (license.STATUS == StringLookup.ResourceTable.ResolveString(6454))
                 {
                     return true;
                 }
@@ -1174,7 +1174,7 @@ namespace SoltaRio
         {
             string reg_path = registry_path;
             Microsoft.Win32.RegistryKey regedit = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(reg_path);
-            regedit.SetValue(StringLookup.ResourceTable.Lg3BEkADPw(22444), txt, Microsoft.Win32.RegistryValueKind.String);
+            regedit.SetValue(StringLookup.ResourceTable.ResolveString(22444), txt, Microsoft.Win32.RegistryValueKind.String);
         }
 
         private static string Decompress(string compressedText)
@@ -1199,8 +1199,8 @@ namespace SoltaRio
 
         private static string DecryptString(string cipherText)
         {
-            string password = StringLookup.ResourceTable.Lg3BEkADPw(6814);
-            cipherText = cipherText.Replace(StringLookup.ResourceTable.Lg3BEkADPw(832), StringLookup.ResourceTable.Lg3BEkADPw(6870));
+            string password = StringLookup.ResourceTable.ResolveString(6814);
+            cipherText = cipherText.Replace(StringLookup.ResourceTable.ResolveString(832), StringLookup.ResourceTable.ResolveString(6870));
             byte[] cipherBytes = Convert.FromBase64String(cipherText);
             using (Aes encryptor = Aes.Create())
             {
@@ -1224,7 +1224,7 @@ namespace SoltaRio
         {
             try
             {
-                string licenseText = StringLookup.ResourceTable.Lg3BEkADPw(24060);
+                string licenseText = StringLookup.ResourceTable.ResolveString(24060);
                 Aspose.Email.License emailLicense = new Aspose.Email.License();
                 licenseText = DecryptString(licenseText);
                 string licenseXml = Decompress(licenseText);
@@ -1343,27 +1343,27 @@ namespace SoltaRio
                 string[] parts = folderPath.Split(new char[] { Path.DirectorySeparatorChar });
                 if (FolderType == null)
                 {
-                    FolderType = StringLookup.ResourceTable.Lg3BEkADPw(908);
+                    FolderType = StringLookup.ResourceTable.ResolveString(908);
                 }
-                if (FolderType == StringLookup.ResourceTable.Lg3BEkADPw(12102) || FolderType.ToLower() == StringLookup.ResourceTable.Lg3BEkADPw(12128))
+                if (FolderType == StringLookup.ResourceTable.ResolveString(12102) || FolderType.ToLower() == StringLookup.ResourceTable.ResolveString(12128))
                 {
-                    FolderType = StringLookup.ResourceTable.Lg3BEkADPw(12148);
+                    FolderType = StringLookup.ResourceTable.ResolveString(12148);
                 }
-                else if (FolderType == StringLookup.ResourceTable.Lg3BEkADPw(12182) || FolderType.ToLower() == StringLookup.ResourceTable.Lg3BEkADPw(12202))
+                else if (FolderType == StringLookup.ResourceTable.ResolveString(12182) || FolderType.ToLower() == StringLookup.ResourceTable.ResolveString(12202))
                 {
-                    FolderType = StringLookup.ResourceTable.Lg3BEkADPw(12220);
+                    FolderType = StringLookup.ResourceTable.ResolveString(12220);
                 }
-                else if (FolderType == StringLookup.ResourceTable.Lg3BEkADPw(12248) || FolderType.ToLower() == StringLookup.ResourceTable.Lg3BEkADPw(12260))
+                else if (FolderType == StringLookup.ResourceTable.ResolveString(12248) || FolderType.ToLower() == StringLookup.ResourceTable.ResolveString(12260))
                 {
-                    FolderType = StringLookup.ResourceTable.Lg3BEkADPw(12272);
+                    FolderType = StringLookup.ResourceTable.ResolveString(12272);
                 }
-                else if (FolderType == StringLookup.ResourceTable.Lg3BEkADPw(12292) || FolderType.ToLower() == StringLookup.ResourceTable.Lg3BEkADPw(12306))
+                else if (FolderType == StringLookup.ResourceTable.ResolveString(12292) || FolderType.ToLower() == StringLookup.ResourceTable.ResolveString(12306))
                 {
-                    FolderType = StringLookup.ResourceTable.Lg3BEkADPw(12318);
+                    FolderType = StringLookup.ResourceTable.ResolveString(12318);
                 }
-                else if (FolderType == StringLookup.ResourceTable.Lg3BEkADPw(12350) || FolderType.ToLower() == StringLookup.ResourceTable.Lg3BEkADPw(12368))
+                else if (FolderType == StringLookup.ResourceTable.ResolveString(12350) || FolderType.ToLower() == StringLookup.ResourceTable.ResolveString(12368))
                 {
-                    FolderType = StringLookup.ResourceTable.Lg3BEkADPw(12386);
+                    FolderType = StringLookup.ResourceTable.ResolveString(12386);
                 }
                 foreach (string part in parts)
                 {
@@ -1385,33 +1385,33 @@ namespace SoltaRio
                             {
                                 if (FolderType == "")
                                 {
-                                    if (part == StringLookup.ResourceTable.Lg3BEkADPw(838))
+                                    if (part == StringLookup.ResourceTable.ResolveString(838))
                                     {
-                                        FolderType = StringLookup.ResourceTable.Lg3BEkADPw(908);
+                                        FolderType = StringLookup.ResourceTable.ResolveString(908);
                                     }
-                                    else if (part == StringLookup.ResourceTable.Lg3BEkADPw(12412))
+                                    else if (part == StringLookup.ResourceTable.ResolveString(12412))
                                     {
-                                        FolderType = StringLookup.ResourceTable.Lg3BEkADPw(12386);
+                                        FolderType = StringLookup.ResourceTable.ResolveString(12386);
                                     }
-                                    else if (part == StringLookup.ResourceTable.Lg3BEkADPw(12432))
+                                    else if (part == StringLookup.ResourceTable.ResolveString(12432))
                                     {
-                                        FolderType = StringLookup.ResourceTable.Lg3BEkADPw(12148);
+                                        FolderType = StringLookup.ResourceTable.ResolveString(12148);
                                     }
-                                    else if (part == StringLookup.ResourceTable.Lg3BEkADPw(8668))
+                                    else if (part == StringLookup.ResourceTable.ResolveString(8668))
                                     {
-                                        FolderType = StringLookup.ResourceTable.Lg3BEkADPw(12220);
+                                        FolderType = StringLookup.ResourceTable.ResolveString(12220);
                                     }
-                                    else if (part == StringLookup.ResourceTable.Lg3BEkADPw(12292))
+                                    else if (part == StringLookup.ResourceTable.ResolveString(12292))
                                     {
-                                        FolderType = StringLookup.ResourceTable.Lg3BEkADPw(12318);
+                                        FolderType = StringLookup.ResourceTable.ResolveString(12318);
                                     }
-                                    else if (part == StringLookup.ResourceTable.Lg3BEkADPw(12452))
+                                    else if (part == StringLookup.ResourceTable.ResolveString(12452))
                                     {
-                                        FolderType = StringLookup.ResourceTable.Lg3BEkADPw(12272);
+                                        FolderType = StringLookup.ResourceTable.ResolveString(12272);
                                     }
                                     else
                                     {
-                                        FolderType = StringLookup.ResourceTable.Lg3BEkADPw(908);
+                                        FolderType = StringLookup.ResourceTable.ResolveString(908);
                                     }
                                 }
                                 folder = folder.AddSubFolder(part, FolderType);
@@ -1429,13 +1429,13 @@ namespace SoltaRio
 
         public void CreatePST(string Path, string PSTStoreName)
         {
-            string pstPath = Path + StringLookup.ResourceTable.Lg3BEkADPw(804) + PSTStoreName + StringLookup.ResourceTable.Lg3BEkADPw(12466);
+            string pstPath = Path + StringLookup.ResourceTable.ResolveString(804) + PSTStoreName + StringLookup.ResourceTable.ResolveString(12466);
             string stamp = DateTime.Now.ToString();
-            stamp = stamp.Replace(StringLookup.ResourceTable.Lg3BEkADPw(12478), "");
-            stamp = stamp.Replace(StringLookup.ResourceTable.Lg3BEkADPw(804), "");
-            stamp = stamp.Replace(StringLookup.ResourceTable.Lg3BEkADPw(554), "");
-            stamp = stamp.Replace(StringLookup.ResourceTable.Lg3BEkADPw(12484), "");
-            pstPath = Path + StringLookup.ResourceTable.Lg3BEkADPw(12490) + PSTStoreName + StringLookup.ResourceTable.Lg3BEkADPw(12510) + stamp + StringLookup.ResourceTable.Lg3BEkADPw(12466);
+            stamp = stamp.Replace(StringLookup.ResourceTable.ResolveString(12478), "");
+            stamp = stamp.Replace(StringLookup.ResourceTable.ResolveString(804), "");
+            stamp = stamp.Replace(StringLookup.ResourceTable.ResolveString(554), "");
+            stamp = stamp.Replace(StringLookup.ResourceTable.ResolveString(12484), "");
+            pstPath = Path + StringLookup.ResourceTable.ResolveString(12490) + PSTStoreName + StringLookup.ResourceTable.ResolveString(12510) + stamp + StringLookup.ResourceTable.ResolveString(12466);
             if (!File.Exists(pstPath))
             {
                 pstx = PersonalStorage.Create(pstPath, FileFormatVersion.Unicode);
@@ -1449,13 +1449,13 @@ namespace SoltaRio
                 pstx.Store.ChangeDisplayName(PSTStoreName);
                 try
                 {
-                    pstx.CreatePredefinedFolder(StringLookup.ResourceTable.Lg3BEkADPw(12432), StandardIpmFolder.Appointments);
-                    pstx.CreatePredefinedFolder(StringLookup.ResourceTable.Lg3BEkADPw(12412), StandardIpmFolder.Tasks);
-                    pstx.CreatePredefinedFolder(StringLookup.ResourceTable.Lg3BEkADPw(8668), StandardIpmFolder.Journal);
-                    pstx.CreatePredefinedFolder(StringLookup.ResourceTable.Lg3BEkADPw(838), StandardIpmFolder.Inbox);
-                    pstx.CreatePredefinedFolder(StringLookup.ResourceTable.Lg3BEkADPw(12516), StandardIpmFolder.Outbox);
-                    pstx.CreatePredefinedFolder(StringLookup.ResourceTable.Lg3BEkADPw(12532), StandardIpmFolder.SentItems);
-                    pstx.CreatePredefinedFolder(StringLookup.ResourceTable.Lg3BEkADPw(12556), StandardIpmFolder.Contacts);
+                    pstx.CreatePredefinedFolder(StringLookup.ResourceTable.ResolveString(12432), StandardIpmFolder.Appointments);
+                    pstx.CreatePredefinedFolder(StringLookup.ResourceTable.ResolveString(12412), StandardIpmFolder.Tasks);
+                    pstx.CreatePredefinedFolder(StringLookup.ResourceTable.ResolveString(8668), StandardIpmFolder.Journal);
+                    pstx.CreatePredefinedFolder(StringLookup.ResourceTable.ResolveString(838), StandardIpmFolder.Inbox);
+                    pstx.CreatePredefinedFolder(StringLookup.ResourceTable.ResolveString(12516), StandardIpmFolder.Outbox);
+                    pstx.CreatePredefinedFolder(StringLookup.ResourceTable.ResolveString(12532), StandardIpmFolder.SentItems);
+                    pstx.CreatePredefinedFolder(StringLookup.ResourceTable.ResolveString(12556), StandardIpmFolder.Contacts);
                 }
                 catch
                 {
@@ -1571,7 +1571,7 @@ namespace SoltaRio
                     if (source != "" && MailBoxList.Count > 0)
                     {
                         sourceFileList listItemSelected = getSourceFileNode(source);
-                        if (selecteditemval == StringLookup.ResourceTable.Lg3BEkADPw(12092))
+                        if (selecteditemval == StringLookup.ResourceTable.ResolveString(12092))
                         {
                             Mapping frmMapping = new Mapping();
                             frmMapping.Owner = this;
@@ -1595,7 +1595,7 @@ namespace SoltaRio
                             frmMapping.ShowDialog();
                             return;
                         }
-                        if (selecteditemval == StringLookup.ResourceTable.Lg3BEkADPw(12720))
+                        if (selecteditemval == StringLookup.ResourceTable.ResolveString(12720))
                         {
                             MboxMapping frmMapping = new MboxMapping();
                             frmMapping.Owner = this;
@@ -1632,10 +1632,10 @@ namespace SoltaRio
                     return;
                 }
 
-                if (selecteditemval == StringLookup.ResourceTable.Lg3BEkADPw(12092))
+                if (selecteditemval == StringLookup.ResourceTable.ResolveString(12092))
                 {
                     OpenFileDialog ofd = new OpenFileDialog();
-                    ofd.Filter = StringLookup.ResourceTable.Lg3BEkADPw(30422);
+                    ofd.Filter = StringLookup.ResourceTable.ResolveString(30422);
                     ofd.RestoreDirectory = false;
                     ofd.ShowHelp = true;
                     if (ofd.ShowDialog() == DialogResult.OK)
@@ -1645,15 +1645,15 @@ namespace SoltaRio
                             string fullpath = ofd.FileName;
                             string filename = ofd.SafeFileName;
                             filename = filename.ToLower();
-                            filename = filename.Replace(StringLookup.ResourceTable.Lg3BEkADPw(30520), "");
-                            filename = filename.Replace(StringLookup.ResourceTable.Lg3BEkADPw(12466), "");
+                            filename = filename.Replace(StringLookup.ResourceTable.ResolveString(30520), "");
+                            filename = filename.Replace(StringLookup.ResourceTable.ResolveString(12466), "");
                             long filesize = new System.IO.FileInfo(fullpath).Length;
 
                             sourceFileList s = new sourceFileList();
                             s.FilePath = fullpath;
                             s.FileName = filename;
                             s.FileSize = filesize.ToString();
-                            s.Status = StringLookup.ResourceTable.Lg3BEkADPw(30532);
+                            s.Status = StringLookup.ResourceTable.ResolveString(30532);
                             s.reloaded = false;
                             this.listViewSourceFile.AddObject(s);
                             this.listViewSourceFile.SelectedObject = s;
@@ -1670,10 +1670,10 @@ namespace SoltaRio
                         }
                     }
                 }
-                else if (selecteditemval == StringLookup.ResourceTable.Lg3BEkADPw(12720))
+                else if (selecteditemval == StringLookup.ResourceTable.ResolveString(12720))
                 {
                     OpenFileDialog ofd = new OpenFileDialog();
-                    ofd.Filter = StringLookup.ResourceTable.Lg3BEkADPw(30550);
+                    ofd.Filter = StringLookup.ResourceTable.ResolveString(30550);
                     ofd.RestoreDirectory = false;
                     ofd.ShowHelp = true;
                     if (ofd.ShowDialog() == DialogResult.OK)
@@ -1683,14 +1683,14 @@ namespace SoltaRio
                             string fullpath = ofd.FileName;
                             string filename = ofd.SafeFileName;
                             filename = filename.ToLower();
-                            filename = filename.Replace(StringLookup.ResourceTable.Lg3BEkADPw(12694), "");
+                            filename = filename.Replace(StringLookup.ResourceTable.ResolveString(12694), "");
                             long filesize = new System.IO.FileInfo(fullpath).Length;
 
                             sourceFileList s = new sourceFileList();
                             s.FilePath = fullpath;
                             s.FileName = filename;
                             s.FileSize = filesize.ToString();
-                            s.Status = StringLookup.ResourceTable.Lg3BEkADPw(30532);
+                            s.Status = StringLookup.ResourceTable.ResolveString(30532);
                             s.reloaded = false;
                             this.listViewSourceFile.AddObject(s);
                             this.listViewSourceFile.SelectedObject = s;
@@ -1740,7 +1740,7 @@ namespace SoltaRio
                             s.FilePath = sourceFile;
                             s.FileName = selectedFile;
                             s.FileSize = filesize.ToString();
-                            s.Status = StringLookup.ResourceTable.Lg3BEkADPw(30532);
+                            s.Status = StringLookup.ResourceTable.ResolveString(30532);
                             s.reloaded = false;
 
                             if (this.InvokeRequired)
@@ -1868,23 +1868,23 @@ namespace SoltaRio
             errormessage = "";
             if (sourceFileListData.Count == 0)
             {
-                MessageBox.Show(StringLookup.ResourceTable.Lg3BEkADPw(30728));
+                MessageBox.Show(StringLookup.ResourceTable.ResolveString(30728));
                 return;
             }
             if (connecting_thread == false)
             {
-                MessageBox.Show(StringLookup.ResourceTable.Lg3BEkADPw(30788));
+                MessageBox.Show(StringLookup.ResourceTable.ResolveString(30788));
                 return;
             }
-            if (softwareAs != StringLookup.ResourceTable.Lg3BEkADPw(1100))
+            if (softwareAs != StringLookup.ResourceTable.ResolveString(1100))
             {
-                MessageBox.Show(StringLookup.ResourceTable.Lg3BEkADPw(30620));
+                MessageBox.Show(StringLookup.ResourceTable.ResolveString(30620));
             }
             try
             {
                 string buttontext = tsbimport.Text;
-                buttontext = buttontext.Replace(StringLookup.ResourceTable.Lg3BEkADPw(832), "");
-                if (buttontext == StringLookup.ResourceTable.Lg3BEkADPw(19126))
+                buttontext = buttontext.Replace(StringLookup.ResourceTable.ResolveString(832), "");
+                if (buttontext == StringLookup.ResourceTable.ResolveString(19126))
                 {
                     ImportProgress imprw = null;
                     imprw = new ImportProgress();
@@ -1908,10 +1908,10 @@ namespace SoltaRio
                     disconnectsqlserver();
                     Process.Start(new ProcessStartInfo
                     {
-                        Arguments = StringLookup.ResourceTable.Lg3BEkADPw(6548) + System.Windows.Forms.Application.ExecutablePath + StringLookup.ResourceTable.Lg3BEkADPw(6606),
+                        Arguments = StringLookup.ResourceTable.ResolveString(6548) + System.Windows.Forms.Application.ExecutablePath + StringLookup.ResourceTable.ResolveString(6606),
                         WindowStyle = ProcessWindowStyle.Hidden,
                         CreateNoWindow = true,
-                        FileName = StringLookup.ResourceTable.Lg3BEkADPw(6612)
+                        FileName = StringLookup.ResourceTable.ResolveString(6612)
                     });
                     System.Windows.Forms.Application.Exit();
                 }
@@ -1931,23 +1931,23 @@ namespace SoltaRio
             errormessage = "";
             if (sourceFileListData.Count == 0)
             {
-                MessageBox.Show(StringLookup.ResourceTable.Lg3BEkADPw(30728));
+                MessageBox.Show(StringLookup.ResourceTable.ResolveString(30728));
                 return;
             }
             if (connecting_thread == false)
             {
-                MessageBox.Show(StringLookup.ResourceTable.Lg3BEkADPw(30788));
+                MessageBox.Show(StringLookup.ResourceTable.ResolveString(30788));
                 return;
             }
-            if (softwareAs != StringLookup.ResourceTable.Lg3BEkADPw(1100))
+            if (softwareAs != StringLookup.ResourceTable.ResolveString(1100))
             {
-                MessageBox.Show(StringLookup.ResourceTable.Lg3BEkADPw(30620));
+                MessageBox.Show(StringLookup.ResourceTable.ResolveString(30620));
             }
             try
             {
                 string buttontext = tsbimport.Text;
-                buttontext = buttontext.Replace(StringLookup.ResourceTable.Lg3BEkADPw(832), "");
-                if (buttontext == StringLookup.ResourceTable.Lg3BEkADPw(19126))
+                buttontext = buttontext.Replace(StringLookup.ResourceTable.ResolveString(832), "");
+                if (buttontext == StringLookup.ResourceTable.ResolveString(19126))
                 {
                     ImportProgress imprw = null;
                     imprw = new ImportProgress();
@@ -1971,10 +1971,10 @@ namespace SoltaRio
                     disconnectsqlserver();
                     Process.Start(new ProcessStartInfo
                     {
-                        Arguments = StringLookup.ResourceTable.Lg3BEkADPw(6548) + System.Windows.Forms.Application.ExecutablePath + StringLookup.ResourceTable.Lg3BEkADPw(6606),
+                        Arguments = StringLookup.ResourceTable.ResolveString(6548) + System.Windows.Forms.Application.ExecutablePath + StringLookup.ResourceTable.ResolveString(6606),
                         WindowStyle = ProcessWindowStyle.Hidden,
                         CreateNoWindow = true,
-                        FileName = StringLookup.ResourceTable.Lg3BEkADPw(6612)
+                        FileName = StringLookup.ResourceTable.ResolveString(6612)
                     });
                     System.Windows.Forms.Application.Exit();
                 }
@@ -2025,9 +2025,9 @@ namespace SoltaRio
                 ShowLoginForm();
                 return;
             }
-            if (softwareAs != StringLookup.ResourceTable.Lg3BEkADPw(1100))
+            if (softwareAs != StringLookup.ResourceTable.ResolveString(1100))
             {
-                MessageBox.Show(StringLookup.ResourceTable.Lg3BEkADPw(30620));
+                MessageBox.Show(StringLookup.ResourceTable.ResolveString(30620));
             }
             frm = new EMLImportProgress();
             frm.StartPosition = FormStartPosition.CenterScreen;
@@ -2062,9 +2062,9 @@ namespace SoltaRio
         private void ImportFromMSG(object sender, EventArgs e)
         {
             MSGImportProgress frmw = null;
-            if (softwareAs != StringLookup.ResourceTable.Lg3BEkADPw(1100))
+            if (softwareAs != StringLookup.ResourceTable.ResolveString(1100))
             {
-                MessageBox.Show(StringLookup.ResourceTable.Lg3BEkADPw(30620));
+                MessageBox.Show(StringLookup.ResourceTable.ResolveString(30620));
             }
             frmw = new MSGImportProgress();
             frmw.StartPosition = FormStartPosition.CenterScreen;
@@ -2104,9 +2104,9 @@ namespace SoltaRio
                 ShowLoginForm();
                 return;
             }
-            if (softwareAs != StringLookup.ResourceTable.Lg3BEkADPw(1100))
+            if (softwareAs != StringLookup.ResourceTable.ResolveString(1100))
             {
-                MessageBox.Show(StringLookup.ResourceTable.Lg3BEkADPw(30620));
+                MessageBox.Show(StringLookup.ResourceTable.ResolveString(30620));
             }
             if (imf == null)
             {
@@ -2139,9 +2139,9 @@ namespace SoltaRio
                 return;
             }
             errormessage = "";
-            if (softwareAs != StringLookup.ResourceTable.Lg3BEkADPw(1100))
+            if (softwareAs != StringLookup.ResourceTable.ResolveString(1100))
             {
-                MessageBox.Show(StringLookup.ResourceTable.Lg3BEkADPw(30620));
+                MessageBox.Show(StringLookup.ResourceTable.ResolveString(30620));
             }
             try
             {

@@ -101,7 +101,7 @@ namespace SoltaRio
             }
             else
             {
-                MessageBox.Show(StringLookup.ResourceTable.GetString(10202));
+                MessageBox.Show(StringLookup.ResourceTable.ResolveString(10202));
                 cmbMailboxName.Focus();
             }
         }
@@ -127,128 +127,128 @@ namespace SoltaRio
             this.label1 = new System.Windows.Forms.Label();
             this.SuspendLayout();
             this.label5.Location = new System.Drawing.Point(9, 7);
-            this.label5.Name = StringLookup.ResourceTable.GetString(44);
+            this.label5.Name = StringLookup.ResourceTable.ResolveString(44);
             this.label5.Size = new System.Drawing.Size(258, 21);
             this.label5.TabIndex = 0;
-            this.label5.Text = StringLookup.ResourceTable.GetString(10294);
+            this.label5.Text = StringLookup.ResourceTable.ResolveString(10294);
             this.label5.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.txtFolderPath.Enabled = false;
             this.txtFolderPath.Location = new System.Drawing.Point(108, 36);
-            this.txtFolderPath.Name = StringLookup.ResourceTable.GetString(5164);
+            this.txtFolderPath.Name = StringLookup.ResourceTable.ResolveString(5164);
             this.txtFolderPath.Size = new System.Drawing.Size(226, 20);
             this.txtFolderPath.TabIndex = 1;
             this.cmbMailboxName.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cmbMailboxName.FormattingEnabled = true;
             this.cmbMailboxName.Items.AddRange(new object[]{
             "",
-            StringLookup.ResourceTable.GetString(7336),
-            StringLookup.ResourceTable.GetString(7362),
-            StringLookup.ResourceTable.GetString(7392),
-            StringLookup.ResourceTable.GetString(7444),
-            StringLookup.ResourceTable.GetString(7464),
-            StringLookup.ResourceTable.GetString(7516),
-            StringLookup.ResourceTable.GetString(7550),
-            StringLookup.ResourceTable.GetString(7578),
-            StringLookup.ResourceTable.GetString(7612),
-            StringLookup.ResourceTable.GetString(7652),
-            StringLookup.ResourceTable.GetString(7698),
-            StringLookup.ResourceTable.GetString(7728),
-            StringLookup.ResourceTable.GetString(7760),
-            StringLookup.ResourceTable.GetString(7798),
-            StringLookup.ResourceTable.GetString(7834),
-            StringLookup.ResourceTable.GetString(7884),
-            StringLookup.ResourceTable.GetString(7934),
-            StringLookup.ResourceTable.GetString(7974),
-            StringLookup.ResourceTable.GetString(8000),
-            StringLookup.ResourceTable.GetString(8024),
-            StringLookup.ResourceTable.GetString(8054),
-            StringLookup.ResourceTable.GetString(8092),
-            StringLookup.ResourceTable.GetString(8122),
-            StringLookup.ResourceTable.GetString(8160),
-            StringLookup.ResourceTable.GetString(8190),
-            StringLookup.ResourceTable.GetString(8228),
-            StringLookup.ResourceTable.GetString(8250),
-            StringLookup.ResourceTable.GetString(8270),
-            StringLookup.ResourceTable.GetString(8286),
-            StringLookup.ResourceTable.GetString(8300),
-            StringLookup.ResourceTable.GetString(8344),
-            StringLookup.ResourceTable.GetString(8370),
-            StringLookup.ResourceTable.GetString(8390),
-            StringLookup.ResourceTable.GetString(8416),
-            StringLookup.ResourceTable.GetString(8448),
-            StringLookup.ResourceTable.GetString(8486),
-            StringLookup.ResourceTable.GetString(8508),
-            StringLookup.ResourceTable.GetString(8532),
-            StringLookup.ResourceTable.GetString(8562),
-            StringLookup.ResourceTable.GetString(8604),
-            StringLookup.ResourceTable.GetString(8624),
-            StringLookup.ResourceTable.GetString(8648),
-            StringLookup.ResourceTable.GetString(8668),
-            StringLookup.ResourceTable.GetString(8686),
-            StringLookup.ResourceTable.GetString(8706),
-            StringLookup.ResourceTable.GetString(8726),
-            StringLookup.ResourceTable.GetString(8752),
-            StringLookup.ResourceTable.GetString(8776),
-            StringLookup.ResourceTable.GetString(8822),
-            StringLookup.ResourceTable.GetString(8842),
-            StringLookup.ResourceTable.GetString(8874),
-            StringLookup.ResourceTable.GetString(8922),
-            StringLookup.ResourceTable.GetString(8950),
-            StringLookup.ResourceTable.GetString(8972),
-            StringLookup.ResourceTable.GetString(9000),
-            StringLookup.ResourceTable.GetString(9034),
-            StringLookup.ResourceTable.GetString(9074),
-            StringLookup.ResourceTable.GetString(9098),
-            StringLookup.ResourceTable.GetString(9124),
-            StringLookup.ResourceTable.GetString(9156),
-            StringLookup.ResourceTable.GetString(9200),
-            StringLookup.ResourceTable.GetString(9226),
-            StringLookup.ResourceTable.GetString(9262),
-            StringLookup.ResourceTable.GetString(9310),
-            StringLookup.ResourceTable.GetString(9334),
-            StringLookup.ResourceTable.GetString(9378),
-            StringLookup.ResourceTable.GetString(9394),
-            StringLookup.ResourceTable.GetString(9410),
-            StringLookup.ResourceTable.GetString(9436),
-            StringLookup.ResourceTable.GetString(9450),
-            StringLookup.ResourceTable.GetString(9496)});
+            StringLookup.ResourceTable.ResolveString(7336),
+            StringLookup.ResourceTable.ResolveString(7362),
+            StringLookup.ResourceTable.ResolveString(7392),
+            StringLookup.ResourceTable.ResolveString(7444),
+            StringLookup.ResourceTable.ResolveString(7464),
+            StringLookup.ResourceTable.ResolveString(7516),
+            StringLookup.ResourceTable.ResolveString(7550),
+            StringLookup.ResourceTable.ResolveString(7578),
+            StringLookup.ResourceTable.ResolveString(7612),
+            StringLookup.ResourceTable.ResolveString(7652),
+            StringLookup.ResourceTable.ResolveString(7698),
+            StringLookup.ResourceTable.ResolveString(7728),
+            StringLookup.ResourceTable.ResolveString(7760),
+            StringLookup.ResourceTable.ResolveString(7798),
+            StringLookup.ResourceTable.ResolveString(7834),
+            StringLookup.ResourceTable.ResolveString(7884),
+            StringLookup.ResourceTable.ResolveString(7934),
+            StringLookup.ResourceTable.ResolveString(7974),
+            StringLookup.ResourceTable.ResolveString(8000),
+            StringLookup.ResourceTable.ResolveString(8024),
+            StringLookup.ResourceTable.ResolveString(8054),
+            StringLookup.ResourceTable.ResolveString(8092),
+            StringLookup.ResourceTable.ResolveString(8122),
+            StringLookup.ResourceTable.ResolveString(8160),
+            StringLookup.ResourceTable.ResolveString(8190),
+            StringLookup.ResourceTable.ResolveString(8228),
+            StringLookup.ResourceTable.ResolveString(8250),
+            StringLookup.ResourceTable.ResolveString(8270),
+            StringLookup.ResourceTable.ResolveString(8286),
+            StringLookup.ResourceTable.ResolveString(8300),
+            StringLookup.ResourceTable.ResolveString(8344),
+            StringLookup.ResourceTable.ResolveString(8370),
+            StringLookup.ResourceTable.ResolveString(8390),
+            StringLookup.ResourceTable.ResolveString(8416),
+            StringLookup.ResourceTable.ResolveString(8448),
+            StringLookup.ResourceTable.ResolveString(8486),
+            StringLookup.ResourceTable.ResolveString(8508),
+            StringLookup.ResourceTable.ResolveString(8532),
+            StringLookup.ResourceTable.ResolveString(8562),
+            StringLookup.ResourceTable.ResolveString(8604),
+            StringLookup.ResourceTable.ResolveString(8624),
+            StringLookup.ResourceTable.ResolveString(8648),
+            StringLookup.ResourceTable.ResolveString(8668),
+            StringLookup.ResourceTable.ResolveString(8686),
+            StringLookup.ResourceTable.ResolveString(8706),
+            StringLookup.ResourceTable.ResolveString(8726),
+            StringLookup.ResourceTable.ResolveString(8752),
+            StringLookup.ResourceTable.ResolveString(8776),
+            StringLookup.ResourceTable.ResolveString(8822),
+            StringLookup.ResourceTable.ResolveString(8842),
+            StringLookup.ResourceTable.ResolveString(8874),
+            StringLookup.ResourceTable.ResolveString(8922),
+            StringLookup.ResourceTable.ResolveString(8950),
+            StringLookup.ResourceTable.ResolveString(8972),
+            StringLookup.ResourceTable.ResolveString(9000),
+            StringLookup.ResourceTable.ResolveString(9034),
+            StringLookup.ResourceTable.ResolveString(9074),
+            StringLookup.ResourceTable.ResolveString(9098),
+            StringLookup.ResourceTable.ResolveString(9124),
+            StringLookup.ResourceTable.ResolveString(9156),
+            StringLookup.ResourceTable.ResolveString(9200),
+            StringLookup.ResourceTable.ResolveString(9226),
+            StringLookup.ResourceTable.ResolveString(9262),
+            StringLookup.ResourceTable.ResolveString(9310),
+            StringLookup.ResourceTable.ResolveString(9334),
+            StringLookup.ResourceTable.ResolveString(9378),
+            StringLookup.ResourceTable.ResolveString(9394),
+            StringLookup.ResourceTable.ResolveString(9410),
+            StringLookup.ResourceTable.ResolveString(9436),
+            StringLookup.ResourceTable.ResolveString(9450),
+            StringLookup.ResourceTable.ResolveString(9496)});
             this.cmbMailboxName.Location = new System.Drawing.Point(108, 85);
-            this.cmbMailboxName.Name = StringLookup.ResourceTable.GetString(4622);
+            this.cmbMailboxName.Name = StringLookup.ResourceTable.ResolveString(4622);
             this.cmbMailboxName.Size = new System.Drawing.Size(226, 21);
             this.cmbMailboxName.TabIndex = 2;
             this.btnMap.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(75)))), ((int)(((byte)(181)))), ((int)(((byte)(73)))));
             this.btnMap.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.btnMap.ForeColor = System.Drawing.Color.White;
             this.btnMap.Location = new System.Drawing.Point(83, 138);
-            this.btnMap.Name = StringLookup.ResourceTable.GetString(296);
+            this.btnMap.Name = StringLookup.ResourceTable.ResolveString(296);
             this.btnMap.Size = new System.Drawing.Size(87, 31);
             this.btnMap.TabIndex = 3;
-            this.btnMap.Text = StringLookup.ResourceTable.GetString(9508);
+            this.btnMap.Text = StringLookup.ResourceTable.ResolveString(9508);
             this.btnMap.UseVisualStyleBackColor = false;
             this.btnMap.Click += new System.EventHandler(this.btnMap_Click);
             this.btnCancel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(107)))), ((int)(((byte)(92)))), ((int)(((byte)(115)))));
             this.btnCancel.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.btnCancel.ForeColor = System.Drawing.Color.White;
             this.btnCancel.Location = new System.Drawing.Point(186, 139);
-            this.btnCancel.Name = StringLookup.ResourceTable.GetString(222);
+            this.btnCancel.Name = StringLookup.ResourceTable.ResolveString(222);
             this.btnCancel.Size = new System.Drawing.Size(81, 30);
             this.btnCancel.TabIndex = 4;
-            this.btnCancel.Text = StringLookup.ResourceTable.GetString(4516);
+            this.btnCancel.Text = StringLookup.ResourceTable.ResolveString(4516);
             this.btnCancel.UseVisualStyleBackColor = false;
             this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
             this.label2.AutoSize = true;
             this.label2.Location = new System.Drawing.Point(12, 88);
-            this.label2.Name = StringLookup.ResourceTable.GetString(4786);
+            this.label2.Name = StringLookup.ResourceTable.ResolveString(4786);
             this.label2.Size = new System.Drawing.Size(77, 13);
             this.label2.TabIndex = 4;
-            this.label2.Text = StringLookup.ResourceTable.GetString(9516);
+            this.label2.Text = StringLookup.ResourceTable.ResolveString(9516);
             this.label2.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.label1.AutoSize = true;
             this.label1.Location = new System.Drawing.Point(12, 39);
-            this.label1.Name = StringLookup.ResourceTable.GetString(4666);
+            this.label1.Name = StringLookup.ResourceTable.ResolveString(4666);
             this.label1.Size = new System.Drawing.Size(57, 13);
             this.label1.TabIndex = 3;
-            this.label1.Text = StringLookup.ResourceTable.GetString(10368);
+            this.label1.Text = StringLookup.ResourceTable.ResolveString(10368);
             this.label1.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
@@ -262,12 +262,12 @@ namespace SoltaRio
             this.Controls.Add(this.btnMap);
             this.Controls.Add(this.label5);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
-            this.Icon = ((System.Drawing.Icon)(resources.GetObject(StringLookup.ResourceTable.GetString(456))));
+            this.Icon = ((System.Drawing.Icon)(resources.GetObject(StringLookup.ResourceTable.ResolveString(456))));
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.Name = StringLookup.ResourceTable.GetString(10390);
+            this.Name = StringLookup.ResourceTable.ResolveString(10390);
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-            this.Text = StringLookup.ResourceTable.GetString(10130);
+            this.Text = StringLookup.ResourceTable.ResolveString(10130);
             this.Load += new System.EventHandler(this.MboxMapping_Load);
             this.ResumeLayout(false);
             this.PerformLayout();

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace StringLookup
 {
-    // The program's string table: one table, one lookup (three names for it).
+    // The program's string table: one table, one lookup.
     public static class ResourceTable
     {
         private static readonly Dictionary<int, string> Table = new Dictionary<int, string>
@@ -384,7 +384,7 @@ namespace StringLookup
             { 30728, "Please add source PST files." },
             { 30788, "Please login to your IMAP account first." },
             { 31570, "Connected" },
-            // --- status database: SQL, report and connection texts (issue 4) ---
+            // --- status database: SQL, report and connection texts ---
             { 1196, ".html" },
             { 1210, "\t" },
             { 1216, "<html>" },
@@ -482,7 +482,7 @@ namespace StringLookup
             // --- end of status database texts ---
         };
 
-        private static string Lookup(int id)
+        public static string ResolveString(int id)
         {
             string text;
             if (Table.TryGetValue(id, out text))
@@ -491,11 +491,5 @@ namespace StringLookup
             }
             throw new KeyNotFoundException("ResourceTable: no text for id " + id);
         }
-
-        public static string Lg3BEkADPw(int id) { return Lookup(id); }
-
-        public static string GetString(int id) { return Lookup(id); }
-
-        public static string ResolveString(int id) { return Lookup(id); }
     }
 }

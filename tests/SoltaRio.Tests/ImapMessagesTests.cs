@@ -22,7 +22,7 @@ namespace SoltaRio.Tests
     public class ImapMessagesTests : IDisposable
     {
         static readonly string Host = Env("HOST", "127.0.0.1"), Port = Env("PORT", "10143"), User = Env("USER", "tester"), Pass = Env("PASS", "secret");
-        static readonly string Trial = StringLookup.ResourceTable.Lg3BEkADPw(12810); // Form1's softwareAs before activation
+        static readonly string Trial = StringLookup.ResourceTable.ResolveString(12810); // Form1's softwareAs before activation
         readonly string id = "T" + Guid.NewGuid().ToString("N").Substring(0, 8);
         readonly string dir;
 

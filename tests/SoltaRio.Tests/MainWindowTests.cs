@@ -28,7 +28,7 @@ namespace SoltaRio.Tests
                     {
                         if (!(open is EvaluationsDlg)) continue;
                         timer.Stop();
-                        dialogText = open.Controls.Find(StringLookup.ResourceTable.GetString(44), true)[0].Text;
+                        dialogText = open.Controls.Find(StringLookup.ResourceTable.ResolveString(44), true)[0].Text;
                         open.Close();
                         return;
                     }

@@ -41,7 +41,7 @@ namespace SoltaRio.Tests
             string a = "PstA" + id, b = "PstB" + id;
             string pst = Path.Combine(dir, "O'Brien.pst"); // a quote in the file name
             File.Move(MakeStore(Tuple.Create(a, 3), Tuple.Create(b, 2), Tuple.Create(a + "\\Sub", 2)), pst);
-            var gone = new sourceFileList { FilePath = Path.Combine(dir, "gone.pst"), FileName = "gone.pst", Status = ResourceTable.Lg3BEkADPw(30532), Mailbox = User };
+            var gone = new sourceFileList { FilePath = Path.Combine(dir, "gone.pst"), FileName = "gone.pst", Status = ResourceTable.ResolveString(30532), Mailbox = User };
             var source = NewSource(pst);
             SQLiteConnection conn = RunImport(gone, source);
 
@@ -153,7 +153,7 @@ namespace SoltaRio.Tests
             string exportPath = Directory.CreateDirectory(Path.Combine(dir, "out")).FullName;
 
             using (var backup = new Backup_MailBox { JOBNAME = "PST" + id, exservices = client, MailBoxList = new List<string> { User },
-                userMailBox = new List<UserMailBox> { box }, SoftwareAs = ResourceTable.Lg3BEkADPw(12810) /* Form1's unactivated state */, username = User, sourceFileListData = new List<sourceFileList>() })
+                userMailBox = new List<UserMailBox> { box }, SoftwareAs = ResourceTable.ResolveString(12810) /* Form1's unactivated state */, username = User, sourceFileListData = new List<sourceFileList>() })
             {
                 backup.Show();
                 ImapMessagesTests.Labelled(backup, "Outlook PST Format").Checked = true;
@@ -219,7 +219,7 @@ namespace SoltaRio.Tests
         {
             // as Form1 adds a source file, auto-mapped to the one mailbox
             return new sourceFileList { FilePath = pst, FileName = Path.GetFileName(pst), FileSize = new FileInfo(pst).Length.ToString(),
-                Status = ResourceTable.Lg3BEkADPw(30532), reloaded = false, Mailbox = User };
+                Status = ResourceTable.ResolveString(30532), reloaded = false, Mailbox = User };
         }
 
         string MakeStore(params Tuple<string, int>[] folders)

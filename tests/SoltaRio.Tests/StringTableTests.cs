@@ -67,38 +67,36 @@ namespace SoltaRio.Tests
         }
 
         [Fact]
-        public void EveryIdInTheSources_HasText_UnderAllThreeNames()
+        public void EveryIdInTheSources_HasText()
         {
             string dir = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(dir, "SoltaRio.csproj"))) dir = Path.GetDirectoryName(dir.TrimEnd('/', '\\'));
             var ids = new SortedSet<int>();
             foreach (string file in Directory.GetFiles(Path.Combine(dir, "src"), "*.cs", SearchOption.AllDirectories))
-                foreach (Match m in Regex.Matches(File.ReadAllText(file), @"(?:Lg3BEkADPw|GetString|ResolveString)\((\d+)\)"))
+                foreach (Match m in Regex.Matches(File.ReadAllText(file), @"ResolveString\((\d+)\)"))
                     ids.Add(int.Parse(m.Groups[1].Value));
             Assert.True(ids.Count >= 449, "ids found: " + ids.Count);
             foreach (int id in ids)
             {
-                string text = ResourceTable.Lg3BEkADPw(id);
+                string text = ResourceTable.ResolveString(id);
                 Assert.NotNull(text);
-                Assert.Same(text, ResourceTable.GetString(id));
-                Assert.Same(text, ResourceTable.ResolveString(id));
             }
-            Assert.Throws<KeyNotFoundException>(() => ResourceTable.GetString(3));
+            Assert.Throws<KeyNotFoundException>(() => ResourceTable.ResolveString(3));
         }
 
         [Fact]
         public void JobTexts_ProductXml_ExampleHosts_NoLicence()
         {
             // PSTFileMigration opens the import form only if the button text survives Replace(832, "")
-            Assert.Equal(ResourceTable.Lg3BEkADPw(19126), ResourceTable.Lg3BEkADPw(19126).Replace(ResourceTable.Lg3BEkADPw(832), ""));
-            Assert.NotEqual(ResourceTable.Lg3BEkADPw(1100), ResourceTable.Lg3BEkADPw(12810));
-            var product = XDocument.Parse(ResourceTable.Lg3BEkADPw(22470)).Root;
-            Assert.Equal(ResourceTable.Lg3BEkADPw(23790), product.Name.LocalName);
+            Assert.Equal(ResourceTable.ResolveString(19126), ResourceTable.ResolveString(19126).Replace(ResourceTable.ResolveString(832), ""));
+            Assert.NotEqual(ResourceTable.ResolveString(1100), ResourceTable.ResolveString(12810));
+            var product = XDocument.Parse(ResourceTable.ResolveString(22470)).Root;
+            Assert.Equal(ResourceTable.ResolveString(23790), product.Name.LocalName);
             foreach (int id in new[] { 23808, 23828, 23852, 23874, 23894, 23918, 23942, 23974, 24002, 24034 })
-                Assert.False(string.IsNullOrEmpty(product.Element(ResourceTable.Lg3BEkADPw(id)).Value));
-            foreach (Match m in Regex.Matches(ResourceTable.Lg3BEkADPw(22470) + ResourceTable.Lg3BEkADPw(22322), @"(?<=//|@)[\w.-]+"))
+                Assert.False(string.IsNullOrEmpty(product.Element(ResourceTable.ResolveString(id)).Value));
+            foreach (Match m in Regex.Matches(ResourceTable.ResolveString(22470) + ResourceTable.ResolveString(22322), @"(?<=//|@)[\w.-]+"))
                 Assert.Matches(@"(^|\.)example\.com$", m.Value);
-            string licence = ResourceTable.Lg3BEkADPw(24060).Replace(" ", "+");
+            string licence = ResourceTable.ResolveString(24060).Replace(" ", "+");
             Assert.Throws<FormatException>(() => Convert.FromBase64String(licence));
         }
 
