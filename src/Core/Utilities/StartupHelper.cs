@@ -6,7 +6,7 @@ namespace Core.Utilities
     {
         public static void Initialize()
         {
-            ServicePointManager.SecurityProtocol = ServicePointManager.SecurityProtocol | SecurityProtocolTypeExtensions.Tls12 | SecurityProtocolTypeExtensions.Tls11;
+            ServicePointManager.SecurityProtocol = ServicePointManager.SecurityProtocol | SecurityProtocolType.Tls12 | SecurityProtocolType.Tls11;
         }
     }
 }
