@@ -4,7 +4,7 @@ using Aspose.Email;
 using System.IO;
 using System.Collections.Generic;
 using System.Linq;
-using Paravit;
+using BrightIdeasSoftware;
 using System.ComponentModel;
 using System.Data.SQLite;
 using System.Threading;
@@ -26,11 +26,11 @@ namespace SoltaRio
         bool FileListScanned;
 
         private System.ComponentModel.IContainer components = null;
-        private Paravit.FastObjectListView olvList;
-        private Paravit.OLVColumn olvColumnFilePath;
-        private Paravit.OLVColumn olvColumnSavedCount;
-        private Paravit.OLVColumn olvColumnTotalCount;
-        private Paravit.OLVColumn olvColumnStatus;
+        private BrightIdeasSoftware.FastObjectListView olvList;
+        private BrightIdeasSoftware.OLVColumn olvColumnFilePath;
+        private BrightIdeasSoftware.OLVColumn olvColumnSavedCount;
+        private BrightIdeasSoftware.OLVColumn olvColumnTotalCount;
+        private BrightIdeasSoftware.OLVColumn olvColumnStatus;
         private System.Windows.Forms.Label lRoomValidProductTitle;
         private System.Windows.Forms.Label lblResult;
         private System.Windows.Forms.Button btnRun;
@@ -45,9 +45,9 @@ namespace SoltaRio
         private System.Windows.Forms.GroupBox grpSource;
         private System.Windows.Forms.TextBox txtSavetopath;
         private System.Windows.Forms.Button btnAddfolder;
-        private Paravit.FastObjectListView olvFilelist;
-        private Paravit.OLVColumn olvColumnFile;
-        private Paravit.OLVColumn olvColumnFileStatus;
+        private BrightIdeasSoftware.FastObjectListView olvFilelist;
+        private BrightIdeasSoftware.OLVColumn olvColumnFile;
+        private BrightIdeasSoftware.OLVColumn olvColumnFileStatus;
         private System.Windows.Forms.Button mruButton2;
         private System.Windows.Forms.Button btnClearList;
         protected System.Windows.Forms.CheckBox chkIncludeSubFodlers;
@@ -598,11 +598,11 @@ namespace SoltaRio
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(EMLImportProgress));
-            this.olvList = new Paravit.FastObjectListView();
-            this.olvColumnFilePath = new Paravit.OLVColumn();
-            this.olvColumnSavedCount = new Paravit.OLVColumn();
-            this.olvColumnTotalCount = new Paravit.OLVColumn();
-            this.olvColumnStatus = new Paravit.OLVColumn();
+            this.olvList = new BrightIdeasSoftware.FastObjectListView();
+            this.olvColumnFilePath = new BrightIdeasSoftware.OLVColumn();
+            this.olvColumnSavedCount = new BrightIdeasSoftware.OLVColumn();
+            this.olvColumnTotalCount = new BrightIdeasSoftware.OLVColumn();
+            this.olvColumnStatus = new BrightIdeasSoftware.OLVColumn();
             this.lRoomValidProductTitle = new System.Windows.Forms.Label();
             this.lblResult = new System.Windows.Forms.Label();
             this.btnRun = new System.Windows.Forms.Button();
@@ -617,9 +617,9 @@ namespace SoltaRio
             this.grpSource = new System.Windows.Forms.GroupBox();
             this.chkIncludeSubFodlers = new System.Windows.Forms.CheckBox();
             this.btnClearList = new System.Windows.Forms.Button();
-            this.olvFilelist = new Paravit.FastObjectListView();
-            this.olvColumnFile = new Paravit.OLVColumn();
-            this.olvColumnFileStatus = new Paravit.OLVColumn();
+            this.olvFilelist = new BrightIdeasSoftware.FastObjectListView();
+            this.olvColumnFile = new BrightIdeasSoftware.OLVColumn();
+            this.olvColumnFileStatus = new BrightIdeasSoftware.OLVColumn();
             this.btnAddfolder = new System.Windows.Forms.Button();
             this.txtSavetopath = new System.Windows.Forms.TextBox();
             this.mruButton2 = new System.Windows.Forms.Button();
@@ -659,7 +659,7 @@ namespace SoltaRio
             this.olvList.Location = new System.Drawing.Point(303, 108);
             this.olvList.Name = "olvList";
             this.olvList.RowHeight = 20;
-            this.olvList.SelectColumnsOnRightClickBehaviour = Paravit.ObjectListView.ColumnSelectBehaviour.Submenu;
+            this.olvList.SelectColumnsOnRightClickBehaviour = BrightIdeasSoftware.ObjectListView.ColumnSelectBehaviour.Submenu;
             this.olvList.ShowGroups = false;
             this.olvList.ShowImagesOnSubItems = true;
             this.olvList.Size = new System.Drawing.Size(562, 263);
@@ -876,7 +876,7 @@ namespace SoltaRio
             this.olvFilelist.Location = new System.Drawing.Point(9, 94);
             this.olvFilelist.Name = "olvFilelist";
             this.olvFilelist.RowHeight = 20;
-            this.olvFilelist.SelectColumnsOnRightClickBehaviour = Paravit.ObjectListView.ColumnSelectBehaviour.Submenu;
+            this.olvFilelist.SelectColumnsOnRightClickBehaviour = BrightIdeasSoftware.ObjectListView.ColumnSelectBehaviour.Submenu;
             this.olvFilelist.ShowGroups = false;
             this.olvFilelist.ShowImagesOnSubItems = true;
             this.olvFilelist.Size = new System.Drawing.Size(264, 394);

@@ -60,10 +60,10 @@ namespace SoltaRio
         private System.Windows.Forms.Panel pnlline;
         private System.Windows.Forms.Label lblmailboxes;
         private System.Windows.Forms.GroupBox groupBox1;
-        private Paravit.FastObjectListView listViewSourceFile;
-        private Paravit.OLVColumn olvColumn1;
-        private Paravit.OLVColumn olvColumn2;
-        private Paravit.OLVColumn olvColumn3;
+        private BrightIdeasSoftware.FastObjectListView listViewSourceFile;
+        private BrightIdeasSoftware.OLVColumn olvColumn1;
+        private BrightIdeasSoftware.OLVColumn olvColumn2;
+        private BrightIdeasSoftware.OLVColumn olvColumn3;
         private System.Windows.Forms.Button btnclear;
         private System.Windows.Forms.Button btnremove;
         private System.Windows.Forms.Button btnfolder;
@@ -133,10 +133,10 @@ namespace SoltaRio
             this.groupBox1 = new System.Windows.Forms.GroupBox();
             this.lblselected = new System.Windows.Forms.Label();
             this.lblsourcefiles = new System.Windows.Forms.Label();
-            this.listViewSourceFile = new Paravit.FastObjectListView();
-            this.olvColumn1 = new Paravit.OLVColumn();
-            this.olvColumn2 = new Paravit.OLVColumn();
-            this.olvColumn3 = new Paravit.OLVColumn();
+            this.listViewSourceFile = new BrightIdeasSoftware.FastObjectListView();
+            this.olvColumn1 = new BrightIdeasSoftware.OLVColumn();
+            this.olvColumn2 = new BrightIdeasSoftware.OLVColumn();
+            this.olvColumn3 = new BrightIdeasSoftware.OLVColumn();
             this.btnclear = new System.Windows.Forms.Button();
             this.btnremove = new System.Windows.Forms.Button();
             this.btnfolder = new System.Windows.Forms.Button();
@@ -340,7 +340,7 @@ namespace SoltaRio
             this.listViewSourceFile.Location = new System.Drawing.Point(6, 42);
             this.listViewSourceFile.Name = StringLookup.ResourceTable.ResolveString(4236);
             this.listViewSourceFile.RowHeight = 20;
-            this.listViewSourceFile.SelectColumnsOnRightClickBehaviour = Paravit.ObjectListView.ColumnSelectBehaviour.Submenu;
+            this.listViewSourceFile.SelectColumnsOnRightClickBehaviour = BrightIdeasSoftware.ObjectListView.ColumnSelectBehaviour.Submenu;
             this.listViewSourceFile.ShowGroups = false;
             this.listViewSourceFile.ShowImagesOnSubItems = true;
             this.listViewSourceFile.Size = new System.Drawing.Size(594, 393);

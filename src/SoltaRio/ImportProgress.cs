@@ -5,7 +5,7 @@ namespace SoltaRio
     using Aspose.Email.Mapi;
     using Aspose.Email.Storage.Pst;
     using Microsoft.Exchange.WebServices.Data;
-    using Paravit;
+    using BrightIdeasSoftware;
     using StringLookup;
     using System;
     using System.Collections.Generic;

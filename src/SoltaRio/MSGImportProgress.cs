@@ -3,7 +3,7 @@ namespace SoltaRio
     using Aspose.Email.Clients.Imap;
     using Aspose.Email.Mapi;
     using Aspose.Email.Storage.Mbox;
-    using Paravit;
+    using BrightIdeasSoftware;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;

@@ -3,7 +3,7 @@ namespace SoltaRio
     using System;
     using System.ComponentModel;
     using System.Windows.Forms;
-    using Paravit;
+    using BrightIdeasSoftware;
     using System.Collections.Generic;
     using System.Linq;
     using System.IO;
@@ -69,9 +69,9 @@ namespace SoltaRio
             this.pnlDate = new System.Windows.Forms.Panel();
             this.label6 = new System.Windows.Forms.Label();
             this.chkDateFilter = new System.Windows.Forms.CheckBox();
-            this.olvFolders = new Paravit.FastObjectListView();
-            this.olvcboxfolder = new Paravit.OLVColumn();
-            this.olvcboxitemcount = new Paravit.OLVColumn();
+            this.olvFolders = new BrightIdeasSoftware.FastObjectListView();
+            this.olvcboxfolder = new BrightIdeasSoftware.OLVColumn();
+            this.olvcboxitemcount = new BrightIdeasSoftware.OLVColumn();
             this.pnlDataSelection.SuspendLayout();
             this.pnlDate.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.olvFolders)).BeginInit();
@@ -347,7 +347,7 @@ namespace SoltaRio
             this.olvFolders.Location = new System.Drawing.Point(5, 38);
             this.olvFolders.Name = "olvFolders";
             this.olvFolders.RowHeight = 20;
-            this.olvFolders.SelectColumnsOnRightClickBehaviour = Paravit.ObjectListView.ColumnSelectBehaviour.Submenu;
+            this.olvFolders.SelectColumnsOnRightClickBehaviour = BrightIdeasSoftware.ObjectListView.ColumnSelectBehaviour.Submenu;
             this.olvFolders.ShowGroups = false;
             this.olvFolders.ShowImagesOnSubItems = true;
             this.olvFolders.Size = new System.Drawing.Size(388, 257);

@@ -1,8 +1,7 @@
 // Replacement for the ObjectListView library (outside code, not served here).
 // A small working list control over WinForms' ListView in details view, written from this
 // program's callers only (Form1, EMLImportProgress, ImportProgress, MSGImportProgress,
-// Mapping). The files named the library under two namespaces (Paravit, Welbelix); this
-// replacement is the one `Paravit`, and the Welbelix users point at it.
+// Mapping), in the library's own namespace, BrightIdeasSoftware.
 // Each row is a model object; its cells show the object's AspectName properties read by
 // name, read again each time the row is painted and on Refresh(); with CheckBoxes and
 // CheckedAspectName the check box shows that bool property and a click writes it back.
@@ -17,7 +16,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using System.Windows.Forms.VisualStyles;
 
-namespace Paravit
+namespace BrightIdeasSoftware
 {
     /// <summary>The list control: rows are model objects, columns are OLVColumns.</summary>
     public class ObjectListView : ListView, ISupportInitialize

@@ -247,10 +247,10 @@ namespace SoltaRio.Tests
         // one column of a list, row by row, as painted on screen
         static string[] Seen(Form form, string list, string aspect)
         {
-            var view = Field<Paravit.ObjectListView>(form, list);
+            var view = Field<BrightIdeasSoftware.ObjectListView>(form, list);
             view.Invalidate();
             for (DateTime end = DateTime.Now.AddSeconds(1); DateTime.Now < end; System.Threading.Thread.Sleep(20)) Application.DoEvents();
-            int column = view.Columns.Cast<Paravit.OLVColumn>().ToList().FindIndex(c => c.AspectName == aspect);
+            int column = view.Columns.Cast<BrightIdeasSoftware.OLVColumn>().ToList().FindIndex(c => c.AspectName == aspect);
             return view.Items.Cast<ListViewItem>().Select(i => i.SubItems[column].Text).ToArray();
         }
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
-using Paravit;
+using BrightIdeasSoftware;
 using Xunit;
 
 namespace SoltaRio.Tests

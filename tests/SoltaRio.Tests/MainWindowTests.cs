@@ -5,7 +5,7 @@ using System.Net;
 using System.Net.Security;
 using System.Reflection;
 using System.Windows.Forms;
-using Paravit;
+using BrightIdeasSoftware;
 using Xunit;
 
 namespace SoltaRio.Tests

@@ -26,7 +26,7 @@ namespace SoltaRio.Tests
                     Assert.Equal("SoltaRio PST to IMAP Migration Tool", f.Text);
                     Assert.Equal("Import", F<ToolStripDropDownButton>(f, "tsbimport").Text);
                     Assert.Contains("IMAP", F<Label>(f, "lblfooter").Text);
-                    Assert.Equal("FilePath", F<Paravit.OLVColumn>(f, "olvColumn1").AspectName);
+                    Assert.Equal("FilePath", F<BrightIdeasSoftware.OLVColumn>(f, "olvColumn1").AspectName);
                     Assert.Equal(16, F<ImageList>(f, "imageList1").Images.Count);
                     Assert.Equal(".pst", F<string>(f, "selecteditemval"));
                     Assert.Equal("Demo", F<string>(f, "softwareAs"));
@@ -43,8 +43,8 @@ namespace SoltaRio.Tests
                 {
                     Assert.Equal("Importing PST files into IMAP mailbox", p.Text);
                     var cols = F<ListView>(p, "listProgress").Columns;
-                    Assert.Equal("FolderPath", ((Paravit.OLVColumn)cols[0]).AspectName);
-                    Assert.Equal("SavedCount", ((Paravit.OLVColumn)cols[2]).AspectName);
+                    Assert.Equal("FolderPath", ((BrightIdeasSoftware.OLVColumn)cols[0]).AspectName);
+                    Assert.Equal("SavedCount", ((BrightIdeasSoftware.OLVColumn)cols[2]).AspectName);
                 }
                 using (var m = new MboxMapping())
                 {
