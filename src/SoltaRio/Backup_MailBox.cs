@@ -391,17 +391,13 @@ namespace SoltaRio
                         }
                         string folderPath = folder.FolderNode.FullPath;
                         folderPath = folderPath.Replace(box.username, "");
-                        folderPath = folderPath.Replace(@"\", @"\");
-                        folderPath = folderPath.Replace(@"\", @"\");
-                        folderPath = folderPath.Replace(@"\", @"\");
                         folderPath = folderPath.Replace(@"\\", @"\");
                         folderPath = folderPath.Replace(@"\\", @"\");
                         folderPath = folderPath.Replace(":", @"\");
                         folderPath = folderPath.Replace(@"\/", @"\");
                         folderPath = folderPath.Replace(@"\/", @"\");
                         Regex regex = new Regex(@"^[\\/]+");
-                        string trimmedPath = regex.Replace(folderPath, "");
-                        folderPath = trimmedPath;
+                        folderPath = regex.Replace(folderPath, "");
                         string folderDirectory = RelativeFolderPath(folderPath);
                         if (this.exportFormat == "PDF")
                         {
@@ -410,32 +406,26 @@ namespace SoltaRio
                         else if (this.exportFormat == "EML")
                         {
                             path = this.exportPath + @"\" + folderDirectory;
-                            path = path.Replace(@"\", @"\");
                             Directory.CreateDirectory(path);
                         }
                         else if (this.exportFormat == "EMLX")
                         {
                             path = this.exportPath + @"\" + folderDirectory;
-                            path = path.Replace(@"\", @"\");
                             Directory.CreateDirectory(path);
                         }
                         else if (this.exportFormat == "HTML")
                         {
                             path = this.exportPath + @"\" + folderDirectory;
-                            path = path.Replace(@"\", @"\");
                             Directory.CreateDirectory(path);
                         }
                         else if (this.exportFormat == "MSG")
                         {
                             path = this.exportPath + @"\" + folderDirectory;
-                            path = path.Replace(@"\", @"\");
                             Directory.CreateDirectory(path);
                         }
                         else
                         {
                             path = this.exportPath + @"\" + folderDirectory;
-                            path = path.Replace(@"\", @"\");
-                            path = path.Replace(@"\", @"\");
                             path = path.Replace(".mbox", "");
                             if (!Directory.Exists(path))
                             {
