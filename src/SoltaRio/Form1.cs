@@ -106,7 +106,7 @@ namespace SoltaRio
         private ImapClient imapclientservices;
         private ImapFolderInfoCollection folderInfoCol;
         private PersonalStorage pstx;
-        private string selectecFOLDER = "";
+        private string jobName = "";
         private List<sourceFileList> sourceFileListData = new List<sourceFileList>();
         private bool isConnected;
 
@@ -455,7 +455,7 @@ namespace SoltaRio
             this.cmsImportMbox.Name = StringLookup.ResourceTable.ResolveString(17048);
             this.cmsImportMbox.Size = new System.Drawing.Size(240, 22);
             this.cmsImportMbox.Text = StringLookup.ResourceTable.ResolveString(17122);
-            this.cmsImportMbox.Click += new System.EventHandler(this.ImportFromMBoxMSG);
+            this.cmsImportMbox.Click += new System.EventHandler(this.ImportFromMBOX);
             // 
             // cmsImportEml
             // 
@@ -463,7 +463,7 @@ namespace SoltaRio
             this.cmsImportEml.Name = StringLookup.ResourceTable.ResolveString(17252);
             this.cmsImportEml.Size = new System.Drawing.Size(240, 22);
             this.cmsImportEml.Text = StringLookup.ResourceTable.ResolveString(17324);
-            this.cmsImportEml.Click += new System.EventHandler(this.ImportFromPST);
+            this.cmsImportEml.Click += new System.EventHandler(this.ImportFromEML);
             // 
             // cmsImportMsg
             // 
@@ -649,7 +649,7 @@ namespace SoltaRio
             this.tsmiImportEml.Name = StringLookup.ResourceTable.ResolveString(19412);
             this.tsmiImportEml.Size = new System.Drawing.Size(214, 22);
             this.tsmiImportEml.Text = StringLookup.ResourceTable.ResolveString(19478);
-            this.tsmiImportEml.Click += new System.EventHandler(this.Tsbeml_Click_1);
+            this.tsmiImportEml.Click += new System.EventHandler(this.TSBEML_Click);
             // 
             // tsmiImportMsg
             // 
@@ -718,7 +718,7 @@ namespace SoltaRio
             this.tsbabout.Name = StringLookup.ResourceTable.ResolveString(20502);
             this.tsbabout.Size = new System.Drawing.Size(82, 39);
             this.tsbabout.Text = StringLookup.ResourceTable.ResolveString(20538);
-            this.tsbabout.Click += new System.EventHandler(this.aboutWaExportContactsToolStripMenuItem_Click);
+            this.tsbabout.Click += new System.EventHandler(this.aboutToolStripMenuItem_Click);
             // 
             // toolStripSeparator6
             // 
@@ -816,7 +816,7 @@ namespace SoltaRio
             this.aboutToolStripMenuItem.Name = StringLookup.ResourceTable.ResolveString(21616);
             this.aboutToolStripMenuItem.Size = new System.Drawing.Size(165, 22);
             this.aboutToolStripMenuItem.Text = StringLookup.ResourceTable.ResolveString(21686);
-            this.aboutToolStripMenuItem.Click += new System.EventHandler(this.aboutWaExportContactsToolStripMenuItem_Click);
+            this.aboutToolStripMenuItem.Click += new System.EventHandler(this.aboutToolStripMenuItem_Click);
             // 
             // Form1
             // 
@@ -919,7 +919,7 @@ namespace SoltaRio
                                     .Replace('+', '_')
                                     .Replace('/', '-')
                                     .TrimEnd('=');
-            selectecFOLDER = id.ToUpper().ToString();
+            jobName = id.ToUpper();
         }
 
         private void ShowLoginForm()
@@ -1240,7 +1240,7 @@ namespace SoltaRio
 
         #region "Common Section"
 
-        private void aboutWaExportContactsToolStripMenuItem_Click(object sender, EventArgs e)
+        private void aboutToolStripMenuItem_Click(object sender, EventArgs e)
         {
             AboutBox ab = new AboutBox();
             ab.StartPosition = FormStartPosition.CenterParent;
@@ -1566,8 +1566,8 @@ namespace SoltaRio
                 }
                 if (listViewSourceFile.SelectedItem != null)
                 {
-                    string source = listViewSourceFile.SelectedItem.Text.ToString();
-                    string destination = listViewSourceFile.SelectedItem.SubItems[1].Text.ToString();
+                    string source = listViewSourceFile.SelectedItem.Text;
+                    string destination = listViewSourceFile.SelectedItem.SubItems[1].Text;
                     if (source != "" && MailBoxList.Count > 0)
                     {
                         sourceFileList listItemSelected = getSourceFileNode(source);
@@ -1889,7 +1889,7 @@ namespace SoltaRio
                     ImportProgress imprw = null;
                     imprw = new ImportProgress();
                     imprw.StartPosition = FormStartPosition.CenterScreen;
-                    imprw.JOBNAME = selectecFOLDER;
+                    imprw.JOBNAME = jobName;
                     imprw.exservices = imapclientservices;
                     imprw.folderInfoColl = folderInfoCol;
                     imprw.sqlite_conn = sqlite_conn;
@@ -1905,7 +1905,7 @@ namespace SoltaRio
                 }
                 else
                 {
-                    disconnectsqlserver();
+                    disconnectsqlite();
                     Process.Start(new ProcessStartInfo
                     {
                         Arguments = StringLookup.ResourceTable.ResolveString(6548) + System.Windows.Forms.Application.ExecutablePath + StringLookup.ResourceTable.ResolveString(6606),
@@ -1952,7 +1952,7 @@ namespace SoltaRio
                     ImportProgress imprw = null;
                     imprw = new ImportProgress();
                     imprw.StartPosition = FormStartPosition.CenterScreen;
-                    imprw.JOBNAME = selectecFOLDER;
+                    imprw.JOBNAME = jobName;
                     imprw.exservices = imapclientservices;
                     imprw.folderInfoColl = folderInfoCol;
                     imprw.sqlite_conn = sqlite_conn;
@@ -1968,7 +1968,7 @@ namespace SoltaRio
                 }
                 else
                 {
-                    disconnectsqlserver();
+                    disconnectsqlite();
                     Process.Start(new ProcessStartInfo
                     {
                         Arguments = StringLookup.ResourceTable.ResolveString(6548) + System.Windows.Forms.Application.ExecutablePath + StringLookup.ResourceTable.ResolveString(6606),
@@ -2007,17 +2007,17 @@ namespace SoltaRio
         #endregion
 
         #region "Import from EML"
-        private void Tsbeml_Click_1(object sender, EventArgs e)
+        private void TSBEML_Click(object sender, EventArgs e)
         {
             if (connecting_thread == false)
             {
                 ShowLoginForm();
                 return;
             }
-            ImportFromPST(null, null);
+            ImportFromEML(null, null);
         }
 
-        private void ImportFromPST(object sender, EventArgs e)
+        private void ImportFromEML(object sender, EventArgs e)
         {
             EMLImportProgress frm = null;
             if (connecting_thread == false)
@@ -2031,7 +2031,7 @@ namespace SoltaRio
             }
             frm = new EMLImportProgress();
             frm.StartPosition = FormStartPosition.CenterScreen;
-            frm.JOBNAME = selectecFOLDER;
+            frm.JOBNAME = jobName;
             frm.exservices = imapclientservices;
             frm.folderInfoColl = folderInfoCol;
             frm.sqlite_conn = sqlite_conn;
@@ -2068,7 +2068,7 @@ namespace SoltaRio
             }
             frmw = new MSGImportProgress();
             frmw.StartPosition = FormStartPosition.CenterScreen;
-            frmw.JOBNAME = selectecFOLDER;
+            frmw.JOBNAME = jobName;
             frmw.exservices = imapclientservices;
             frmw.folderInfoColl = folderInfoCol;
             frmw.sqlite_conn = sqlite_conn;
@@ -2093,10 +2093,10 @@ namespace SoltaRio
                 ShowLoginForm();
                 return;
             }
-            ImportFromMBoxMSG(null, null);
+            ImportFromMBOX(null, null);
         }
 
-        private void ImportFromMBoxMSG(object sender, EventArgs e)
+        private void ImportFromMBOX(object sender, EventArgs e)
         {
             MBOXImportProgress imf = null;
             if (connecting_thread == false)
@@ -2112,7 +2112,7 @@ namespace SoltaRio
             {
                 imf = new MBOXImportProgress();
                 imf.StartPosition = FormStartPosition.CenterScreen;
-                imf.JOBNAME = selectecFOLDER;
+                imf.JOBNAME = jobName;
                 imf.exservices = imapclientservices;
                 imf.folderInfoColl = folderInfoCol;
                 imf.sqlite_conn = sqlite_conn;
@@ -2148,7 +2148,7 @@ namespace SoltaRio
                 Backup_MailBox imprw = null;
                 imprw = new Backup_MailBox();
                 imprw.StartPosition = FormStartPosition.CenterScreen;
-                imprw.JOBNAME = selectecFOLDER;
+                imprw.JOBNAME = jobName;
                 imprw.exservices = imapclientservices;
                 imprw.sqlite_conn = sqlite_conn;
                 imprw.sourceFileListData = sourceFileListData;
@@ -2170,7 +2170,7 @@ namespace SoltaRio
 
         #region "Offline Mode Source Change"
 
-        void disconnectsqlserver()
+        void disconnectsqlite()
         {
             if (sqlite_conn != null)
             {
