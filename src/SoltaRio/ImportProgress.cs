@@ -25,8 +25,8 @@ namespace SoltaRio
         private ImapFolderInfo _MailFolderInfo = null;
         private string _UploadFileName;
         private string jobStatus;
-        private bool _CancelOperation;
-        private bool _RunFlag = false;
+        private bool _IsRunning;
+        private bool _CancelRequested = false;
         private PersonalStorage _InputPST;
         private PersonalStorage _ErrorPst;
         private FolderInfo _ErrorPSTFolder;
@@ -67,7 +67,7 @@ namespace SoltaRio
             worker.DoWork += new DoWorkEventHandler(this.ImportPST);
             worker.RunWorkerAsync();
         }
-        private int _GetPSTMessagesCount(SQLiteConnection conn, params object[] Sqlquery)
+        private int _GetRowCount(SQLiteConnection conn, params object[] Sqlquery)
         {
             int ContCount = 0;
             try
@@ -302,11 +302,11 @@ namespace SoltaRio
                     {
                         if ((strMsgClass == ResourceTable.ResolveString(908)) || (strMsgClass == ResourceTable.ResolveString(928)))
                         {
-                            return this._DoAppendMessageoVerExchange(item);
+                            return this._AppendMessageToImap(item);
                         }
                         else
                         {
-                            return this._DoAppendMessageoVerExchange(item);
+                            return this._AppendMessageToImap(item);
                         }
                     }
                     catch (Exception)
@@ -319,7 +319,7 @@ namespace SoltaRio
             }            
             return false;
         }
-        private bool _DoAppendMessageoVerExchange(MapiMessage item)
+        private bool _AppendMessageToImap(MapiMessage item)
         {
             try
             {
@@ -388,7 +388,7 @@ namespace SoltaRio
                 listProgress.ClearObjects();
                 this.jobStatus = "";
             }
-            if (this._GetPSTMessagesCount(this.sqlite_conn, ResourceTable.ResolveString(2682), JOBNAME, ResourceTable.ResolveString(13064)) == 0)
+            if (this._GetRowCount(this.sqlite_conn, ResourceTable.ResolveString(2682), JOBNAME, ResourceTable.ResolveString(13064)) == 0)
             {
                 try
                 {
@@ -405,7 +405,7 @@ namespace SoltaRio
             {
                 try
                 {
-                    if (this._GetPSTMessagesCount(this.sqlite_conn, ResourceTable.ResolveString(3184), JOBNAME, ResourceTable.ResolveString(13324), source.FilePath, ResourceTable.ResolveString(13358)) == 0)
+                    if (this._GetRowCount(this.sqlite_conn, ResourceTable.ResolveString(3184), JOBNAME, ResourceTable.ResolveString(13324), source.FilePath, ResourceTable.ResolveString(13358)) == 0)
                     {
                         SQLiteCommand cmd = sqlite_conn.CreateCommand();
                         _SetCommandText(cmd, ResourceTable.ResolveString(13414), JOBNAME, ResourceTable.ResolveString(13276), source.FilePath, ResourceTable.ResolveString(13276), source.Mailbox, ResourceTable.ResolveString(13276), source.Status, ResourceTable.ResolveString(13276), source.skipempty, ResourceTable.ResolveString(13276), source.applyfilter, ResourceTable.ResolveString(13276), source.datefilter, ResourceTable.ResolveString(13276), source.clsDateFiler.startdate, ResourceTable.ResolveString(13276), source.clsDateFiler.enddate, ResourceTable.ResolveString(13316));
@@ -420,7 +420,7 @@ namespace SoltaRio
                     this.FolderList = source.Folder;
                     foreach(clsFolderList clss in FolderList)
                     {
-                        if (this._GetPSTMessagesCount(this.sqlite_conn, ResourceTable.ResolveString(3420), JOBNAME, ResourceTable.ResolveString(13324), source.FilePath, ResourceTable.ResolveString(13810), clss.folderPath, ResourceTable.ResolveString(810)) == 0)
+                        if (this._GetRowCount(this.sqlite_conn, ResourceTable.ResolveString(3420), JOBNAME, ResourceTable.ResolveString(13324), source.FilePath, ResourceTable.ResolveString(13810), clss.folderPath, ResourceTable.ResolveString(810)) == 0)
                         {
                             SQLiteCommand cmd = sqlite_conn.CreateCommand();
                             _SetCommandText(cmd, ResourceTable.ResolveString(13848), JOBNAME, ResourceTable.ResolveString(13276), source.FilePath, ResourceTable.ResolveString(13276), clss.folderPath, ResourceTable.ResolveString(13286), clss.itemCount.ToString(), ResourceTable.ResolveString(13276), clss.folderFilter.ToString(), ResourceTable.ResolveString(13316));
@@ -445,7 +445,7 @@ namespace SoltaRio
                 {
                     foreach (string boxname in MailBoxList)
                     {
-                        if (this._GetPSTMessagesCount(this.sqlite_conn, ResourceTable.ResolveString(3800), JOBNAME, ResourceTable.ResolveString(14130), boxname, ResourceTable.ResolveString(810)) == 0)
+                        if (this._GetRowCount(this.sqlite_conn, ResourceTable.ResolveString(3800), JOBNAME, ResourceTable.ResolveString(14130), boxname, ResourceTable.ResolveString(810)) == 0)
                         {
                             try
                             {
@@ -467,8 +467,8 @@ namespace SoltaRio
             }
             foreach (sourceFileList sourceFile in sourceFileListData)
             {
-                this._CancelOperation = true;
-                if (_RunFlag)
+                this._IsRunning = true;
+                if (_CancelRequested)
                 {
                     break;
                 }
@@ -516,7 +516,7 @@ namespace SoltaRio
                             try
                             {
                                 this._IsProcessStarted = false;
-                                if (_RunFlag)
+                                if (_CancelRequested)
                                 {
                                     break;
                                 }
@@ -560,21 +560,21 @@ namespace SoltaRio
                                         FolderList = sourceFile.Folder;
                                     }
                                 }
-                                Boolean blnAppendMessage;
+                                Boolean blnSkipFolder;
                                 foreach (clsFolderList clss in FolderList)
                                 {
-                                    if (_RunFlag)
+                                    if (_CancelRequested)
                                     {
                                         break;
                                     }
                                     if (clss.folderFilter) {
                                         if (string.IsNullOrEmpty(jobStatus))
                                         {
-                                            SavingTaskLog script_model_info_saving_task4 = new SavingTaskLog();
-                                            script_model_info_saving_task4.FilePath = UploadPath;
+                                            SavingTaskLog taskLog = new SavingTaskLog();
+                                            taskLog.FilePath = UploadPath;
                                             try
                                             {
-                                                blnAppendMessage = false;
+                                                blnSkipFolder = false;
                                                 if (sourceFile.skipempty && clss.itemCount == 0) {
                                                     try
                                                     {
@@ -586,18 +586,18 @@ namespace SoltaRio
                                                     {
 
                                                     }
-                                                    blnAppendMessage = true;
+                                                    blnSkipFolder = true;
                                                 }
-                                                if (!blnAppendMessage)
+                                                if (!blnSkipFolder)
                                                 {
-                                                    FolderInfo novafir = this._InputPST.GetFolderById(clss.folderInfo.EntryId);
+                                                    FolderInfo pstFolder = this._InputPST.GetFolderById(clss.folderInfo.EntryId);
                                                     string strFolderNameInImap = clss.folderPath;
                                                     if (!string.IsNullOrEmpty(strFolderNameInImap))
                                                     {
                                                         try
                                                         {
-                                                            object[] File1Path = { ResourceTable.ResolveString(3620), JOBNAME, ResourceTable.ResolveString(14554), sourceFile.FilePath, ResourceTable.ResolveString(14510), strFolderNameInImap, ResourceTable.ResolveString(810) };
-                                                            if (this._GetPSTMessagesCount(sqlite_conn, File1Path) == 0)
+                                                            object[] taskLogQuery = { ResourceTable.ResolveString(3620), JOBNAME, ResourceTable.ResolveString(14554), sourceFile.FilePath, ResourceTable.ResolveString(14510), strFolderNameInImap, ResourceTable.ResolveString(810) };
+                                                            if (this._GetRowCount(sqlite_conn, taskLogQuery) == 0)
                                                             {
                                                                 SQLiteCommand cmd = sqlite_conn.CreateCommand();
                                                                 _SetCommandText(cmd, ResourceTable.ResolveString(14592), JOBNAME, ResourceTable.ResolveString(13276), sourceFile.FilePath, ResourceTable.ResolveString(13276), strFolderNameInImap, ResourceTable.ResolveString(14766), MailBoxName, ResourceTable.ResolveString(13316));
@@ -608,7 +608,7 @@ namespace SoltaRio
                                                         {
 
                                                         }
-                                                        this._MailFolderInfo = __ReturnFolderInfo(strFolderNameInImap, novafir.ContainerClass);
+                                                        this._MailFolderInfo = __ReturnFolderInfo(strFolderNameInImap, pstFolder.ContainerClass);
                                                         try
                                                         {
                                                             this.exservices.SelectFolder(_MailFolderInfo.Name);
@@ -624,24 +624,24 @@ namespace SoltaRio
                                                         }                                                                                                                                 
                                                         if (_MailFolderInfo != null)
                                                         {
-                                                            script_model_info_saving_task4.FolderPath = strFolderNameInImap;
+                                                            taskLog.FolderPath = strFolderNameInImap;
                                                             try
                                                             {
                                                                 if (lblProgress.InvokeRequired)
                                                                 {
                                                                     this.lblProgress.Invoke((MethodInvoker)delegate
                                                                     {
-                                                                        if (_RunFlag) { return; }
+                                                                        if (_CancelRequested) { return; }
                                                                         this.lblProgress.Text = ResourceTable.ResolveString(14800);
-                                                                        script_model_info_saving_task4.Status = ResourceTable.ResolveString(14834);
+                                                                        taskLog.Status = ResourceTable.ResolveString(14834);
                                                                         barProgress.Style = ProgressBarStyle.Continuous;
-                                                                        listProgress.AddObject(script_model_info_saving_task4);
-                                                                        listProgress.SelectedObject = (script_model_info_saving_task4);
+                                                                        listProgress.AddObject(taskLog);
+                                                                        listProgress.SelectedObject = (taskLog);
                                                                         listProgress.Items[listProgress.Items.Count - 1].EnsureVisible();
                                                                         try
                                                                         {
                                                                             SQLiteCommand cmd = sqlite_conn.CreateCommand();
-                                                                            _SetCommandText(cmd, ResourceTable.ResolveString(14852), script_model_info_saving_task4.Status, ResourceTable.ResolveString(13772), JOBNAME, ResourceTable.ResolveString(14554), sourceFile.FilePath, ResourceTable.ResolveString(14510), strFolderNameInImap, ResourceTable.ResolveString(810));
+                                                                            _SetCommandText(cmd, ResourceTable.ResolveString(14852), taskLog.Status, ResourceTable.ResolveString(13772), JOBNAME, ResourceTable.ResolveString(14554), sourceFile.FilePath, ResourceTable.ResolveString(14510), strFolderNameInImap, ResourceTable.ResolveString(810));
                                                                             cmd.ExecuteNonQuery();
                                                                         }
                                                                         catch (Exception)
@@ -652,20 +652,20 @@ namespace SoltaRio
                                                                 }
                                                                 else
                                                                 {
-                                                                    if (_RunFlag)
+                                                                    if (_CancelRequested)
                                                                     {
                                                                         break;
                                                                     }
                                                                     lblProgress.Text = ResourceTable.ResolveString(14800);
-                                                                    script_model_info_saving_task4.Status = ResourceTable.ResolveString(14834);                                                                        
+                                                                    taskLog.Status = ResourceTable.ResolveString(14834);                                                                        
                                                                     this.barProgress.Style = ProgressBarStyle.Continuous;
-                                                                    listProgress.AddObject(script_model_info_saving_task4);
-                                                                    listProgress.SelectedObject = (script_model_info_saving_task4);
+                                                                    listProgress.AddObject(taskLog);
+                                                                    listProgress.SelectedObject = (taskLog);
                                                                     listProgress.Items[listProgress.Items.Count - 1].EnsureVisible();
                                                                     try
                                                                     {
                                                                         SQLiteCommand cmd = sqlite_conn.CreateCommand();
-                                                                        _SetCommandText(cmd, ResourceTable.ResolveString(14852), script_model_info_saving_task4.Status, ResourceTable.ResolveString(13772), JOBNAME, ResourceTable.ResolveString(14554), sourceFile.FilePath, ResourceTable.ResolveString(14510), strFolderNameInImap, ResourceTable.ResolveString(810));
+                                                                        _SetCommandText(cmd, ResourceTable.ResolveString(14852), taskLog.Status, ResourceTable.ResolveString(13772), JOBNAME, ResourceTable.ResolveString(14554), sourceFile.FilePath, ResourceTable.ResolveString(14510), strFolderNameInImap, ResourceTable.ResolveString(810));
                                                                         cmd.ExecuteNonQuery();
                                                                     }
                                                                     catch (Exception)
@@ -673,12 +673,12 @@ namespace SoltaRio
 
                                                                     }
                                                                 }
-                                                                MessageInfoCollection msgInfoColls = novafir.GetContents();
+                                                                MessageInfoCollection msgInfoColls = pstFolder.GetContents();
                                                                 if (barProgress.InvokeRequired)
                                                                 {
                                                                     this.barProgress.Invoke((MethodInvoker)delegate
                                                                     {
-                                                                        if (_RunFlag) { return; }
+                                                                        if (_CancelRequested) { return; }
                                                                         this.barProgress.Style = ProgressBarStyle.Continuous;
                                                                         barProgress.Maximum = msgInfoColls.Count + 1;
                                                                         this.lblProgress.Text = ResourceTable.ResolveString(14800);
@@ -710,8 +710,8 @@ namespace SoltaRio
 
                                                                     }
                                                                 }
-                                                                script_model_info_saving_task4.TotalCount = msgInfoColls.Count.ToString();
-                                                                script_model_info_saving_task4.Status = ResourceTable.ResolveString(15016);
+                                                                taskLog.TotalCount = msgInfoColls.Count.ToString();
+                                                                taskLog.Status = ResourceTable.ResolveString(15016);
 
                                                                 if (msgInfoColls.Count > 0)
                                                                 {
@@ -720,7 +720,7 @@ namespace SoltaRio
                                                                     foreach (MessageInfo item in msgInfoColls)
                                                                     {
                                                                         iMsgCounter++;
-                                                                        if (this._RunFlag)
+                                                                        if (this._CancelRequested)
                                                                         {
                                                                             break;
                                                                         }
@@ -756,11 +756,11 @@ namespace SoltaRio
                                                                                     try
                                                                                     {
                                                                                         this.barProgress.Value = iMsgCounter;
-                                                                                        script_model_info_saving_task4.SavedCount = iSavedCount.ToString();
-                                                                                        listProgress.RefreshObject(script_model_info_saving_task4);
+                                                                                        taskLog.SavedCount = iSavedCount.ToString();
+                                                                                        listProgress.RefreshObject(taskLog);
                                                                                         if (nmessage.Subject != null)
                                                                                         {
-                                                                                            this.lblProgress.Text = ResourceTable.ResolveString(15058) + iMsgCounter + ResourceTable.ResolveString(554) + msgInfoColls.Count + ResourceTable.ResolveString(15092) + nmessage.Subject.ToString() + ResourceTable.ResolveString(15104);
+                                                                                            this.lblProgress.Text = ResourceTable.ResolveString(15058) + iMsgCounter + ResourceTable.ResolveString(554) + msgInfoColls.Count + ResourceTable.ResolveString(15092) + nmessage.Subject + ResourceTable.ResolveString(15104);
                                                                                         }
                                                                                         try
                                                                                         {
@@ -782,11 +782,11 @@ namespace SoltaRio
                                                                             {                                                                                    
                                                                                 try
                                                                                 {
-                                                                                    script_model_info_saving_task4.SavedCount = iSavedCount.ToString();
-                                                                                    listProgress.RefreshObject(script_model_info_saving_task4);
+                                                                                    taskLog.SavedCount = iSavedCount.ToString();
+                                                                                    listProgress.RefreshObject(taskLog);
                                                                                     if (nmessage.Subject != null)
                                                                                     {
-                                                                                        this.lblProgress.Text = ResourceTable.ResolveString(15058) + iMsgCounter + ResourceTable.ResolveString(554) + msgInfoColls.Count + ResourceTable.ResolveString(15092) + nmessage.Subject.ToString() + ResourceTable.ResolveString(15104);
+                                                                                        this.lblProgress.Text = ResourceTable.ResolveString(15058) + iMsgCounter + ResourceTable.ResolveString(554) + msgInfoColls.Count + ResourceTable.ResolveString(15092) + nmessage.Subject + ResourceTable.ResolveString(15104);
                                                                                     }
                                                                                     SQLiteCommand cmd = sqlite_conn.CreateCommand();
                                                                                     _SetCommandText(cmd, ResourceTable.ResolveString(15112), iSavedCount.ToString(), ResourceTable.ResolveString(14976), JOBNAME, ResourceTable.ResolveString(14554), sourceFile.FilePath, ResourceTable.ResolveString(14510), strFolderNameInImap, ResourceTable.ResolveString(810));
@@ -802,7 +802,7 @@ namespace SoltaRio
                                                                         {
                                                                         }
                                                                     }
-                                                                    script_model_info_saving_task4.Status = ResourceTable.ResolveString(15178);
+                                                                    taskLog.Status = ResourceTable.ResolveString(15178);
                                                                     try
                                                                     {
                                                                         SQLiteCommand cmd = sqlite_conn.CreateCommand();
@@ -825,9 +825,9 @@ namespace SoltaRio
                                                                 }
                                                                 else
                                                                 {
-                                                                    script_model_info_saving_task4.TotalCount = msgInfoColls.Count.ToString();
-                                                                    script_model_info_saving_task4.SavedCount = ResourceTable.ResolveString(1024);
-                                                                    script_model_info_saving_task4.Status = ResourceTable.ResolveString(15178);
+                                                                    taskLog.TotalCount = msgInfoColls.Count.ToString();
+                                                                    taskLog.SavedCount = ResourceTable.ResolveString(1024);
+                                                                    taskLog.Status = ResourceTable.ResolveString(15178);
                                                                     try
                                                                     {
                                                                         SQLiteCommand cmd = sqlite_conn.CreateCommand();
@@ -853,16 +853,16 @@ namespace SoltaRio
                                                                     {
                                                                         this.lblProgress.Text = ResourceTable.ResolveString(14800);
                                                                         this.barProgress.Style = ProgressBarStyle.Marquee;
-                                                                        taskLogs.Add(script_model_info_saving_task4);
-                                                                        listProgress.RefreshObject(script_model_info_saving_task4);
+                                                                        taskLogs.Add(taskLog);
+                                                                        listProgress.RefreshObject(taskLog);
                                                                     });
                                                                 }
                                                                 else
                                                                 {
                                                                     this.lblProgress.Text = ResourceTable.ResolveString(14800);
                                                                     this.barProgress.Style = ProgressBarStyle.Marquee;
-                                                                    taskLogs.Add(script_model_info_saving_task4);
-                                                                    listProgress.RefreshObject(script_model_info_saving_task4);
+                                                                    taskLogs.Add(taskLog);
+                                                                    listProgress.RefreshObject(taskLog);
                                                                 }
                                                                 
                                                             }
@@ -952,7 +952,7 @@ namespace SoltaRio
                     }
                     else
                     {
-                        if (_RunFlag)
+                        if (_CancelRequested)
                         {
                             sourceFile.Status = ResourceTable.ResolveString(15678);
                         }
@@ -1011,11 +1011,11 @@ namespace SoltaRio
                     this.lblProgress.Text = ResourceTable.ResolveString(1134);
                 }
             }
-            if (this._RunFlag)
+            if (this._CancelRequested)
             {
                 this.Close();
             }
-            this._CancelOperation = false;
+            this._IsRunning = false;
         }
 
 
@@ -1232,8 +1232,8 @@ namespace SoltaRio
 
         private void btnCancel_Click(object sender, EventArgs e)
         {
-            this._RunFlag = true;
-            if (_CancelOperation)
+            this._CancelRequested = true;
+            if (_IsRunning)
             {
                 this.Close();
             }

@@ -13,7 +13,7 @@ using Xunit;
 
 namespace SoltaRio.Tests
 {
-    // Issue 4: Form1.createDBForStatus run twice on its one database file, then every SQL text of
+    // Form1.createDBForStatus run twice on its one database file, then every SQL text of
     // ImportProgress, put together from the string table exactly as ImportProgress.cs puts it together
     // (read from its source, through its own _SetCommandText), run against it with values that hold a
     // quote; the report's SELECTs must give the columns it reads.
@@ -48,9 +48,9 @@ namespace SoltaRio.Tests
             first.Close();
 
             // every INSERT/UPDATE/SELECT of the import, in source order
-            var sqls = Regex.Matches(source, @"_SetCommandText\(\w+, (ResourceTable[^;]+)\);|_GetPSTMessagesCount\((?:this\.)?sqlite_conn, (ResourceTable.+?)\) == 0|object\[\] File1Path = \{ ([^;]+) \};")
+            var sqls = Regex.Matches(source, @"_SetCommandText\(\w+, (ResourceTable[^;]+)\);|_GetRowCount\((?:this\.)?sqlite_conn, (ResourceTable.+?)\) == 0|object\[\] taskLogQuery = \{ ([^;]+) \};")
                 .Cast<Match>().Select(m => Compose(m.Groups[1].Value + m.Groups[2].Value + m.Groups[3].Value)).ToList();
-            Assert.True(sqls.Count >= 34, "found " + sqls.Count); // 29 commands, 4 counts, File1Path
+            Assert.True(sqls.Count >= 34, "found " + sqls.Count); // 29 commands, 4 counts, taskLogQuery
             foreach (object[] sql in sqls)
             {
                 Exec(conn, sql);
