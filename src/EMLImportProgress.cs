@@ -31,7 +31,7 @@ namespace SoltaRio
         private BrightIdeasSoftware.OLVColumn olvColumnSavedCount;
         private BrightIdeasSoftware.OLVColumn olvColumnTotalCount;
         private BrightIdeasSoftware.OLVColumn olvColumnStatus;
-        private System.Windows.Forms.Label lRoomValidProductTitle;
+        private System.Windows.Forms.Label lblStatus;
         private System.Windows.Forms.Label lblResult;
         private System.Windows.Forms.Button btnRun;
         private System.Windows.Forms.ProgressBar progressBar1;
@@ -48,7 +48,7 @@ namespace SoltaRio
         private BrightIdeasSoftware.FastObjectListView olvFilelist;
         private BrightIdeasSoftware.OLVColumn olvColumnFile;
         private BrightIdeasSoftware.OLVColumn olvColumnFileStatus;
-        private System.Windows.Forms.Button mruButton2;
+        private System.Windows.Forms.Button btnCopy;
         private System.Windows.Forms.Button btnClearList;
         protected System.Windows.Forms.CheckBox chkIncludeSubFodlers;
 
@@ -69,7 +69,7 @@ namespace SoltaRio
             // Required for Windows Form Designer support
             InitializeComponent();
         }
-        void Form1_Load(object sender, EventArgs e)
+        void EMLImportProgress_Load(object sender, EventArgs e)
         {
            
             MboxFileList = new List<ImportFileList>();
@@ -84,11 +84,11 @@ namespace SoltaRio
             cbMailboxFolder.Items.Clear();
             string _username = cbMailbox.Text;
 
-            foreach (UserMailBox oADUser in userMailBox)
+            foreach (UserMailBox box in userMailBox)
             {
-                if (oADUser.username == _username)
+                if (box.username == _username)
                 {
-                    List<UserMailBoxFolder> folderList = oADUser.folderList;
+                    List<UserMailBoxFolder> folderList = box.folderList;
                     foreach (UserMailBoxFolder folder in folderList)
                     {
                         folder.FolderPath = folder.FolderNode.FullPath;
@@ -103,7 +103,7 @@ namespace SoltaRio
             }
         }
 
-        private bool AppendMessageToFileStream(string strContainer, MapiMessage mailMsg)
+        private bool AppendMessageToImap(string strContainer, MapiMessage mailMsg)
         {
             try
             {
@@ -167,11 +167,11 @@ namespace SoltaRio
 
         public ImapFolderInfo GetFolderInfo(string MailboxName, string MailboxFolderName)
         {
-            foreach (UserMailBox oADUser in userMailBox)
+            foreach (UserMailBox box in userMailBox)
             {
-                if (oADUser.username == MailboxName)
+                if (box.username == MailboxName)
                 {
-                    List<UserMailBoxFolder> folderList = oADUser.folderList;
+                    List<UserMailBoxFolder> folderList = box.folderList;
                     foreach (UserMailBoxFolder folder in folderList)
                     {
                         if (folder.FolderPath == MailboxFolderName)
@@ -202,7 +202,7 @@ namespace SoltaRio
                     btnClearList.Enabled = false;
                     cbMailbox.Enabled = false;
                     cbMailboxFolder.Enabled = false;
-                    mruButton2.Enabled = false;
+                    btnCopy.Enabled = false;
                     btnRun.Enabled = true;
                     olvList.Enabled = true;
                     olvList.ClearObjects();
@@ -218,7 +218,7 @@ namespace SoltaRio
                 btnClearList.Enabled = false;
                 cbMailbox.Enabled = false;
                 cbMailboxFolder.Enabled = false;
-                mruButton2.Enabled = false;
+                btnCopy.Enabled = false;
                 btnRun.Enabled = true;
                 olvList.Enabled = true;
                 olvList.ClearObjects();
@@ -313,7 +313,7 @@ namespace SoltaRio
                                 }
                                 
                                 MapiMessage mailMsg = MapiMessage.FromMailMessage(message);
-                                if (AppendMessageToFileStream(mailMsg.MessageClass, mailMsg))//imap
+                                if (AppendMessageToImap(mailMsg.MessageClass, mailMsg))//imap
                                 {
                                     savingResult.SavedCount = (++saved).ToString();
                                     sourceFilestr.status = "Copied";
@@ -324,14 +324,14 @@ namespace SoltaRio
 									{
 										progressBar1.Value = sr;
 										olvList.RefreshObject(savingResult);
-										lRoomValidProductTitle.Text = message.Subject;
+										lblStatus.Text = message.Subject;
 									}));
 								}
 								else
 								{
 									progressBar1.Value = sr;
 									olvList.RefreshObject(savingResult);
-									lRoomValidProductTitle.Text = message.Subject;
+									lblStatus.Text = message.Subject;
 								}
                                
 							}
@@ -361,14 +361,14 @@ namespace SoltaRio
                     btnClearList.Enabled = true;
                     cbMailbox.Enabled = true;
                     cbMailboxFolder.Enabled = true;
-                    mruButton2.Enabled = true;
+                    btnCopy.Enabled = true;
                     progressBar1.Value = 0;
                     btnRun.Enabled = true;
                     progressBar1.Style = ProgressBarStyle.Blocks;
                     if (string.IsNullOrEmpty(orgNamePath))
                     {
-                        mruButton2.Text = "Finish";
-                        lRoomValidProductTitle.Text = "Product activation required.";
+                        btnCopy.Text = "Finish";
+                        lblStatus.Text = "Product activation required.";
                     }
                 }));
             }
@@ -380,7 +380,7 @@ namespace SoltaRio
                 btnClearList.Enabled = true;
                 cbMailbox.Enabled = true;
                 cbMailboxFolder.Enabled = true;
-                mruButton2.Enabled = true;
+                btnCopy.Enabled = true;
                 progressBar1.Value = 0;
                 btnRun.Enabled = true;
                 progressBar1.Style = ProgressBarStyle.Blocks;
@@ -388,8 +388,8 @@ namespace SoltaRio
                 olvList.Enabled = false;
                 if (string.IsNullOrEmpty(orgNamePath))
                 {
-                    mruButton2.Text = "Finish";
-                    lRoomValidProductTitle.Text = "Product activation required.";
+                    btnCopy.Text = "Finish";
+                    lblStatus.Text = "Product activation required.";
                 }
             }
             if (Canceled)
@@ -432,7 +432,7 @@ namespace SoltaRio
             }
             return false;
         }
-        protected virtual void ScanForPSTs(string folderPath)
+        protected virtual void ScanForFiles(string folderPath)
         {
             try
             {
@@ -482,7 +482,7 @@ namespace SoltaRio
                 {
                     foreach (DirectoryInfo subDirectories in dirInfo.GetDirectories())
                     {
-                        ScanForPSTs(subDirectories.FullName);
+                        ScanForFiles(subDirectories.FullName);
                     }
                 }
             }
@@ -490,7 +490,7 @@ namespace SoltaRio
             {
             }
         }
-        private void mruButton1_Click(object sender, EventArgs e)
+        private void btnAddfolder_Click(object sender, EventArgs e)
         {
             FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog();
 
@@ -510,7 +510,7 @@ namespace SoltaRio
         {
             FileListScanned = false;
             
-            ScanForPSTs(savetopath);
+            ScanForFiles(savetopath);
             if (btnRun.InvokeRequired)
             {
                 btnRun.Invoke((MethodInvoker)(() =>
@@ -535,19 +535,19 @@ namespace SoltaRio
             
         }
    
-        private void mruButton3_Click(object sender, EventArgs e)
+        private void btnClearList_Click(object sender, EventArgs e)
         {
             MboxFileList = new List<ImportFileList>();
             olvFilelist.ClearObjects();
         }
-        private void mruButton2_Click(object sender, EventArgs e)
+        private void btnCopy_Click(object sender, EventArgs e)
         {
 
             if (FileListScanned)
             {
-                if (mruButton2.Text == "Copy")
+                if (btnCopy.Text == "Copy")
                 {
-                    lRoomValidProductTitle.Text = "Click Finish to Copy selected Outlook Messages";
+                    lblStatus.Text = "Click Finish to Copy selected Outlook Messages";
                     BackgroundWorker backgroundWorker1 = new BackgroundWorker();
                     backgroundWorker1.DoWork += new DoWorkEventHandler(backgroundWorker1_DoWork);
                     backgroundWorker1.RunWorkerAsync();
@@ -559,7 +559,7 @@ namespace SoltaRio
             }
             else
             {
-                lRoomValidProductTitle.Text = "Please wait while File List Scan completed";
+                lblStatus.Text = "Please wait while File List Scan completed";
             }
             
         }
@@ -568,11 +568,11 @@ namespace SoltaRio
         {
             string _username = cbMailbox.Text;
             cbMailboxFolder.Items.Clear();
-            foreach (UserMailBox oADUser in userMailBox)
+            foreach (UserMailBox box in userMailBox)
             {
-                if (oADUser.username == _username)
+                if (box.username == _username)
                 {
-                    List<UserMailBoxFolder> folderList = oADUser.folderList;
+                    List<UserMailBoxFolder> folderList = box.folderList;
                     foreach (UserMailBoxFolder folder in folderList)
                     {
                         folder.FolderPath = folder.FolderNode.FullPath;
@@ -603,7 +603,7 @@ namespace SoltaRio
             this.olvColumnSavedCount = new BrightIdeasSoftware.OLVColumn();
             this.olvColumnTotalCount = new BrightIdeasSoftware.OLVColumn();
             this.olvColumnStatus = new BrightIdeasSoftware.OLVColumn();
-            this.lRoomValidProductTitle = new System.Windows.Forms.Label();
+            this.lblStatus = new System.Windows.Forms.Label();
             this.lblResult = new System.Windows.Forms.Label();
             this.btnRun = new System.Windows.Forms.Button();
             this.progressBar1 = new System.Windows.Forms.ProgressBar();
@@ -622,7 +622,7 @@ namespace SoltaRio
             this.olvColumnFileStatus = new BrightIdeasSoftware.OLVColumn();
             this.btnAddfolder = new System.Windows.Forms.Button();
             this.txtSavetopath = new System.Windows.Forms.TextBox();
-            this.mruButton2 = new System.Windows.Forms.Button();
+            this.btnCopy = new System.Windows.Forms.Button();
             ((System.ComponentModel.ISupportInitialize)(this.olvList)).BeginInit();
             this.grpTargetMailbox.SuspendLayout();
             this.grpSource.SuspendLayout();
@@ -694,19 +694,19 @@ namespace SoltaRio
             this.olvColumnStatus.Text = "Status";
             this.olvColumnStatus.Width = 100;
             // 
-            // lRoomValidProductTitle
+            // lblStatus
             // 
-            this.lRoomValidProductTitle.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
+            this.lblStatus.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.lRoomValidProductTitle.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.lRoomValidProductTitle.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            this.lRoomValidProductTitle.ForeColor = System.Drawing.SystemColors.Highlight;
-            this.lRoomValidProductTitle.Location = new System.Drawing.Point(303, 399);
-            this.lRoomValidProductTitle.Name = "lRoomValidProductTitle";
-            this.lRoomValidProductTitle.Size = new System.Drawing.Size(572, 32);
-            this.lRoomValidProductTitle.TabIndex = 31;
-            this.lRoomValidProductTitle.Text = "Ready";
-            this.lRoomValidProductTitle.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.lblStatus.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+            this.lblStatus.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.lblStatus.ForeColor = System.Drawing.SystemColors.Highlight;
+            this.lblStatus.Location = new System.Drawing.Point(303, 399);
+            this.lblStatus.Name = "lblStatus";
+            this.lblStatus.Size = new System.Drawing.Size(572, 32);
+            this.lblStatus.TabIndex = 31;
+            this.lblStatus.Text = "Ready";
+            this.lblStatus.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
             // lblResult
             // 
@@ -848,7 +848,7 @@ namespace SoltaRio
             this.btnClearList.Size = new System.Drawing.Size(28, 23);
             this.btnClearList.TabIndex = 42;
             this.btnClearList.UseVisualStyleBackColor = true;
-            this.btnClearList.Click += new System.EventHandler(this.mruButton3_Click);
+            this.btnClearList.Click += new System.EventHandler(this.btnClearList_Click);
             // 
             // olvFilelist
             // 
@@ -906,7 +906,7 @@ namespace SoltaRio
             this.btnAddfolder.Size = new System.Drawing.Size(26, 23);
             this.btnAddfolder.TabIndex = 40;
             this.btnAddfolder.UseVisualStyleBackColor = true;
-            this.btnAddfolder.Click += new System.EventHandler(this.mruButton1_Click);
+            this.btnAddfolder.Click += new System.EventHandler(this.btnAddfolder_Click);
             // 
             // txtSavetopath
             // 
@@ -915,31 +915,31 @@ namespace SoltaRio
             this.txtSavetopath.Size = new System.Drawing.Size(211, 20);
             this.txtSavetopath.TabIndex = 39;
             // 
-            // mruButton2
+            // btnCopy
             // 
-            this.mruButton2.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.mruButton2.BackColor = System.Drawing.Color.Transparent;
-            this.mruButton2.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            this.mruButton2.Font = new System.Drawing.Font("Microsoft Sans Serif", 10.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.mruButton2.ForeColor = System.Drawing.SystemColors.MenuHighlight;
-            this.mruButton2.Location = new System.Drawing.Point(451, 459);
-            this.mruButton2.Name = "mruButton2";
-            this.mruButton2.Size = new System.Drawing.Size(140, 34);
-            this.mruButton2.TabIndex = 40;
-            this.mruButton2.Text = "Copy";
-            this.mruButton2.UseVisualStyleBackColor = false;
-            this.mruButton2.Click += new System.EventHandler(this.mruButton2_Click);
+            this.btnCopy.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnCopy.BackColor = System.Drawing.Color.Transparent;
+            this.btnCopy.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.btnCopy.Font = new System.Drawing.Font("Microsoft Sans Serif", 10.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.btnCopy.ForeColor = System.Drawing.SystemColors.MenuHighlight;
+            this.btnCopy.Location = new System.Drawing.Point(451, 459);
+            this.btnCopy.Name = "btnCopy";
+            this.btnCopy.Size = new System.Drawing.Size(140, 34);
+            this.btnCopy.TabIndex = 40;
+            this.btnCopy.Text = "Copy";
+            this.btnCopy.UseVisualStyleBackColor = false;
+            this.btnCopy.Click += new System.EventHandler(this.btnCopy_Click);
             // 
             // EMLImportProgress
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(877, 502);
-            this.Controls.Add(this.mruButton2);
+            this.Controls.Add(this.btnCopy);
             this.Controls.Add(this.grpSource);
             this.Controls.Add(this.grpTargetMailbox);
             this.Controls.Add(this.olvList);
-            this.Controls.Add(this.lRoomValidProductTitle);
+            this.Controls.Add(this.lblStatus);
             this.Controls.Add(this.lblResult);
             this.Controls.Add(this.btnRun);
             this.Controls.Add(this.progressBar1);
@@ -947,7 +947,7 @@ namespace SoltaRio
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.Name = "EMLImportProgress";
             this.Text = "EML Import";
-            this.Load += new System.EventHandler(this.Form1_Load);
+            this.Load += new System.EventHandler(this.EMLImportProgress_Load);
             ((System.ComponentModel.ISupportInitialize)(this.olvList)).EndInit();
             this.grpTargetMailbox.ResumeLayout(false);
             this.grpTargetMailbox.PerformLayout();

@@ -22,7 +22,7 @@ namespace SoltaRio
             this.FormClosed += new FormClosedEventHandler(MBOXImportProgress_FormClosed);
         }
 
-        protected override void ScanForPSTs(string folderPath)
+        protected override void ScanForFiles(string folderPath)
         {
             SearchOption option = chkIncludeSubFodlers.Checked ? SearchOption.AllDirectories : SearchOption.TopDirectoryOnly;
             string[] files;

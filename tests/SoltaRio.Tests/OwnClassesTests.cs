@@ -95,7 +95,7 @@ namespace SoltaRio.Tests
                 form.Show();
                 Application.DoEvents();
                 // the folder scan and the copy run as the form's background workers do, on this thread
-                typeof(EMLImportProgress).GetMethod("ScanForPSTs", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { dir });
+                typeof(EMLImportProgress).GetMethod("ScanForFiles", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { dir });
                 Assert.Equal(35, form.MboxFileList.Count);
                 typeof(EMLImportProgress).GetMethod("backgroundWorker1_DoWork", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, null });
             }
