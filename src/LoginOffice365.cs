@@ -33,10 +33,10 @@ namespace SoltaRio
         public List<string> MailBoxList { get; set; }
         public bool connecting_thread { get; set; }
         private Aspose.Email.Clients.Imap.ImapFolderInfo targetMFolder;
-        private string imap_type = "";
+        private string imap_host = "";
         private Aspose.Email.Clients.Imap.ImapFolderInfoCollection folders;
         private string inbox_foldername = "Mailbox";
-        private string imap_incoming_security = "993";
+        private string imap_port = "993";
         public string pd_title { get; set; }
         public List<UserMailBoxFolder> userMailBoxFolder { get; set; }
         public List<UserMailBox> userMailBox { get; set; }
@@ -52,7 +52,7 @@ namespace SoltaRio
         private Label lbl_status;
         private Label lbl_imapserver;
         private TextBox txt_imapserver;
-        private TextBox txt_hostname;
+        private TextBox txt_port;
         private Label lbl_port;
         private ComboBox cmb_securitytype;
         private Label lbl_securitytype;
@@ -91,8 +91,8 @@ namespace SoltaRio
             this.password = password;
             this.security_incoming_tye = sse;
            
-            this.imap_type = host_name;
-            this.imap_incoming_security = port_number;
+            this.imap_host = host_name;
+            this.imap_port = port_number;
             connecting_thread = false;
             errormessage = "";
             Thread lc = new Thread(ThreadLogin);
@@ -112,7 +112,7 @@ namespace SoltaRio
             try
             {
                 imapclientservices = null;
-                connecting_thread = Login_verification(username, password, this.imap_type, this.security_incoming_tye, this.imap_incoming_security);
+                connecting_thread = Login_verification(username, password, this.imap_host, this.security_incoming_tye, this.imap_port);
             }
             catch
             {
@@ -259,13 +259,13 @@ namespace SoltaRio
                 cmb_securitytype.Focus();
                 return;
             }
-            if (string.IsNullOrEmpty(txt_hostname.Text))
+            if (string.IsNullOrEmpty(txt_port.Text))
             {
                 MessageBox.Show("Please select security type", ProductInfo.pd_title);
                 cmb_securitytype.Focus();
                 return;
             }
-            Login(txt_username.Text, txt_password.Text, cmb_securitytype.Text, txt_imapserver.Text, txt_hostname.Text);
+            Login(txt_username.Text, txt_password.Text, cmb_securitytype.Text, txt_imapserver.Text, txt_port.Text);
             if (connecting_thread)
             {
                  lbl_status.Text = "Connected to Server..";
@@ -551,7 +551,7 @@ namespace SoltaRio
             lbl_status = new Label();
             lbl_imapserver = new Label();
             txt_imapserver = new TextBox();
-            txt_hostname = new TextBox();
+            txt_port = new TextBox();
             lbl_port = new Label();
             cmb_securitytype = new ComboBox();
             lbl_securitytype = new Label();
@@ -634,13 +634,13 @@ namespace SoltaRio
             txt_imapserver.Size = new System.Drawing.Size(385, 20);
             txt_imapserver.TabIndex = 1;
             txt_imapserver.Text = "";
-            // txt_hostname
-            txt_hostname.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-            txt_hostname.Location = new System.Drawing.Point(66, 178);
-            txt_hostname.Name = "txt_hostname";
-            txt_hostname.Size = new System.Drawing.Size(336, 20);
-            txt_hostname.TabIndex = 4;
-            txt_hostname.Text = "993";
+            // txt_port
+            txt_port.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
+            txt_port.Location = new System.Drawing.Point(66, 178);
+            txt_port.Name = "txt_port";
+            txt_port.Size = new System.Drawing.Size(336, 20);
+            txt_port.TabIndex = 4;
+            txt_port.Text = "993";
             // lbl_port
             lbl_port.AutoSize = true;
             lbl_port.Font = new System.Drawing.Font("Microsoft Sans Serif", 10.25f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)0);
@@ -676,7 +676,7 @@ namespace SoltaRio
             this.ClientSize = new System.Drawing.Size(409, 365);
             this.Controls.Add(cmb_securitytype);
             this.Controls.Add(lbl_securitytype);
-            this.Controls.Add(txt_hostname);
+            this.Controls.Add(txt_port);
             this.Controls.Add(lbl_port);
             this.Controls.Add(lbl_imapserver);
             this.Controls.Add(txt_imapserver);

@@ -20,7 +20,7 @@ namespace SoltaRio
         private bool bSearchComplete;
         private ImapFolderInfo targetFolder;
         private string SourcePath;
-        private string ClickItem = "";
+        private string savedCount = "";
         private bool IsWork;
         private bool IsClosing;
         private List<SavingTaskLog> SL;
@@ -40,7 +40,7 @@ namespace SoltaRio
         private GroupBox groupBox1;
         private Label label6;
         private Label label4;
-        private ComboBox cmbSourceFolder;
+        private ComboBox cmbTargetFolder;
         private Label label3;
         private GroupBox groupBox2;
         private TextBox txtOutlookSource;
@@ -74,7 +74,7 @@ namespace SoltaRio
 
         public MSGImportProgress()
         {
-            ClickItem = "";
+            savedCount = "";
             this.TempPath = "";
             this.InitializeComponent();
         }
@@ -89,7 +89,7 @@ namespace SoltaRio
                 this.cmbTargetMailBox.Items.Add(name);
             }
             this.cmbTargetMailBox.SelectedIndex = 0;
-            this.cmbSourceFolder.Items.Clear();
+            this.cmbTargetFolder.Items.Clear();
             string text = this.cmbTargetMailBox.Text;
             foreach (UserMailBox box in this.userMailBox)
             {
@@ -102,9 +102,9 @@ namespace SoltaRio
                         string str2 = folder.FolderPath;
                         str2 = str2.Replace(text, "");
                         folder.FolderPath = str2;
-                        this.cmbSourceFolder.Items.Add(str2);
+                        this.cmbTargetFolder.Items.Add(str2);
                     }
-                    this.cmbSourceFolder.SelectedIndex = 0;
+                    this.cmbTargetFolder.SelectedIndex = 0;
                     break;
                 }
             }
@@ -134,7 +134,7 @@ namespace SoltaRio
             this.lblCount.Text = "Plz wait while data is not fully uploaded inside grid";
         }
 
-        private bool ConOutlookAddToEwt(string messagetype, MapiMessage msg)
+        private bool AppendMessageToImap(string messagetype, MapiMessage msg)
         {
             try
             {
@@ -144,11 +144,11 @@ namespace SoltaRio
                     {
                         if ((messagetype == "IPM.Appointment") || (messagetype == "IPM.Schedule.Meeting.Request"))
                         {
-                            return this.setOutlookItem(msg);
+                            return this.SaveAndAppendMessage(msg);
                         }
                         else
                         {
-                            return this.setOutlookItem(msg);
+                            return this.SaveAndAppendMessage(msg);
                         }
                     }
                     catch (Exception)
@@ -162,7 +162,7 @@ namespace SoltaRio
             return false;
         }
 
-        private bool setOutlookItem(MapiMessage msgvCal)
+        private bool SaveAndAppendMessage(MapiMessage msgvCal)
         {
             try
             {
@@ -224,20 +224,20 @@ namespace SoltaRio
                     this.btnBrowse1.Enabled = false;
                     this.btnMail.Enabled = false;
                     this.cmbTargetMailBox.Enabled = false;
-                    this.cmbSourceFolder.Enabled = false;
+                    this.cmbTargetFolder.Enabled = false;
                     this.btnClear.Enabled = false;
                     this.btnDelete.Enabled = true;
                     this.fastObjectListView1.Enabled = true;
                     this.fastObjectListView1.ClearObjects();
-                    this.ClickItem = "";
+                    this.savedCount = "";
                     mailBoxName = this.cmbTargetMailBox.Text;
-                    folderName = this.cmbSourceFolder.Text;
+                    folderName = this.cmbTargetFolder.Text;
                 }));
             }
             else
             {
                 this.cmbTargetMailBox.Enabled = false;
-                this.cmbSourceFolder.Enabled = false;
+                this.cmbTargetFolder.Enabled = false;
                 this.txtOutlookSource.Enabled = false;
                 this.btnMail.Enabled = false;
                 this.btnClear.Enabled = false;
@@ -245,9 +245,9 @@ namespace SoltaRio
                 this.btnDelete.Enabled = true;
                 this.fastObjectListView1.Enabled = true;
                 this.fastObjectListView1.ClearObjects();
-                this.ClickItem = "";
+                this.savedCount = "";
                 mailBoxName = this.cmbTargetMailBox.Text;
-                folderName = this.cmbSourceFolder.Text;
+                folderName = this.cmbTargetFolder.Text;
             }
             this.SL = new List<SavingTaskLog>();
             SavingTaskLog taskLog = new SavingTaskLog();
@@ -306,7 +306,7 @@ namespace SoltaRio
                                 this.btnMail.Invoke(new MethodInvoker(() => {
                                     this.btnDelete.Enabled = true;
                                     this.fastObjectListView1.Enabled = true;
-                                    this.ClickItem = "";
+                                    this.savedCount = "";
                                     this.fastObjectListView1.RefreshObject(list);
                                 }));
                             }
@@ -314,7 +314,7 @@ namespace SoltaRio
                             {
                                 this.btnDelete.Enabled = true;
                                 this.fastObjectListView1.Enabled = true;
-                                this.ClickItem = "";
+                                this.savedCount = "";
                                 this.fastObjectListView1.RefreshObject(list);
                             }
                             if (this.targetFolder != null)
@@ -329,7 +329,7 @@ namespace SoltaRio
                                     break;
                                 }
                                 MapiMessage message = MapiMessage.FromFile(filePath);
-                                if (this.ConOutlookAddToEwt(message.MessageClass, message))
+                                if (this.AppendMessageToImap(message.MessageClass, message))
                                 {
                                     taskLog.SavedCount = (++saved).ToString();
                                     list.status = "Done";
@@ -362,7 +362,7 @@ namespace SoltaRio
             }
             if (saved > 0)
             {
-                this.ClickItem = taskLog.SavedCount;
+                this.savedCount = taskLog.SavedCount;
             }
             taskLog.Status = (saved > 0) ? "Done" : "Failed";
             if (this.btnMail.InvokeRequired)
@@ -373,7 +373,7 @@ namespace SoltaRio
             {
                 this.fastObjectListView1.Refresh();
                 this.cmbTargetMailBox.Enabled = true;
-                this.cmbSourceFolder.Enabled = true;
+                this.cmbTargetFolder.Enabled = true;
                 this.txtOutlookSource.Enabled = true;
                 this.btnBrowse1.Enabled = true;
                 this.btnMail.Enabled = true;
@@ -384,7 +384,7 @@ namespace SoltaRio
                 this.fastObjectListView1.ClearObjects();
                 this.fastObjectListView1.Enabled = false;
                 this.btnClear.Text = "Complete";
-                if (string.IsNullOrEmpty(this.ClickItem))
+                if (string.IsNullOrEmpty(this.savedCount))
                 {
                     this.lblCount.Text = "No Record Found";
                 }
@@ -435,7 +435,7 @@ namespace SoltaRio
             return false;
         }
 
-        private void GranSkipEx(string path)
+        private void ScanForFiles(string path)
         {
             try
             {
@@ -480,7 +480,7 @@ namespace SoltaRio
                 {
                     foreach (DirectoryInfo info3 in info.GetDirectories())
                     {
-                        this.GranSkipEx(info3.FullName);
+                        this.ScanForFiles(info3.FullName);
                     }
                 }
             }
@@ -492,7 +492,7 @@ namespace SoltaRio
         private void LoadOutlookGrids(object sender, DoWorkEventArgs e)
         {
             this.bSearchComplete = false;
-            this.GranSkipEx(this.SourcePath);
+            this.ScanForFiles(this.SourcePath);
             if (this.btnMail.InvokeRequired)
             {
                 this.btnMail.Invoke(new MethodInvoker(this.GetGrid));
@@ -522,7 +522,7 @@ namespace SoltaRio
         private void GetSearch(object o, EventArgs a)
         {
             string text = this.cmbTargetMailBox.Text;
-            this.cmbSourceFolder.Items.Clear();
+            this.cmbTargetFolder.Items.Clear();
             foreach (UserMailBox box in this.userMailBox)
             {
                 if (box.username == text)
@@ -534,9 +534,9 @@ namespace SoltaRio
                         string str2 = folder.FolderPath;
                         str2 = str2.Replace(text, "");
                         folder.FolderPath = str2;
-                        this.cmbSourceFolder.Items.Add(str2);
+                        this.cmbTargetFolder.Items.Add(str2);
                     }
-                    this.cmbSourceFolder.SelectedIndex = 0;
+                    this.cmbTargetFolder.SelectedIndex = 0;
                 }
             }
         }
@@ -567,7 +567,7 @@ namespace SoltaRio
             this.groupBox1 = new GroupBox();
             this.label6 = new Label();
             this.label4 = new Label();
-            this.cmbSourceFolder = new ComboBox();
+            this.cmbTargetFolder = new ComboBox();
             this.label3 = new Label();
             this.groupBox2 = new GroupBox();
             this.chkRecursive = new CheckBox();
@@ -679,7 +679,7 @@ namespace SoltaRio
             this.cmbTargetMailBox.TabIndex = 0x24;
             this.cmbTargetMailBox.SelectedIndexChanged += new EventHandler(this.GetSearch);
             this.groupBox1.Controls.Add(this.label6);
-            this.groupBox1.Controls.Add(this.cmbSourceFolder);
+            this.groupBox1.Controls.Add(this.cmbTargetFolder);
             this.groupBox1.Controls.Add(this.label4);
             this.groupBox1.Controls.Add(this.cmbTargetMailBox);
             this.groupBox1.Location = new Point(0x12f, 4);
@@ -699,12 +699,12 @@ namespace SoltaRio
             this.label4.Size = new Size(0x54, 13);
             this.label4.TabIndex = 0x25;
             this.label4.Text = "Target User :";
-            this.cmbSourceFolder.DropDownStyle = ComboBoxStyle.DropDownList;
-            this.cmbSourceFolder.FormattingEnabled = true;
-            this.cmbSourceFolder.Location = new Point(0x94, 0x2e);
-            this.cmbSourceFolder.Name = "cmbSourceFolder";
-            this.cmbSourceFolder.Size = new Size(0x19e, 0x15);
-            this.cmbSourceFolder.TabIndex = 0x26;
+            this.cmbTargetFolder.DropDownStyle = ComboBoxStyle.DropDownList;
+            this.cmbTargetFolder.FormattingEnabled = true;
+            this.cmbTargetFolder.Location = new Point(0x94, 0x2e);
+            this.cmbTargetFolder.Name = "cmbTargetFolder";
+            this.cmbTargetFolder.Size = new Size(0x19e, 0x15);
+            this.cmbTargetFolder.TabIndex = 0x26;
             this.label3.AutoSize = true;
             this.label3.Location = new Point(11, 12);
             this.label3.Name = "label3";
@@ -830,13 +830,13 @@ namespace SoltaRio
             this.btnBrowse1.Enabled = true;
             this.btnMail.Enabled = true;
             this.cmbTargetMailBox.Enabled = true;
-            this.cmbSourceFolder.Enabled = true;
+            this.cmbTargetFolder.Enabled = true;
             this.btnClear.Enabled = true;
             this.progressBar1.Value = 0;
             this.btnDelete.Enabled = true;
             this.progressBar1.Style = ProgressBarStyle.Blocks;
             this.btnClear.Text = "Complete";
-            if (string.IsNullOrEmpty(this.ClickItem))
+            if (string.IsNullOrEmpty(this.savedCount))
             {
                 this.lblCount.Text = "No Outlook Record Found";
             }

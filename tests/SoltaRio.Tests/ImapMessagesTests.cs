@@ -56,7 +56,7 @@ namespace SoltaRio.Tests
             for (int i = 0; i < 31; i++) Msg("Eml " + i.ToString("00")).WriteTo(Path.Combine(dir, i + ".eml"));
             UserMailBox box = LoggedIn(out ImapClient client);
             Import(new EMLImportProgress { exservices = client, MailBoxList = new List<string> { User }, userMailBox = new List<UserMailBox> { box }, SoftwareAs = Trial, username = User },
-                "cbMailboxFolder", "savetopath", "ScanForPSTs", "FileListScanned", "mruButton2", "Finish", form =>
+                "cbMailboxFolder", "savetopath", "ScanForFiles", "FileListScanned", "btnCopy", "Finish", form =>
                 {
                     // what the lists show once they have painted again after the job
                     Assert.Equal(new[] { "Copied" }, Seen(form, "olvList", "Status"));
@@ -69,7 +69,7 @@ namespace SoltaRio.Tests
             // the run before), and each says so
             using (var s = Server()) s.GetFolder(id + "Gone").Delete();
             Import(new EMLImportProgress { exservices = client, MailBoxList = new List<string> { User }, userMailBox = new List<UserMailBox> { box }, SoftwareAs = Trial, username = User },
-                "cbMailboxFolder", "savetopath", "ScanForPSTs", "FileListScanned", "mruButton2", "Finish", form =>
+                "cbMailboxFolder", "savetopath", "ScanForFiles", "FileListScanned", "btnCopy", "Finish", form =>
                 {
                     Assert.Equal(new[] { "" }, Seen(form, "olvList", "SavedCount"));
                     Assert.Equal(new[] { "Failed" }, Seen(form, "olvList", "Status"));
@@ -86,7 +86,7 @@ namespace SoltaRio.Tests
             File.WriteAllText(Path.Combine(dir, "damaged.msg"), "not a message");
             UserMailBox box = LoggedIn(out ImapClient client);
             Import(new MSGImportProgress { exservices = client, MailBoxList = new List<string> { User }, userMailBox = new List<UserMailBox> { box }, SoftwareAs = Trial, username = User },
-                "cmbSourceFolder", "SourcePath", "GranSkipEx", "bSearchComplete", "btnClear", "Complete", form =>
+                "cmbTargetFolder", "SourcePath", "ScanForFiles", "bSearchComplete", "btnClear", "Complete", form =>
                 {
                     // the damaged file is not taken for done, and only what was imported counts as saved
                     string[] files = Seen(form, "fastObjectListView2", "shortFilePath"), statuses = Seen(form, "fastObjectListView2", "status");
@@ -210,7 +210,7 @@ namespace SoltaRio.Tests
             Field<TextBox>(login, "txt_imapserver").Text = Host;
             Field<TextBox>(login, "txt_username").Text = User;
             Field<TextBox>(login, "txt_password").Text = password;
-            Field<TextBox>(login, "txt_hostname").Text = Port;
+            Field<TextBox>(login, "txt_port").Text = Port;
             Field<ComboBox>(login, "cmb_securitytype").SelectedItem = "None";
             Field<Button>(login, "btn_connect").PerformClick();
             WaitFor(() => login.IsDisposed || !string.IsNullOrEmpty(login.errormessage));
