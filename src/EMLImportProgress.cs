@@ -33,7 +33,7 @@ namespace SoltaRio
         private BrightIdeasSoftware.OLVColumn olvColumnStatus;
         private System.Windows.Forms.Label lblStatus;
         private System.Windows.Forms.Label lblResult;
-        private System.Windows.Forms.Button btnRun;
+        private System.Windows.Forms.Button btnCancel;
         private System.Windows.Forms.ProgressBar progressBar1;
         private System.Windows.Forms.Label lblProgress;
         private System.Windows.Forms.ComboBox cbMailbox;
@@ -193,9 +193,9 @@ namespace SoltaRio
             string _username = "";
             string _userfoldername = "";
 
-            if (btnRun.InvokeRequired)
+            if (btnCancel.InvokeRequired)
             {
-                btnRun.Invoke((MethodInvoker)(() =>
+                btnCancel.Invoke((MethodInvoker)(() =>
                 {
                     txtSavetopath.Enabled = false;
                     btnAddfolder.Enabled = false;
@@ -203,7 +203,7 @@ namespace SoltaRio
                     cbMailbox.Enabled = false;
                     cbMailboxFolder.Enabled = false;
                     btnCopy.Enabled = false;
-                    btnRun.Enabled = true;
+                    btnCancel.Enabled = true;
                     olvList.Enabled = true;
                     olvList.ClearObjects();
                     orgNamePath = "";
@@ -219,7 +219,7 @@ namespace SoltaRio
                 cbMailbox.Enabled = false;
                 cbMailboxFolder.Enabled = false;
                 btnCopy.Enabled = false;
-                btnRun.Enabled = true;
+                btnCancel.Enabled = true;
                 olvList.Enabled = true;
                 olvList.ClearObjects();
                 orgNamePath = "";
@@ -237,9 +237,9 @@ namespace SoltaRio
             aSaveTaskLogList.Add(savingResult);
 
             savingResult.TotalCount = MboxFileList.Count().ToString();
-            if (btnRun.InvokeRequired)
+            if (btnCancel.InvokeRequired)
             {
-                btnRun.Invoke((MethodInvoker)(() =>
+                btnCancel.Invoke((MethodInvoker)(() =>
                 {
                     progressBar1.Maximum = MboxFileList.Count();
                     olvList.AddObject(savingResult);
@@ -283,11 +283,11 @@ namespace SoltaRio
                     {
                         try
                         {
-                            if (btnRun.InvokeRequired)
+                            if (btnCancel.InvokeRequired)
                             {
-                                btnRun.Invoke((MethodInvoker)(() =>
+                                btnCancel.Invoke((MethodInvoker)(() =>
                                 {
-                                    btnRun.Enabled = true;
+                                    btnCancel.Enabled = true;
                                     olvList.Enabled = true;
                                     olvList.RefreshObject(sourceFilestr);
                                     orgNamePath = "";
@@ -295,7 +295,7 @@ namespace SoltaRio
                             }
                             else
                             {
-                               btnRun.Enabled = true;
+                               btnCancel.Enabled = true;
                                olvList.Enabled = true;
                                orgNamePath = "";
                                olvList.RefreshObject(sourceFilestr);
@@ -318,9 +318,9 @@ namespace SoltaRio
                                     savingResult.SavedCount = (++saved).ToString();
                                     sourceFilestr.status = "Copied";
                                 }
-								if (btnRun.InvokeRequired)
+								if (btnCancel.InvokeRequired)
 								{
-									btnRun.Invoke((MethodInvoker)(() =>
+									btnCancel.Invoke((MethodInvoker)(() =>
 									{
 										progressBar1.Value = sr;
 										olvList.RefreshObject(savingResult);
@@ -351,9 +351,9 @@ namespace SoltaRio
 
             savingResult.Status = (saved > 0) ? "Copied" : "Failed";
 
-            if (btnRun.InvokeRequired)
+            if (btnCancel.InvokeRequired)
             {
-                btnRun.Invoke((MethodInvoker)(() =>
+                btnCancel.Invoke((MethodInvoker)(() =>
                 {
                     olvList.Refresh();
                     txtSavetopath.Enabled = true;
@@ -363,7 +363,7 @@ namespace SoltaRio
                     cbMailboxFolder.Enabled = true;
                     btnCopy.Enabled = true;
                     progressBar1.Value = 0;
-                    btnRun.Enabled = true;
+                    btnCancel.Enabled = true;
                     progressBar1.Style = ProgressBarStyle.Blocks;
                     if (string.IsNullOrEmpty(orgNamePath))
                     {
@@ -382,7 +382,7 @@ namespace SoltaRio
                 cbMailboxFolder.Enabled = true;
                 btnCopy.Enabled = true;
                 progressBar1.Value = 0;
-                btnRun.Enabled = true;
+                btnCancel.Enabled = true;
                 progressBar1.Style = ProgressBarStyle.Blocks;
                 olvList.ClearObjects();
                 olvList.Enabled = false;
@@ -399,7 +399,7 @@ namespace SoltaRio
             CopyingWhileScan = false;
         }
 
-        private void btnRun_Click(object sender, EventArgs e)
+        private void btnCancel_Click(object sender, EventArgs e)
         {
             Canceled = true;
             if (CopyingWhileScan == true)
@@ -451,9 +451,9 @@ namespace SoltaRio
                             sourceFileListItem.filePath = saveTo;
                             sourceFileListItem.status = "Pending";
                             MboxFileList.Add(sourceFileListItem);
-                            if (btnRun.InvokeRequired)
+                            if (btnCancel.InvokeRequired)
                             {
-                                btnRun.Invoke((MethodInvoker)(() =>
+                                btnCancel.Invoke((MethodInvoker)(() =>
                               {
                                   if (string.IsNullOrEmpty(savetopath) == false)
                                   {
@@ -511,9 +511,9 @@ namespace SoltaRio
             FileListScanned = false;
             
             ScanForFiles(savetopath);
-            if (btnRun.InvokeRequired)
+            if (btnCancel.InvokeRequired)
             {
-                btnRun.Invoke((MethodInvoker)(() =>
+                btnCancel.Invoke((MethodInvoker)(() =>
                 {
                     if (string.IsNullOrEmpty(savetopath) == false)
                     {
@@ -605,7 +605,7 @@ namespace SoltaRio
             this.olvColumnStatus = new BrightIdeasSoftware.OLVColumn();
             this.lblStatus = new System.Windows.Forms.Label();
             this.lblResult = new System.Windows.Forms.Label();
-            this.btnRun = new System.Windows.Forms.Button();
+            this.btnCancel = new System.Windows.Forms.Button();
             this.progressBar1 = new System.Windows.Forms.ProgressBar();
             this.lblProgress = new System.Windows.Forms.Label();
             this.cbMailbox = new System.Windows.Forms.ComboBox();
@@ -718,20 +718,20 @@ namespace SoltaRio
             this.lblResult.TabIndex = 35;
             this.lblResult.Text = "Result";
             // 
-            // btnRun
+            // btnCancel
             // 
-            this.btnRun.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.btnRun.BackColor = System.Drawing.Color.Transparent;
-            this.btnRun.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            this.btnRun.Font = new System.Drawing.Font("Microsoft Sans Serif", 10.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.btnRun.ForeColor = System.Drawing.SystemColors.MenuHighlight;
-            this.btnRun.Location = new System.Drawing.Point(609, 459);
-            this.btnRun.Name = "btnRun";
-            this.btnRun.Size = new System.Drawing.Size(119, 35);
-            this.btnRun.TabIndex = 32;
-            this.btnRun.Text = "Cancel";
-            this.btnRun.UseVisualStyleBackColor = false;
-            this.btnRun.Click += new System.EventHandler(this.btnRun_Click);
+            this.btnCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnCancel.BackColor = System.Drawing.Color.Transparent;
+            this.btnCancel.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.btnCancel.Font = new System.Drawing.Font("Microsoft Sans Serif", 10.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.btnCancel.ForeColor = System.Drawing.SystemColors.MenuHighlight;
+            this.btnCancel.Location = new System.Drawing.Point(609, 459);
+            this.btnCancel.Name = "btnCancel";
+            this.btnCancel.Size = new System.Drawing.Size(119, 35);
+            this.btnCancel.TabIndex = 32;
+            this.btnCancel.Text = "Cancel";
+            this.btnCancel.UseVisualStyleBackColor = false;
+            this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
             // 
             // progressBar1
             // 
@@ -941,7 +941,7 @@ namespace SoltaRio
             this.Controls.Add(this.olvList);
             this.Controls.Add(this.lblStatus);
             this.Controls.Add(this.lblResult);
-            this.Controls.Add(this.btnRun);
+            this.Controls.Add(this.btnCancel);
             this.Controls.Add(this.progressBar1);
             this.Controls.Add(this.lblProgress);
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));

@@ -43,7 +43,7 @@ namespace SoltaRio
         public TreeNode treeViewRootNode { get; set; }
 
         private System.ComponentModel.IContainer components = null;
-        private Button btn_begin;
+        private Button btn_close;
         private TextBox txt_password;
         private Button btn_connect;
         private Label lbl_password;
@@ -457,7 +457,7 @@ namespace SoltaRio
                     txt_username.Enabled = false;
                     txt_password.Enabled = false;
                     btn_connect.Enabled = false;
-                    btn_begin.Enabled = true;
+                    btn_close.Enabled = true;
                     lbl_status.Text = "All Mailbox Folder were loaded";
                     Close();
                 }));
@@ -504,7 +504,7 @@ namespace SoltaRio
                 txt_password.Enabled = false;
                 txt_username.Enabled = false;
                 btn_connect.Enabled = false;
-                btn_begin.Enabled = true;
+                btn_close.Enabled = true;
                 lbl_status.Text = "All Mailbox Folder were loaded";
                 Close();
             }
@@ -542,7 +542,7 @@ namespace SoltaRio
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(LoginOffice365));
-            btn_begin = new Button();
+            btn_close = new Button();
             txt_password = new TextBox();
             btn_connect = new Button();
             lbl_password = new Label();
@@ -556,18 +556,18 @@ namespace SoltaRio
             cmb_securitytype = new ComboBox();
             lbl_securitytype = new Label();
             this.SuspendLayout();
-            // btn_begin
-            btn_begin.BackColor = System.Drawing.Color.Gray;
-            btn_begin.FlatStyle = FlatStyle.Flat;
-            btn_begin.Font = new System.Drawing.Font("Microsoft Sans Serif", 10.25f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)0);
-            btn_begin.ForeColor = System.Drawing.Color.White;
-            btn_begin.Location = new System.Drawing.Point(219, 273);
-            btn_begin.Name = "btn_begin";
-            btn_begin.Size = new System.Drawing.Size(104, 35);
-            btn_begin.TabIndex = 7;
-            btn_begin.Text = "Close";
-            btn_begin.UseVisualStyleBackColor = false;
-            btn_begin.Click += new EventHandler(btn_cancel_Click);
+            // btn_close
+            btn_close.BackColor = System.Drawing.Color.Gray;
+            btn_close.FlatStyle = FlatStyle.Flat;
+            btn_close.Font = new System.Drawing.Font("Microsoft Sans Serif", 10.25f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)0);
+            btn_close.ForeColor = System.Drawing.Color.White;
+            btn_close.Location = new System.Drawing.Point(219, 273);
+            btn_close.Name = "btn_close";
+            btn_close.Size = new System.Drawing.Size(104, 35);
+            btn_close.TabIndex = 7;
+            btn_close.Text = "Close";
+            btn_close.UseVisualStyleBackColor = false;
+            btn_close.Click += new EventHandler(btn_cancel_Click);
             // txt_password
             txt_password.Location = new System.Drawing.Point(15, 145);
             txt_password.Name = "txt_password";
@@ -681,7 +681,7 @@ namespace SoltaRio
             this.Controls.Add(lbl_imapserver);
             this.Controls.Add(txt_imapserver);
             this.Controls.Add(lbl_status);
-            this.Controls.Add(btn_begin);
+            this.Controls.Add(btn_close);
             this.Controls.Add(txt_password);
             this.Controls.Add(btn_connect);
             this.Controls.Add(lbl_password);
