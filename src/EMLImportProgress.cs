@@ -394,7 +394,7 @@ namespace SoltaRio
             }
             if (Canceled)
             {
-                this.Close();
+                this.Invoke((MethodInvoker)this.Close);
             }
             CopyingWhileScan = false;
         }
@@ -404,7 +404,7 @@ namespace SoltaRio
             Canceled = true;
             if (CopyingWhileScan == true)
             {
-                this.Close();
+                return;
             }
             this.Close();
         }
@@ -486,8 +486,9 @@ namespace SoltaRio
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
         }
         private void btnAddfolder_Click(object sender, EventArgs e)

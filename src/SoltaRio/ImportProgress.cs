@@ -79,6 +79,8 @@ namespace SoltaRio
                     _SetCommandText(cmd, Sqlquery);
                     SQLiteDataReader sr = cmd.ExecuteReader();
                     dt.Load(sr);
+                    sr.Dispose();
+                    cmd.Dispose();
                     if (dt.Rows.Count > 0)
                     {
                         ContCount = dt.Rows.Count;
@@ -616,7 +618,7 @@ namespace SoltaRio
                                                         }
                                                         catch (Exception)
                                                         {
-
+                                                            this._MailFolderInfo = null;
                                                         }
                                                         if (!string.IsNullOrEmpty(this.jobStatus))
                                                         {
@@ -1013,7 +1015,7 @@ namespace SoltaRio
             }
             if (this._CancelRequested)
             {
-                this.Close();
+                this.Invoke((MethodInvoker)this.Close);
             }
             this._IsRunning = false;
         }
@@ -1235,7 +1237,7 @@ namespace SoltaRio
             this._CancelRequested = true;
             if (_IsRunning)
             {
-                this.Close();
+                return;
             }
             this.Close();
         }

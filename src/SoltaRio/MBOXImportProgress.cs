@@ -31,8 +31,9 @@ namespace SoltaRio
                 files = Directory.GetFiles(folderPath, "*", option);
                 Array.Sort(files, StringComparer.Ordinal);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
                 return;
             }
             foreach (string mboxFile in files)
@@ -62,8 +63,9 @@ namespace SoltaRio
                         }
                     }
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    MessageBox.Show(mboxFile + " : " + ex.Message);
                 }
             }
         }

@@ -391,7 +391,7 @@ namespace SoltaRio
             }
             if (this.IsClosing)
             {
-                base.Close();
+                base.Invoke(new MethodInvoker(base.Close));
             }
             this.IsWork = false;
         }
@@ -401,7 +401,7 @@ namespace SoltaRio
             this.IsClosing = true;
             if (this.IsWork)
             {
-                base.Close();
+                return;
             }
             base.Close();
         }
