@@ -95,6 +95,7 @@ namespace SoltaRio
             this.imap_port = port_number;
             connecting_thread = false;
             errormessage = "";
+            btn_connect.Enabled = false;
             Thread lc = new Thread(ThreadLogin);
             lc.Start();
             while (!connecting_thread)
@@ -111,6 +112,10 @@ namespace SoltaRio
         {
             try
             {
+                if (imapclientservices != null)
+                {
+                    imapclientservices.Dispose();
+                }
                 imapclientservices = null;
                 connecting_thread = Login_verification(username, password, this.imap_host, this.security_incoming_tye, this.imap_port);
             }
@@ -166,7 +171,7 @@ namespace SoltaRio
                         lbl_status.Text = "Authenticating user credentials...";
                     }
                      folders = imapclientservices.ListFolders();
-                    if (host_name != ImapType.gmail_server || host_name != ImapType.yahoo_server)
+                    if (host_name != ImapType.gmail_server && host_name != ImapType.yahoo_server)
                     {
                         if (folders.Count > 0)
                         {
@@ -281,6 +286,7 @@ namespace SoltaRio
             {
                     btn_connect.Text = "Error Connecting to Server";
                     lbl_status.Text = "Error : " + errormessage;
+                    btn_connect.Enabled = true;
             }
         }
         private void mail_folder(TreeNode folder, Aspose.Email.Clients.Imap.ImapFolderInfo fd)
@@ -493,7 +499,7 @@ namespace SoltaRio
                         userMailBoxFolder.Add(userMailbox_child);
                         if (fd.HasChildren)
                         {
-                            mail_folder(mailboxrootnode, fd);
+                            mail_folder(treeparentNode, fd);
                         }
                         treeparentNode.Checked = true;
                         treeViewRootNode.ExpandAll();

@@ -80,11 +80,18 @@ namespace SoltaRio
             {
                 result = "Activation failed: the activation server could not be reached (" + ex.Message + ").";
             }
-            lbl_status.Invoke(new MethodInvoker(delegate
+            try
             {
-                btn_activate.Enabled = true;
-                lbl_status.Text = result + " The program stays in trial mode.";
-            }));
+                lbl_status.Invoke(new MethodInvoker(delegate
+                {
+                    btn_activate.Enabled = true;
+                    lbl_status.Text = result + " The program stays in trial mode.";
+                }));
+            }
+            catch (InvalidOperationException)
+            {
+                // the form was closed while the request ran: there is nothing left to show the answer in
+            }
         }
 
         private void btn_cancel_Click(object sender, EventArgs e)

@@ -1285,7 +1285,7 @@ namespace SoltaRio
             {
                 if (pd != null)
                 {
-                    if (!String.IsNullOrEmpty(pd.pd_buyurl))
+                    if (!String.IsNullOrEmpty(pd.pd_helpurl))
                     {
                         System.Diagnostics.Process.Start(pd.pd_helpurl);
                     }
@@ -1302,7 +1302,7 @@ namespace SoltaRio
             {
                 if (pd != null)
                 {
-                    if (!String.IsNullOrEmpty(pd.pd_buyurl))
+                    if (!String.IsNullOrEmpty(pd.pd_helpurl))
                     {
                         System.Diagnostics.Process.Start(pd.pd_helpurl);
                     }
@@ -2062,6 +2062,11 @@ namespace SoltaRio
         private void ImportFromMSG(object sender, EventArgs e)
         {
             MSGImportProgress frmw = null;
+            if (connecting_thread == false)
+            {
+                ShowLoginForm();
+                return;
+            }
             if (softwareAs != StringLookup.ResourceTable.ResolveString(1100))
             {
                 MessageBox.Show(StringLookup.ResourceTable.ResolveString(30620));
@@ -2191,6 +2196,10 @@ namespace SoltaRio
             connecting_thread = false;
             listViewSourceFile.ClearObjects();
             sourceFileListData.Clear();
+            if (imapclientservices != null)
+            {
+                imapclientservices.Dispose();
+            }
             imapclientservices = new Aspose.Email.Clients.Imap.ImapClient();
             tsbimapswitch.Enabled = false;
         }

@@ -28,7 +28,7 @@ namespace Aspose.Email.Clients
 
 namespace Aspose.Email.Clients.Imap
 {
-    public class ImapClient
+    public class ImapClient : IDisposable
     {
         private const char Separator = '/';
         private readonly object sync = new object();
@@ -169,6 +169,18 @@ namespace Aspose.Email.Clients.Imap
                 if (openFolder == null || !openFolder.IsOpen)
                     throw new InvalidOperationException("No folder is selected.");
                 return new MailMessage(openFolder.GetMessage(UniqueId.Parse(uniqueId)));
+            }
+        }
+
+        /// <summary>Closes the connection; a later call connects again.</summary>
+        public void Dispose()
+        {
+            lock (sync)
+            {
+                if (client != null)
+                    client.Dispose();
+                client = null;
+                openFolder = null;
             }
         }
 
