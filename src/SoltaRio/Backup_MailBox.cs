@@ -111,6 +111,7 @@ namespace SoltaRio
         private string statusMessage;
         private bool isImportMode;
         private bool cancelRequested;
+        private bool exportFailed;
         private PersonalStorage sourceStore;
         private PersonalStorage pstStore;
         private FolderInfo pstFolder;
@@ -204,6 +205,8 @@ namespace SoltaRio
                         }
                         catch
                         {
+                            this.exportFailed = true;
+                            return null;
                         }
                     }
                 }
@@ -465,6 +468,7 @@ namespace SoltaRio
                         }
                         catch (Exception)
                         {
+                            this.exportFailed = true;
                         }
                         if (messages != null)
                         {
@@ -533,6 +537,7 @@ namespace SoltaRio
                                     }
                                     catch
                                     {
+                                        this.exportFailed = true;
                                     }
                                 }
                                 if (this.lblStatus.InvokeRequired)
@@ -581,7 +586,7 @@ namespace SoltaRio
             {
                 try { Process.Start(this.exportPath); } catch { }
                 this.btnStart.Text = "Back";
-                this.lblStatus.Text = "Export Completed";
+                this.lblStatus.Text = this.exportFailed ? "Export Completed with errors" : "Export Completed";
                 this.btnStart.Enabled = true;
                 this.loadingCircle.Visible = false;
                 this.btnCancel.Visible = false;
@@ -610,7 +615,7 @@ namespace SoltaRio
         {
             try { Process.Start(this.exportPath); } catch { }
             this.btnStart.Text = "Back";
-            this.lblStatus.Text = "Export Completed";
+            this.lblStatus.Text = this.exportFailed ? "Export Completed with errors" : "Export Completed";
             this.loadingCircle.Visible = false;
             this.btnCancel.Visible = false;
             this.tblFormats.Enabled = true;
