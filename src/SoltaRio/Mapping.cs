@@ -590,7 +590,8 @@ namespace SoltaRio
                             this.ReadPSTFolders(pstfile);
                             this.pstfile.Dispose();
                         }
-                    } catch {
+                    } catch (Exception ex) {
+                        MessageBox.Show(ex.Message);
                     }
                 }
                 try {
