@@ -178,7 +178,9 @@ namespace Aspose.Email.Clients.Imap
             lock (sync)
             {
                 if (client != null)
-                    client.Dispose();
+                {
+                    try { client.Dispose(); } catch { }
+                }
                 client = null;
                 openFolder = null;
             }
@@ -260,12 +262,7 @@ namespace Aspose.Email.Clients.Imap
         {
             if (client != null && client.IsConnected && client.IsAuthenticated)
                 return client;
-            if (client != null)
-            {
-                try { client.Dispose(); } catch { }
-                client = null;
-                openFolder = null;
-            }
+            Dispose();
             var imap = new MailKit.Net.Imap.ImapClient();
             imap.ServerCertificateValidationCallback = ValidateCertificate;
             try
